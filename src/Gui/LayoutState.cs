@@ -1,7 +1,7 @@
 namespace Gui
 {
    /// <summary>
-   /// Values are explicit from 0 to 35, so any stored or compared numbers stay fixed if members are
+   /// Values are explicit from 0 to 38, so any stored or compared numbers stay fixed if members are
    /// reordered.
    /// </summary>
    public enum LayoutState
@@ -48,6 +48,9 @@ namespace Gui
       Engine_Parameter_Change             = 32,
       CAN_Trace_Run                       = 33,
       CAN_Trace_Pause                     = 34,
-      Scooter_State_Watching              = 35
+      Scooter_State_Watching              = 35,
+      Device_Updates                      = 36,
+      Started                             = 37,
+      Interface_Closed                    = 38
    }
 }

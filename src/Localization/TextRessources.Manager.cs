@@ -2,7 +2,6 @@ using Gui.Controls;
 using System;
 using System.ComponentModel;
 using Utility;
-using Gui.Notify.Extensions;
 using Gui.Notify;
 using System.Globalization;
 using System.Threading;

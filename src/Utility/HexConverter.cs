@@ -9,7 +9,7 @@ namespace Utility {
         /// </summary>
         /// <param name="bytes">Byte Array</param>
         /// <returns>Array als String Repräsentation</returns>
-        public static string BytesToText(byte[] bytes) {
+        public static string BytesToText(this byte[] bytes) {
             string temp_string = string.Empty;
 
             if (bytes != null) {
@@ -58,7 +58,7 @@ namespace Utility {
         /// </summary>
         /// <param name="bytes">Byte Array</param>
         /// <returns>Array als String Repräsentation</returns>
-        public static string BytesToShortText(byte[] bytes) {
+        public static string BytesToShortText(this byte[] bytes) {
             string temp_string = string.Empty;
 
             if (bytes != null) {

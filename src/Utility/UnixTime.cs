@@ -8,7 +8,7 @@ namespace Utility
     /// </summary>
     public static class UnixTime
     {
-        public static DateTime ToLocalTime(byte[] bytes)
+        public static DateTime ToLocalTime(this byte[] bytes)
         {
             return ToUTC(bytes).ToLocalTime();
         }

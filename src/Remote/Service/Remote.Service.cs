@@ -1,6 +1,5 @@
 using Gui.Controls;
 using Gui.Notify;
-using Gui.Notify.Extensions;
 using PelroZo;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
