@@ -15,7 +15,17 @@ namespace Remote
     {
         public static string Last_Downloaded { set; get; } = string.Empty;
 
-        const string BaseUrl = "https://updates.example/195xRI/";
+        /// <summary>
+        /// The update file share: init.json "Update_URL", else the vendor's share.
+        /// </summary>
+        static string BaseUrl
+        {
+            get
+            {
+                string url = Utility.ProgrammConfig.Get("Update_URL");
+                return url != string.Empty ? url : "https://updates.example/195xRI/";
+            }
+        }
 
         public static Task<Stream> GetFileStream(Devices.Definitions.DeviceType device_type)
         {

@@ -161,13 +161,13 @@ namespace Remote.Service
         public static async Task<Key> GetTripleDesKey(string user_name, string pw, string vin)
         {
             Response res = await SendRequest(
-                $"https://rest.service.example/EBKeys/Get_VINKey?" +
+                $"{ProgrammConfig.Get("Service_URL")}/EBKeys/Get_VINKey?" +
                 $"WDP_ProjectID=21.1" +
                 $"&WDP_ClientName={_wdp_client_name}" +
                 $"&WDP_ClientVersion=1.0.0.0" +
                 $"&WDP_ClientPassword={_wdp_pw}" +
                 $"&Username={user_name}&Password={pw}" +
-                $"&vin={"12345678901234569"}");
+                $"&vin={vin}");
             if (res != null && res.Attributes.Count >= 1)
             {
                 Key trip_des = JsonParser.GetTripleDesKey(res.Attributes.First());
