@@ -9,13 +9,8 @@ using System.Windows.Forms;
 
 using AccessHistory.State;
 
-using Devices;
-using Devices.Common;
+using static Devices.Common;
 using Devices.Definitions;
-using Devices.Replies;
-using Devices.Replies.Manipulation;
-using Devices.Requests;
-using Devices.Requests.Enumerators;
 
 using Gui;
 using Gui.Controls;

@@ -259,7 +259,9 @@ namespace PelroZo {
 			// 
 			// imageList_status
 			// 
-			this.imageList_status.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList_status.ImageStream")));
+			this.imageList_status.Images.Add(((System.Drawing.Image)(resources.GetObject("imageList_status.Images"))));
+			this.imageList_status.Images.Add(((System.Drawing.Image)(resources.GetObject("imageList_status.Images1"))));
+			this.imageList_status.Images.Add(((System.Drawing.Image)(resources.GetObject("imageList_status.Images2"))));
 			this.imageList_status.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageList_status.Images.SetKeyName(0, "1385_Disable_16x16_72.png");
 			this.imageList_status.Images.SetKeyName(1, "109_AllAnnotations_Default_16x16_72.png");
@@ -277,6 +279,7 @@ namespace PelroZo {
 			this.Name = "frmSingleButtonUpdate";
 			this.TopMost = true;
 			this.Load += new System.EventHandler(this.frmSingleButtonUpdate_Load);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmSingleButtonUpdate_FormClosed);
 			this.panel_footer.ResumeLayout(false);
 			this.panel_ecu_a.ResumeLayout(false);
 			this.panel_accu.ResumeLayout(false);

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Gui.Forms;
+using SingleButtonUpdate = Gui.Forms.SingleButtonUpdate;
 
 namespace PelroZo
 {
@@ -24,8 +24,13 @@ namespace PelroZo
 		
 		void frmSingleButtonUpdate_Load(object sender, EventArgs e)
 		{
-			// Removed only in button_ok_Click.
+			// Removed in frmSingleButtonUpdate_FormClosed, however the form is closed.
 			Gui.Notify.State.NewSingleButtonUpdateState += ChangeState;
+		}
+
+		void frmSingleButtonUpdate_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			Gui.Notify.State.NewSingleButtonUpdateState -= ChangeState;
 		}
 
 		/// <summary>
@@ -89,7 +94,6 @@ namespace PelroZo
 		
 		void button_ok_Click(object sender, EventArgs e)
 		{
-			Gui.Notify.State.NewSingleButtonUpdateState -= ChangeState;
 			this.Close();
 		}
 

@@ -61,7 +61,8 @@ namespace UserAction
                     {
                         if (!traceReachLimit)
                         {
-                            CanMessage[] messages = Devices.Common.CAN_Channel.Wait_For_Messages(500);
+                            // The virtual channel answers null instead of an empty array when idle.
+                            CanMessage[] messages = Devices.Common.CAN_Channel.Wait_For_Messages(500) ?? new CanMessage[0];
 
                             int maxMsgCount = 9999999;
 

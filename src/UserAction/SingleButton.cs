@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Ixxat.Vci4.Bal.Can;
 
 namespace UserAction
 {
@@ -494,7 +493,7 @@ namespace UserAction
                         // Device_Go runs once after all flashing, even if single updates failed or
                         // a cancel was noticed. It runs only on the path where the entry sequence
                         // succeeded.
-                        await Devices.Common.Device_Go(true);
+                        await Common.Device_Go(true);
                     }
                     else
                     {
@@ -518,19 +517,19 @@ namespace UserAction
                 switch (current_device)
                 {
                     case Devices.Definitions.DeviceType.Speedometer:
-                        Devices.Common.Speedometer_TokenSource.Cancel();
+                        Common.Speedometer_TokenSource.Cancel();
                         break;
                     case Devices.Definitions.DeviceType.ECU_A:
-                        Devices.Common.ECU_A_TokenSource.Cancel();
+                        Common.ECU_A_TokenSource.Cancel();
                         break;
                     case Devices.Definitions.DeviceType.ECU_B:
-                        Devices.Common.ECU_B_TokenSource.Cancel();
+                        Common.ECU_B_TokenSource.Cancel();
                         break;
                     case Devices.Definitions.DeviceType.TM:
-                        Devices.Common.Tel_Mod_TokenSource.Cancel();
+                        Common.Tel_Mod_TokenSource.Cancel();
                         break;
                     case Devices.Definitions.DeviceType.Akku:
-                        Devices.Common.Accu_TokenSource.Cancel();
+                        Common.Accu_TokenSource.Cancel();
                         break;
                 }
             }
@@ -646,8 +645,8 @@ namespace UserAction
                    Localization.Manager.GetText("Set_Telemetriemodule_in_bootloader"));
                     // A fresh token source is created for each telemetry entry. Cancel then
                     // reaches this entry call through Tel_Mod_TokenSource.
-                    Devices.Common.Tel_Mod_TokenSource = new CancellationTokenSource();
-                    var task = Devices.Common.Tel_Mod.Entry(Devices.Common.Tel_Mod_TokenSource.Token);
+                    Common.Tel_Mod_TokenSource = new CancellationTokenSource();
+                    var task = Devices.Common.Tel_Mod.Entry(Common.Tel_Mod_TokenSource.Token);
 
                     await task;
                     res &= task.Result;

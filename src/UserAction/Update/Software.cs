@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Gui.Pages;
+using static Gui.Pages;
 using AccessHistory;
 using Remote;
 using Utility;
@@ -994,7 +994,7 @@ namespace UserAction.Update
                     // The speedometer is written in record order with a fixed list of sectors 3 to
                     // 7 to erase, rather than the reordered records and computed sectors used for
                     // the ECUs.
-                    if (await Common.Update_Device(Records.Speedometer_SW, Devices.Common.Speedometer, dest_sectors: new[] { (byte)3, (byte)4, (byte)5, (byte)6, (byte)7 }, cancel: Common.Speedometer_TokenSource.Token))
+                    if (await Common.Update_Device(Records.Speedometer_SW, Devices.Common.Speedometer, erase_sectors: new[] { (byte)3, (byte)4, (byte)5, (byte)6, (byte)7 }, cancellationToken: Common.Speedometer_TokenSource.Token))
                     {
                         if (!skip_bootloader_mode)
                         {
@@ -1066,7 +1066,7 @@ namespace UserAction.Update
             // Unlike Update_Speedometer, this sends no entry command, does not reload the file and
             // does not check that records are loaded, so the device must already be in bootloader
             // mode with Speedometer_SW set.
-            if (await Common.Update_Device(Records.Speedometer_SW, Devices.Common.Speedometer, dest_sectors: new[] { (byte)3, (byte)4, (byte)5, (byte)6, (byte)7 }, cancel: Common.Speedometer_TokenSource.Token))
+            if (await Common.Update_Device(Records.Speedometer_SW, Devices.Common.Speedometer, erase_sectors: new[] { (byte)3, (byte)4, (byte)5, (byte)6, (byte)7 }, cancellationToken: Common.Speedometer_TokenSource.Token))
             {
                 State.SetProgress(0);
 
@@ -1292,7 +1292,7 @@ namespace UserAction.Update
             // CreateSites runs only after bootloader mode succeeds because it needs the device's
             // flash site size, which is copied into Flash.Site_Size on the next line; skipping
             // bootloader entry would build sites with a stale or default size.
-            if (!await device.Bootloader_Mode(cancel: cancel_token, timeout: 30 * 1000))
+            if (!await device.Bootloader_Mode(cancellationToken: cancel_token, time_out: 30 * 1000))
             {
                 State.AddErrMessage(Manager.GetText("Boot_info_reading_failed"));
                 AccessHistory.Log.Error("Reading of bootinfo fails!");
@@ -1304,7 +1304,7 @@ namespace UserAction.Update
             State.AddMessage(string.Format(Manager.GetText("Got_info_the_flash_site_size_is_0"), Devices.Accu.Flash.Site_Size));
 
             // Flashsites must be created before any deletion is started. Because after deletion, the application data in the accu is corrupt
-            List<Devices.Accu.FlashSite> sites = Devices.Accu.Flash.CreateSites(records, lower_address_limit: 0x0800_4000, higher_address_limit: 0x0803_57FF);
+            List<Devices.Accu.FlashSite> sites = Devices.Accu.Flash.CreateSites(records, start_address: 0x0800_4000, end_address: 0x0803_57FF);
 
             if (sites == null)
             {
@@ -2026,11 +2026,11 @@ namespace UserAction.Update
 
                 // Validation runs only after a successful write and compares the device content
                 // page by page against the same data and start address.
-                if (await Bootloader.Update_Software(config, data, start_address, Common.Engine_TokenSource.Token))
+                if (await Devices.Engine.Bootloader.Update_Software(config, data, start_address, Common.Engine_TokenSource.Token))
                 {
                     // Page_Size is cast to UInt16, so a configured page size above 65535 would
                     // wrap.
-                    if (await Bootloader.Validate_Software(config, data, start_address, (UInt16)config.Page_Size, Common.Engine_TokenSource.Token))
+                    if (await Devices.Engine.Bootloader.Validate_Software(config, data, start_address, (UInt16)config.Page_Size, Common.Engine_TokenSource.Token))
                     {
                         await Log.Add(TaskType.Update,
                             DeviceType.Engine,
@@ -2069,11 +2069,11 @@ namespace UserAction.Update
 
             Common.Engine_TokenSource = new CancellationTokenSource();
 
-            if (await Bootloader.WakeUp(Common.Engine_TokenSource.Token, config))
+            if (await Devices.Engine.Bootloader.WakeUp(Common.Engine_TokenSource.Token, config))
             {
-                if (await Bootloader.Login(Common.Engine_TokenSource.Token, config))
+                if (await Devices.Engine.Bootloader.Login(Common.Engine_TokenSource.Token, config))
                 {
-                    return await Bootloader.ReadLevel0Signature(Common.Engine_TokenSource.Token, config);
+                    return await Devices.Engine.Bootloader.ReadLevel0Signature(Common.Engine_TokenSource.Token, config);
                 }
             }
 
@@ -2104,13 +2104,13 @@ namespace UserAction.Update
 
             Common.Engine_TokenSource = new CancellationTokenSource();
 
-            if (await Bootloader.WakeUp(Common.Engine_TokenSource.Token, config))
+            if (await Devices.Engine.Bootloader.WakeUp(Common.Engine_TokenSource.Token, config))
             {
-                if (await Bootloader.Login(Common.Engine_TokenSource.Token, config))
+                if (await Devices.Engine.Bootloader.Login(Common.Engine_TokenSource.Token, config))
                 {
                     string tmp = Manager.GetText("Signature_0_Version_1");
-                    string signature = await Bootloader.ReadLevel0Signature(Common.Engine_TokenSource.Token, config);
-                    string version = await Bootloader.ReadLevel0SoftwareVersion(Common.Engine_TokenSource.Token, config);
+                    string signature = await Devices.Engine.Bootloader.ReadLevel0Signature(Common.Engine_TokenSource.Token, config);
+                    string version = await Devices.Engine.Bootloader.ReadLevel0SoftwareVersion(Common.Engine_TokenSource.Token, config);
                     // Signature and version are trimmed before formatting, so a null result from
                     // either read would throw here.
                     return string.Format(tmp, signature.Trim(), version.Trim());
