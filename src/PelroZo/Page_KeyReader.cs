@@ -1,6 +1,7 @@
 using Gui;
 using Gui.Controls;
 using Gui.Notify;
+using Notify = Gui.Notify;
 using Security;
 using System.Linq;
 using System.Text;
@@ -256,7 +257,7 @@ namespace PelroZo
             {
                 // The field is cleared before the request, so a failed or cancelled read never
                 // leaves the old value on screen.
-                strParameterInput_3DesKey.ResetText();
+                strParameterInput_3DesKey.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 // Reads get 10 s before the token cancels, and writes get 5 s.
                 var response = await Devices.Common.Key_Reader.Read_3DesKey(new System.Threading.CancellationTokenSource(10000).Token);
@@ -338,7 +339,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_AppAccessInfo_Flags.ResetText();
+                strParameterInput_AppAccessInfo_Flags.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadAppAccessInfo_Flags(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -437,7 +438,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_AppAccessInfo_AppNr.ResetText();
+                strParameterInput_AppAccessInfo_AppNr.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadAppAccessInfo_AppNr(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -527,7 +528,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_AppAccessInfo_KeyNr.ResetText();
+                strParameterInput_AppAccessInfo_KeyNr.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadAppAccessInfo_KeyNr(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -618,7 +619,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_AppAccessInfo_Key.ResetText();
+                strParameterInput_AppAccessInfo_Key.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadAppAccessInfo_Key(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -708,7 +709,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FileAccessInfo_Flags.ResetText();
+                strParameterInput_FileAccessInfo_Flags.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadFileAccessInfo_Flags(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -797,7 +798,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FileAccessInfo_FileNr.ResetText();
+                strParameterInput_FileAccessInfo_FileNr.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadFileAccessInfo_FileNr(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -886,7 +887,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FileAccessInfo_KeyNr.ResetText();
+                strParameterInput_FileAccessInfo_KeyNr.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadFileAccessInfo_KeyNr(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -976,7 +977,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FileAccessInfo_Key.ResetText();
+                strParameterInput_FileAccessInfo_Key.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.ReadFileAccessInfo_Key(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1068,7 +1069,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_File.ResetText();
+                strParameterInput_File.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_File(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1118,7 +1119,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FirmwareVersion_Microcontroller.ResetText();
+                strParameterInput_FirmwareVersion_Microcontroller.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_FirmwareVersion_Microcontroller(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1184,7 +1185,7 @@ namespace PelroZo
         {
             try
             {
-                strParameterInput_FirmwareVersion_RFID_IC.ResetText();
+                strParameterInput_FirmwareVersion_RFID_IC.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_FirmwareVersion_RFID_IC(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1250,7 +1251,7 @@ namespace PelroZo
             {
                 // This is the same field the File2 write takes its bytes from, and it is cleared
                 // before the device is asked.
-                strParameterInput1_Read_File.ResetText();
+                strParameterInput1_Read_File.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_File2(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1340,7 +1341,7 @@ namespace PelroZo
         {
             try
             {
-                this.strParameterInput_KeyInformation.ResetText();
+                this.strParameterInput_KeyInformation.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_KeyInfo(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)
@@ -1430,7 +1431,7 @@ namespace PelroZo
         {
             try
             {
-                this.strParameterInput_BootloaderEnterKey.ResetText();
+                this.strParameterInput_BootloaderEnterKey.Set_NoValue();
                 Layout_Mgr.Current.Set(LayoutState.Device_Busy);
                 var response = await Devices.Common.Key_Reader.Read_Bootloader_Enter_Key(new System.Threading.CancellationTokenSource(10000).Token);
                 if (response != null && System.Linq.Enumerable.Count(response) > 0)

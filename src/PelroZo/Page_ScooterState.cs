@@ -5,9 +5,10 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Devices.Common;
+using static Devices.Common;
 using Gui;
 using Gui.Controls;
+using Notify = Gui.Notify;
 using Localization;
 
 namespace PelroZo

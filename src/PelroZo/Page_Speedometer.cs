@@ -3,20 +3,21 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using PelroZo.UserAction.Config;
+using UserAction.Config;
 using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
-using PelroZo.Devices.Common;
+using static Devices.Common;
 using Newtonsoft.Json;
-using PelroZo.Gui.Controls.Simple;
+using Gui.Controls.Simple.BLE_Key;
 using System.IO;
-using PelroZo.Gui;
-using PelroZo.UserAction;
+using Gui;
+using UserAction;
 using System.Threading;
-using PelroZo.Localization;
-using PelroZo.Gui.Notify;
-using PelroZo.Utility;
+using Localization;
+using Gui.Notify;
+using Notify = Gui.Notify;
+using Utility;
 
 namespace PelroZo
 {
@@ -225,9 +226,9 @@ namespace PelroZo
                         ble_Key_last_deleted.Set_NoValue();
                         // The display types are set again after clearing, to the same values the
                         // designer assigns.
-                        ble_Key_connected._DisplayType = BLE_Key.BLE_KeyDisplayType.Connected;
-                        ble_Key_last_learned._DisplayType = BLE_Key.BLE_KeyDisplayType.LastLearned;
-                        ble_Key_last_deleted._DisplayType = BLE_Key.BLE_KeyDisplayType.LastDeleted;
+                        ble_Key_connected._DisplayType = BLE_KeyDisplayType.Connected;
+                        ble_Key_last_learned._DisplayType = BLE_KeyDisplayType.LastLearned;
+                        ble_Key_last_deleted._DisplayType = BLE_KeyDisplayType.LastDeleted;
                     }
                     break;
                 case LayoutState.Initialised:
@@ -2623,7 +2624,7 @@ namespace PelroZo
             // 
             // ble_Key_connected
             // 
-            this.ble_Key_connected._DisplayType = BLE_Key.BLE_KeyDisplayType.Connected;
+            this.ble_Key_connected._DisplayType = BLE_KeyDisplayType.Connected;
             resources.ApplyResources(this.ble_Key_connected, "ble_Key_connected");
             this.ble_Key_connected._Value = new byte[0];
             this.ble_Key_connected.IgnoreChildren = false;
@@ -2631,7 +2632,7 @@ namespace PelroZo
             // 
             // ble_Key_last_learned
             // 
-            this.ble_Key_last_learned._DisplayType = BLE_Key.BLE_KeyDisplayType.LastLearned;
+            this.ble_Key_last_learned._DisplayType = BLE_KeyDisplayType.LastLearned;
             resources.ApplyResources(this.ble_Key_last_learned, "ble_Key_last_learned");
             this.ble_Key_last_learned._Value = new byte[0];
             this.ble_Key_last_learned.IgnoreChildren = false;
@@ -2639,7 +2640,7 @@ namespace PelroZo
             // 
             // ble_Key_last_deleted
             // 
-            this.ble_Key_last_deleted._DisplayType = BLE_Key.BLE_KeyDisplayType.LastDeleted;
+            this.ble_Key_last_deleted._DisplayType = BLE_KeyDisplayType.LastDeleted;
             resources.ApplyResources(this.ble_Key_last_deleted, "ble_Key_last_deleted");
             this.ble_Key_last_deleted._Value = new byte[0];
             this.ble_Key_last_deleted.IgnoreChildren = false;
