@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Devices.Common;
+using static Devices.Common;
 using Devices.Engine;
 using Gui.Notify;
 using Localization;

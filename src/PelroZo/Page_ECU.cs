@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 
 using Utility;
-using Devices.Common;
+using static Devices.Common;
 using Security.GuiPolicy;
 using UserAction;
 
@@ -746,7 +746,7 @@ namespace PelroZo
             // when loading reports success.
             if (load_kunf.FileName != string.Empty)
             {
-                if (Config.Parameter.Load_ECU_A_Config_File(load_kunf.FileName) == true)
+                if (UserAction.Config.Parameter.Load_ECU_A_Config_File(load_kunf.FileName) == true)
                 {
                     Gui.Notify.MsgBox.Info(Localization.Manager.GetText("File_loaded"));
                 }
@@ -1016,7 +1016,7 @@ namespace PelroZo
             // belong to this upload.
             CAN_Channel.Clear_FIFO();
             Gui.Layout_Mgr.Current.Set(Gui.LayoutState.ECU_A_Updates);
-            Dictionary<string, bool> results = await Config.Parameter.Upload_ECU_A_Parameter();
+            Dictionary<string, bool> results = await UserAction.Config.Parameter.Upload_ECU_A_Parameter();
             Gui.Layout_Mgr.Current.Release(Gui.LayoutState.ECU_A_Updates);
             // The Finished entry records the parameter set again, with the results cached in
             // AccessHistory.Catche.Parameter_Results. Its outcome does not stop the result dialog.
@@ -1093,10 +1093,9 @@ namespace PelroZo
                     Dictionary<string, object> konfig = new Dictionary<string, object>();
 
                     // Unlike the save button, every value is written without validity or rights
-                    // checks. Steering lock is written under "Steering_Lock" here, not under
-                    // "Lenkerschloß", the key Set_Parameter reads.
+                    // checks, under the keys Set_Parameter reads.
                     konfig.Add("Key", Parameter_Key);
-                    konfig.Add("Steering_Lock", Parameter_Lenkerschloss);
+                    konfig.Add("Lenkerschloß", Parameter_Lenkerschloss);
                     // Same mapping as on save: item 0 becomes 255 and item n becomes n − 1.
                     byte value = (byte)Parameter_Def_Drive_Mode;
                     if (value == 0) value = 255;
@@ -1169,7 +1168,7 @@ namespace PelroZo
 
                     // VIN and mileage come from the reads above, not from the parameter controls.
                     konfig.Add("VIN", vin);
-                    konfig.Add("Milage", milage);
+                    konfig.Add("Mileage", milage);
 
                     try
                     {
@@ -2496,14 +2495,14 @@ namespace PelroZo
         #endregion
 
         /// <summary>
-        /// Only column 1 of rows 0 to 5 is handled, and the row index selects the slot, so row 2
-        /// writes BLE_Key_ID2. Only the 17-character colon form is accepted: six bytes of two hex
-        /// digits each, plus five colons. Any other length, or a failed CompareInput check, shows
-        /// an error and puts back oldstr.
+        /// Only column 1 is handled, and the row's label in column 0 selects the slot, as in
+        /// CellEndEdit, so the row labelled "ID2" writes BLE_Key_ID2. Only the 17-character colon
+        /// form is accepted: six bytes of two hex digits each, plus five colons. Any other length,
+        /// or a failed CompareInput check, shows an error and puts back oldstr.
         /// </summary>
         private void BLEKeyView_CellValueChanged(DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex == 0 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID0" && e.ColumnIndex == 1)
             {
                 // CellEndEdit calls this only when the cell value is not null, so ToString cannot
                 // hit null here.
@@ -2533,7 +2532,7 @@ namespace PelroZo
                     BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = oldstr;
                 }
             }
-            if (e.RowIndex == 1 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID1" && e.ColumnIndex == 1)
             {
                 string mac = BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 if (mac.Length == 17)
@@ -2559,7 +2558,7 @@ namespace PelroZo
                 }
             }
 
-            if (e.RowIndex == 2 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID2" && e.ColumnIndex == 1)
             {
                 string mac = BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 if (mac.Length == 17)
@@ -2585,7 +2584,7 @@ namespace PelroZo
                 }
             }
 
-            if (e.RowIndex == 3 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID3" && e.ColumnIndex == 1)
             {
                 string mac = BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 if (mac.Length == 17)
@@ -2611,7 +2610,7 @@ namespace PelroZo
                 }
             }
 
-            if (e.RowIndex == 4 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID4" && e.ColumnIndex == 1)
             {
                 string mac = BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 if (mac.Length == 17)
@@ -2636,7 +2635,7 @@ namespace PelroZo
                     BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = oldstr;
                 }
             }
-            if (e.RowIndex == 5 && e.ColumnIndex == 1)
+            if ((string)BLEKeyView.Rows[e.RowIndex].Cells[0].Value == "ID5" && e.ColumnIndex == 1)
             {
                 string mac = BLEKeyView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 if (mac.Length == 17)

@@ -342,7 +342,8 @@ namespace PelroZo
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("imageList1.Images"))));
+            this.imageList1.Images.Add(((System.Drawing.Image)(resources.GetObject("imageList1.Images1"))));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "112_Minus_Green_16x16_72.png");
             this.imageList1.Images.SetKeyName(1, "112_Plus_Orange_16x16_72.png");

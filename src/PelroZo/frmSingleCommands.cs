@@ -112,7 +112,7 @@ namespace PelroZo
 
                 _cancel = new CancellationTokenSource();
 
-                if (await Device.Entry(_cancel.Token)) Notify.MsgBox.Info(Localization.Manager.GetText("Entry_command_successful")); else Notify.MsgBox.Error(Localization.Manager.GetText("Entry_command_failed"));
+                if (await Device.Entry(_cancel.Token)) Gui.Notify.MsgBox.Info(Localization.Manager.GetText("Entry_command_successful")); else Gui.Notify.MsgBox.Error(Localization.Manager.GetText("Entry_command_failed"));
             }
 
             _layout_mgr.Release(LayoutState.Device_Enter);
@@ -132,7 +132,7 @@ namespace PelroZo
 
                 if (await Device.Erase(Erase_Sectors, _cancel.Token))
                 {
-                    Notify.MsgBox.Info(Localization.Manager.GetText("Sectors_are_deleted"));
+                    Gui.Notify.MsgBox.Info(Localization.Manager.GetText("Sectors_are_deleted"));
                 }
 
                 _layout_mgr.Release(LayoutState.Device_Erases);
@@ -170,18 +170,18 @@ namespace PelroZo
 
                 if (await Device.Upload(Records, _cancel.Token))
                 {
-                    Notify.MsgBox.Info(Localization.Manager.GetText("File_uploaded"));
+                    Gui.Notify.MsgBox.Info(Localization.Manager.GetText("File_uploaded"));
                     // After a successful upload, the progress is reset to 0 of 100 and the status
                     // line is cleared.
-                    Notify.State.SetProgress(0, 100);
-                    Notify.State.AddMessage(String.Empty);
+                    Gui.Notify.State.SetProgress(0, 100);
+                    Gui.Notify.State.AddMessage(String.Empty);
                 }
 
                 _layout_mgr.Release(LayoutState.Device_Uploades);
             }
             else
             {
-                Notify.MsgBox.Error(Localization.Manager.GetText("No_files_for_upload"));
+                Gui.Notify.MsgBox.Error(Localization.Manager.GetText("No_files_for_upload"));
             }
         }
 
