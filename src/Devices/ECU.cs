@@ -81,11 +81,11 @@ namespace Devices
             // identifier bytes; longer values go through the multi-frame path.
             if (vin_nr.Length < 5)
             {
-                frame = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, 0x40, 0x01, vin_nr, cancellationToken);
+                frame = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, 0x40, 0x01, vin_nr, cancellationToken);
             }
             else // UDS - Multi Frame
             {
-                frame = await UDS_Interface.Send(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, 0x40, 0x01, vin_nr, cancellationToken, true);
+                frame = await UDS_Interface.Send((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, 0x40, 0x01, vin_nr, cancellationToken, true);
             }
             // A positive response carries the request service id plus 0x40, so subtracting the
             // write service id from the first byte leaves exactly 0x40 only for an accepted write;
@@ -104,7 +104,7 @@ namespace Devices
         /// <returns></returns>
         public async Task<byte[]> Read_VIN_Number(CancellationToken cancellationToken)
         {
-            Base frame = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.ReadDataByIdentifier_22, 0x40, 0x01, cancellationToken);
+            Base frame = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.ReadDataByIdentifier_22, 0x40, 0x01, cancellationToken);
             if (frame != null)
             {
                 // A single-frame answer holds the response id and the two identifier bytes first,
@@ -130,12 +130,12 @@ namespace Devices
                         }
                         // The device waits for this flow control frame before sending the
                         // consecutive frames of the answer.
-                        if (UDS_Interface.SendControl(Id_UDS_Write, FlowState.ClearToSend, 15, 0x00)) // Send - Flow Control
+                        if (UDS_Interface.SendControl((uint)Id_UDS_Write, FlowState.ClearToSend, 15, 0x00)) // Send - Flow Control
                         {
                             // The remaining length is cast to byte, so a message longer than 255
                             // bytes past the first frame wraps; for a 20-byte VIN message with 6
                             // data bytes in the first frame, 14 bytes are requested.
-                            byte[] rest = await UDS_Interface.Read(Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
+                            byte[] rest = await UDS_Interface.Read((uint)Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
                             if (rest != null)
                             {
                                 byte[] vin_number = first_bytes.Concat(rest).ToArray();
@@ -166,7 +166,7 @@ namespace Devices
         public async Task<byte[]> Read_SingleParameter(byte byte0, byte byte1, CancellationToken cancellationToken, bool with_id = false)
         {
             // Four zero bytes are sent as payload along with the identifier in the read request.
-            Base frame = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.ReadDataByIdentifier_22, byte0, byte1, new byte[4], cancellationToken);
+            Base frame = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.ReadDataByIdentifier_22, byte0, byte1, new byte[4], cancellationToken);
             if (frame != null)
             {
                 if (frame is SingleFrame && frame.Data != null && frame.Data.Length >= 2)
@@ -288,11 +288,11 @@ namespace Devices
             // one frame after the terminator is added.
             if (text.Length < 4)
             {
-                frame = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, language, number, text.Concat(new byte[] { 0x00 }).ToArray(), cancellationToken);
+                frame = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, language, number, text.Concat(new byte[] { 0x00 }).ToArray(), cancellationToken);
             }
             else // UDS - Multi Frame
             {
-                frame = await UDS_Interface.Send(Id_UDS_Write, Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, language, number, text.Concat(new byte[] { 0x00 }).ToArray(), cancellationToken, true);
+                frame = await UDS_Interface.Send((uint)Id_UDS_Write, (uint)Id_UDS_Read, (byte)ServiceIdentifier.WriteDataByIdentifier_2E, language, number, text.Concat(new byte[] { 0x00 }).ToArray(), cancellationToken, true);
             }
             if (frame != null && (frame is SingleFrame || frame is FirstFrame) && frame.Data != null && frame.Data.Length >= 4 && (byte)(frame.Data.First() - (byte)ServiceIdentifier.WriteDataByIdentifier_2E) == 0x40)
             {
@@ -301,9 +301,9 @@ namespace Devices
                     // A first-frame answer must be drained after flow control so its remaining
                     // frames don't stay on the bus for the next request; the data read is
                     // discarded.
-                    if (UDS_Interface.SendControl(Id_UDS_Write, FlowState.ClearToSend, 0x00, 0x0a)) // Send - Flow Control
+                    if (UDS_Interface.SendControl((uint)Id_UDS_Write, FlowState.ClearToSend, 0x00, 0x0a)) // Send - Flow Control
                     {
-                        byte[] _ = await UDS_Interface.Read(Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
+                        byte[] _ = await UDS_Interface.Read((uint)Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
                     }
                 }
                 // This pause gives the device time before the next text is written.
@@ -340,12 +340,12 @@ namespace Devices
             }
             return Task.Run(() =>
             {
-                if (CAN_Channel.TransmitData(Id_Erase, sectors))
+                if (CAN_Channel.TransmitData((uint)Id_Erase, sectors))
                 {
                     Gui.Notify.State.AddMessage(Manager.GetText("Erase_ECU_command_send"));
                     // Success requires the erase acknowledgement on the same id; a send failure or
                     // a missing acknowledgement returns false without throwing.
-                    if (CAN_Channel.Wait_For_ACK(Id_Erase, cancellationToken, (byte)Erase_Command.Erase_Sectors, (byte)Acknowledge.Erase_ECU))
+                    if (CAN_Channel.Wait_For_ACK((uint)Id_Erase, cancellationToken, (byte)Definitions.Message.ACK, (byte)Definitions.Message.NACK))
                     {
                         Gui.Notify.State.AddMessage(Manager.GetText("Got_ACK_for_Erase_ECU_command"));
                         return true;

@@ -170,7 +170,7 @@ namespace Devices
         {
             // Only SID and PID are sent, with no data bytes, so the reply header is two bytes
             // rather than three.
-            var response = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, new Byte[2] { sid, pid }, new Byte[0], cancellationToken);
+            var response = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, new Byte[2] { sid, pid }, new Byte[0], cancellationToken);
             if (response != null)
             {
                 // SingleFrame Data[0] = 0x71 XX F1 90
@@ -199,9 +199,9 @@ namespace Devices
                         (Byte)(response.Data.First() - sid) == 0x40)
                     { 
                         var first_bytes = response.Data.Skip(2).ToArray();
-                        if (UDS_Interface.SendControl(Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
+                        if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                         {
-                            var other_bytes = await UDS_Interface.Read(Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                            var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                             if (other_bytes != null)
                             {
                                 var result = first_bytes.Concat(other_bytes).ToArray();                           
@@ -239,11 +239,11 @@ namespace Devices
             // number as the two identifier bytes.
             if (text.Length < 4)
             {
-                response = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, 0x2E, language, number, text.Concat(new Byte[] { 0x00 }).ToArray(), cancellationToken);
+                response = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x2E, language, number, text.Concat(new Byte[] { 0x00 }).ToArray(), cancellationToken);
             }
             else
             {
-                response = await UDS_Interface.Send(Id_UDS_Write, Id_UDS_Read, 0x2E, language, number, text.Concat(new Byte[] { 0x00 }).ToArray(), cancellationToken);
+                response = await UDS_Interface.Send((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x2E, language, number, text.Concat(new Byte[] { 0x00 }).ToArray(), cancellationToken);
             }
 
             if (response != null)
@@ -470,7 +470,7 @@ namespace Devices
         //-------------------------------------------------------------
         public override async Task<byte[]> Read_Software_Version(CancellationToken cancellationToken)
         {
-            var response = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, 0x22, B0_UDS_SoftwareVersion, B1_UDS_SoftwareVersion, cancellationToken);
+            var response = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x22, (Byte)B0_UDS_SoftwareVersion, (Byte)B1_UDS_SoftwareVersion, cancellationToken);
             if (response != null)
             {
                 if (response is CAN_Bus.ISOTP.Frame.SingleFrame && 
@@ -495,14 +495,14 @@ namespace Devices
                             // By default only the service byte is dropped. If the identifier is
                             // echoed in Data[1..2], all three header bytes are dropped instead.
                             var first_bytes = response.Data.Skip(1).ToArray();  // UDS short answer
-                            if (first.Data[1] == B0_UDS_SoftwareVersion &&
-                                first.Data[2] == B1_UDS_SoftwareVersion)
+                            if (first.Data[1] == (Byte)B0_UDS_SoftwareVersion &&
+                                first.Data[2] == (Byte)B1_UDS_SoftwareVersion)
                             {
                                 first_bytes = response.Data.Skip(3).ToArray();  // UDS extended answer 
                             }
-                            if (UDS_Interface.SendControl(Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
+                            if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                             {
-                                var other_bytes = await UDS_Interface.Read(Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                                var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                                 if (other_bytes != null)
                                 {
                                     return first_bytes.Concat(other_bytes).ToArray();
@@ -567,11 +567,11 @@ namespace Devices
             // bytes fit a single frame.
             if (sw_version_bytes.Length < 5)
             {
-                response = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, 0x2E, device_uds_b0, device_uds_b1, sw_version_bytes, cancellationToken);
+                response = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x2E, device_uds_b0, device_uds_b1, sw_version_bytes, cancellationToken);
             }
             else
             {
-                response = await UDS_Interface.Send(Id_UDS_Write, Id_UDS_Read, 0x2E, device_uds_b0, device_uds_b1, sw_version_bytes, cancellationToken);
+                response = await UDS_Interface.Send((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x2E, device_uds_b0, device_uds_b1, sw_version_bytes, cancellationToken);
             }
 
             if (response != null)
@@ -595,7 +595,7 @@ namespace Devices
 
         public async Task<byte[]> Read_Device_Software_Version(byte device_uds_b0, byte device_uds_b1, CancellationToken cancellationToken)
         {
-            var response = await UDS_Interface.SendSingle(Id_UDS_Write, Id_UDS_Read, 0x22, device_uds_b0, device_uds_b1, cancellationToken);
+            var response = await UDS_Interface.SendSingle((uint)Id_UDS_Write, (uint)Id_UDS_Read, 0x22, device_uds_b0, device_uds_b1, cancellationToken);
             if (response != null)
             {
                 if (response is CAN_Bus.ISOTP.Frame.SingleFrame && 
@@ -610,9 +610,9 @@ namespace Devices
                             (Byte)(response.Data.First() - 0x22) == 0x40)
                 {
                     var first_bytes = response.Data.Skip(3).ToArray();
-                    if (UDS_Interface.SendControl(Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
+                    if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                     {
-                        var other_bytes = await UDS_Interface.Read(Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                        var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                         if (other_bytes != null)
                         {
                             return first_bytes.Concat(other_bytes).ToArray();
@@ -650,7 +650,7 @@ namespace Devices
                             return false;
                         }
                     }
-                    return CAN_Channel.Wait_For_ACK(Id_Write, cancellationToken);
+                    return CAN_Channel.Wait_For_ACK((uint)Id_Write, cancellationToken);
                 }
                 Gui.Notify.Debug.AddMessage(Localization.Manager.GetText("Command_Write_Memory_Record_Speedometer_Async_failed"));
                 AccessHistory.Log.Error("Command 'Write_Memory_Record_Speedometer_Async' failed!");
@@ -678,11 +678,11 @@ namespace Devices
         private Task<Boolean> Erase_Sectors_Count_Async(CancellationToken cancellationToken, Byte count)
         {
             return Task.Run(() => {
-                if (CAN_Channel.TransmitData(Id_Erase, new Byte[] { count }))  
+                if (CAN_Channel.TransmitData((uint)Id_Erase, new Byte[] { count }))  
                 {
                     Gui.Notify.State.AddMessage(Localization.Manager.GetText("Erase_command_sectors_count_send"));
                     // The count frame expects exactly one ACK before the sector list may be sent.
-                    return CAN_Channel.Wait_For_ACK(Id_Erase, cancellationToken);
+                    return CAN_Channel.Wait_For_ACK((uint)Id_Erase, cancellationToken);
                 }
                 Gui.Notify.State.AddErrMessage(Localization.Manager.GetText("Command_Erase_Sectors_Count_Async_fails"));
                 AccessHistory.Log.Error("Command 'Erase_Sectors_Count_Async' fails!");
@@ -712,18 +712,18 @@ namespace Devices
  
             return Task.Run(() => {
                 // Send sectors to be erased 
-                if (CAN_Channel.TransmitData(Id_Erase, sectors))
+                if (CAN_Channel.TransmitData((uint)Id_Erase, sectors))
                 {                  
                     Gui.Notify.State.AddMessage(Localization.Manager.GetText("Erase_command_send"));
                     
                     // Two ACKs are expected on the erase identifier. The first confirms the
                     // command was received; the second follows once the erase itself is done.
-                    if (CAN_Channel.Wait_For_ACK(Id_Erase, cancellationToken))
+                    if (CAN_Channel.Wait_For_ACK((uint)Id_Erase, cancellationToken))
                     {                        
                         Gui.Notify.State.AddMessage(Localization.Manager.GetText("Got_ACK_for_Erase_command"));
 
                         // Wait on ACK from device for command unit erased
-                        return CAN_Channel.Wait_For_ACK(Id_Erase, cancellationToken);
+                        return CAN_Channel.Wait_For_ACK((uint)Id_Erase, cancellationToken);
                     }
                 }
                 Gui.Notify.State.AddErrMessage(Localization.Manager.GetText("Command_TransmitData_fails"));

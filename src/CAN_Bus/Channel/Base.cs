@@ -61,6 +61,16 @@ namespace CAN_Bus.Channel
         /// <param name="time_out">Timeout in milliseconds</param>
         public abstract bool Wait_For_ACK(uint id, long time_out, byte ack_sign, byte nack_sign);
         /// <summary>
+        /// Wait for ACK message with the bootloader signs ACK 0x79 / NACK 0x1F
+        /// (Devices.Definitions.Message)
+        /// </summary>
+        /// <param name="id">Can identifier, which is received</param>
+        /// <param name="cancellationToken">Cancel the timeout if needed</param>
+        public bool Wait_For_ACK(uint id, CancellationToken cancellationToken)
+        {
+            return Wait_For_ACK(id, cancellationToken, (byte)Devices.Definitions.Message.ACK, (byte)Devices.Definitions.Message.NACK);
+        }
+        /// <summary>
         /// Wait for data message
         /// </summary>
         /// <param name="id">Can identifier, which is received</param>

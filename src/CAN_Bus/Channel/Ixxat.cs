@@ -907,7 +907,7 @@ namespace CAN_Bus.Channel
             {
                 Common.CanMessage message = new Common.CanMessage();
                 message.Identifier = msg.Identifier;
-                message.FrameType = msg.FrameType;
+                message.FrameType = (Common.CanMsgFrameType)msg.FrameType;
                 message.DataLength = msg.DataLength;
                 message.SelfReceptionRequest = msg.SelfReceptionRequest;
                 message.ExtendedFrameFormat = msg.ExtendedFrameFormat;

@@ -7,8 +7,6 @@ using System.Threading.Tasks;
 using Peak.Can.Basic;
 using System.Text;
 
-using Gui = PelroZo.src.Gui;
-using Localization = PelroZo.src.Localization;
 using CAN_Bus.Common;
 
 namespace CAN_Bus.Channel
@@ -70,8 +68,8 @@ namespace CAN_Bus.Channel
             {                
                 m_ReceiveEvent = new AutoResetEvent(false);
                 // The handle is narrowed to 32 bits because the driver parameter takes a uint of
-                // sizeof(uint) bytes.
-                uint receiveEventHandle = Convert.ToUInt32(m_ReceiveEvent.SafeWaitHandle.DangerousGetHandle().ToInt32());
+                // sizeof(uint) bytes; a 64-bit handle (Mono) keeps its low half instead of throwing.
+                uint receiveEventHandle = unchecked((uint)m_ReceiveEvent.SafeWaitHandle.DangerousGetHandle().ToInt64());
                 TPCANStatus errorCode = PCANBasic.SetValue(_can_interface.Connected_Channel.channel_handle, TPCANParameter.PCAN_RECEIVE_EVENT, ref receiveEventHandle, sizeof(uint));
                 if (errorCode != TPCANStatus.PCAN_ERROR_OK)
                 {
@@ -873,15 +871,15 @@ namespace CAN_Bus.Channel
                 try
                 {
                     TPCANStatus result = TPCANStatus.PCAN_ERROR_OK;
-                    // Stops only when the driver reports the queue empty. Any other error status
-                    // is added as a message and the loop reads again.
+                    // Reads until the driver reports anything but a frame: the queue is empty, or
+                    // an error such as a channel closed meanwhile.
                     do
                     {
                         result = PCANBasic.Read(_can_interface.Connected_Channel.channel_handle, out TPCANMsg msg, out TPCANTimestamp time_stamp);
-                        if (result != TPCANStatus.PCAN_ERROR_QRCVEMPTY)
+                        if (result == TPCANStatus.PCAN_ERROR_OK)
                             messages.Add(ToCommonCanMessage(msg, time_stamp));
 
-                    } while (result != TPCANStatus.PCAN_ERROR_QRCVEMPTY);
+                    } while (result == TPCANStatus.PCAN_ERROR_OK);
                 }
                 catch (Exception e)
                 {

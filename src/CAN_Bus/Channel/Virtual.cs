@@ -6,9 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Gui = PelroZo.src.Gui;
-using Localization = PelroZo.src.Localization;
-
 namespace CAN_Bus.Channel
 {
     /// <summary>

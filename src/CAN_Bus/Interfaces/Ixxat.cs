@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CAN_Bus.Common;
 using Gui.Notify;
 using Ixxat.Vci4;
 using Ixxat.Vci4.Bal;

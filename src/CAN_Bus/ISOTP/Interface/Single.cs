@@ -8,20 +8,25 @@ namespace CAN_Bus.ISOTP.Interface
 	public class Single
 	{
 		private readonly Channel.Base _channel;
+		private readonly bool _extended;
 
-		public Single(Channel.Base channel)
+		/// <summary>
+		/// With extended set, every frame goes out with a 29-bit id (TransmitDataExtended).
+		/// </summary>
+		public Single(Channel.Base channel, bool extended = false)
 		{
 			_channel = channel;
+			_extended = extended;
 		}
 
 		public bool SendCommand(UInt32 send_id, UInt32 read_id, Byte[] data, CancellationToken cancellationToken)
 		{
-			return _channel.TransmitData(send_id, new SingleFrame(data).GetBytes());
+			return Transmit(send_id, new SingleFrame(data).GetBytes());
 		}
 
 		public ISOTP.Frame.Base SendSingle(UInt32 send_id, UInt32 read_id, Byte[] data, CancellationToken cancellationToken)
 		{
-			if (_channel.TransmitData(send_id, new SingleFrame(data).GetBytes()))
+			if (Transmit(send_id, new SingleFrame(data).GetBytes()))
 			{
 				Byte[] rx = _channel.Wait_For_Data(read_id, cancellationToken);
 				if (rx != null)
@@ -34,7 +39,7 @@ namespace CAN_Bus.ISOTP.Interface
 
 		public ISOTP.Frame.Base SendSingle(UInt32 send_id, UInt32 read_id, Byte[] data)
 		{
-			if (_channel.TransmitData(send_id, new SingleFrame(data).GetBytes()))
+			if (Transmit(send_id, new SingleFrame(data).GetBytes()))
 			{
 				Byte[] rx = _channel.Wait_For_Data(read_id, 1000);
 				if (rx != null)
@@ -47,10 +52,10 @@ namespace CAN_Bus.ISOTP.Interface
 
 		public bool SendControl(UInt32 send_id, Definitions.FlowState flow_state, Byte block_size, Byte st_min)
 		{
-			return _channel.TransmitData(send_id, new ControlFrame(flow_state, block_size, st_min).GetBytes());
+			return Transmit(send_id, new ControlFrame(flow_state, block_size, st_min).GetBytes());
 		}
 
-		public ISOTP.Frame.Base Send(UInt32 send_id, UInt32 read_id, Byte[] data, CancellationToken cancellationToken)
+		public ISOTP.Frame.Base Send(UInt32 send_id, UInt32 read_id, Byte[] data, CancellationToken cancellationToken, bool wait_for_response = true)
 		{
 			// The first frame carries the total length and the first 6 payload bytes. Consecutive
 			// frames then carry 7 bytes each, which is why the count starts at 6.
@@ -93,7 +98,7 @@ namespace CAN_Bus.ISOTP.Interface
 					if (dat.Length < blocksize)
 					{
 						block = dat;
-						if (SendBlock(send_id, block, flow_control.ST_Min, sequenz))
+						if (SendBlock(send_id, block, flow_control.ST_Min, sequenz) && wait_for_response)
 						{
 							Gui.Notify.State.AddMessage(Localization.Manager.GetText("Waiting_for_response"));
 							Byte[] rx = _channel.Wait_For_Data(read_id, 1000);
@@ -376,7 +381,7 @@ namespace CAN_Bus.ISOTP.Interface
 		private ISOTP.Frame.Base SendFirst(UInt32 send_id, UInt32 read_id, UInt16 message_length, Byte[] data, Int64 time_out)
 		{
 			// Replies that are not flow control are discarded while waiting.
-			if (_channel.TransmitData(send_id, new FirstFrame(data, message_length).GetBytes()))
+			if (Transmit(send_id, new FirstFrame(data, message_length).GetBytes()))
 			{
 				DateTime sendt_time = DateTime.Now;
 				TimeSpan span;
@@ -401,6 +406,11 @@ namespace CAN_Bus.ISOTP.Interface
         		while (span.TotalMilliseconds < time_out);
 			}
 			return null;
+		}
+
+		private bool Transmit(UInt32 id, Byte[] data)
+		{
+			return _extended ? _channel.TransmitDataExtended(id, data) : _channel.TransmitData(id, data);
 		}
 
 		private bool SendBlock(UInt32 send_id, Byte[] data, Byte st_min, Byte start_sequence_number)
@@ -433,7 +443,7 @@ namespace CAN_Bus.ISOTP.Interface
 					Thread.Sleep(TimeSpan.FromMilliseconds(st_min));
 				}
 
-				if (_channel.TransmitData(send_id, new ConsecutiveFrame(block, sequenz).GetBytes()) == false)
+				if (Transmit(send_id, new ConsecutiveFrame(block, sequenz).GetBytes()) == false)
 				{
 					Gui.Notify.State.AddErrMessage(String.Format(Localization.Manager.GetText("Error_sending_frame_with_number_0"), sequenz));
 					AccessHistory.Log.Error(String.Format("Error sending frame with number {0}", sequenz));
