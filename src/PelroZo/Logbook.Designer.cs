@@ -197,7 +197,7 @@ namespace PelroZo
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "search_glyph.png");
+            this.imageList1.Images.Add("search_glyph.png", ((System.Drawing.Image)(resources.GetObject("search_glyph.png"))));
             // 
             // Logbook
             // 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Gui.Controls;
 using Gui.Controls.Simple.Logbook;
 using IntelHexFormat;
+using Error = Gui.Controls.Simple.Logbook.Error;
 
 namespace PelroZo
 {
@@ -145,7 +146,7 @@ namespace PelroZo
         {
             foreach (Record record in records)
             {
-                if (record.Record_Type == RecordTypes.Data)
+                if (record.Record_Type == RecordType.Data)
                 {
                     // Each data record holds up to two 8-byte entries. The second is only read
                     // when at least 16 bytes are present. Records of other types are skipped.
@@ -171,7 +172,7 @@ namespace PelroZo
         {
             foreach (Record record in records)
             {
-                if (record.Record_Type == RecordTypes.Data)
+                if (record.Record_Type == RecordType.Data)
                 {
                     if (record.Data.Length >= 8)
                     {

@@ -3,6 +3,11 @@ namespace PelroZo
     partial class Page_Accu
     {
         /// <summary> 
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
         /// Verwendete Ressourcen bereinigen.
         /// </summary>
         /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
@@ -483,5 +488,48 @@ namespace PelroZo
         }
 
         #endregion
+
+        private System.Windows.Forms.Panel panel_accu_parameter_header;
+        private System.Windows.Forms.Button button_save_accu_parameter;
+        private System.Windows.Forms.Button button_Parameter_List;
+        private System.Windows.Forms.Button button_write_accu_parameter;
+        private System.Windows.Forms.Button button_read_accu_parameter;
+        private System.Windows.Forms.TabControl tabControl_accu_parameters;
+        private System.Windows.Forms.TabPage tabPage_accu_param_selection;
+        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel_select_parameters;
+        private PelroZo.ParameterList parameterList_accu_can_resistor_active;
+        private PelroZo.ParameterList parameterList_accu_tm_supply_deactivated_for_10_s;
+        private PelroZo.ParameterList parameterList_accu_tm_supply_active;
+        private PelroZo.ParameterList parameterList_accu_admin_discharge_lock;
+        private PelroZo.ParameterList parameterList_accu_beep_on_deep_discharge;
+        private System.Windows.Forms.TabPage tabPage_param_entry;
+        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel_enter_parameters;
+        private PelroZo.IntParameterInput intParameterInput_accu_charge_current_max;
+        private PelroZo.IntParameterInput intParameterInput_accu_charge_current_fast;
+        private PelroZo.IntParameterInput intParameterInput_accu_max_charge_percentage;
+        private PelroZo.IntParameterInput intParameterInput_accu_charge_fast_max_capacity;
+        private PelroZo.IntParameterInput intParameterInput_accu_charge_fast_period;
+        private PelroZo.IntParameterInput intParameterInput_accu_beep_on_time;
+        private System.Windows.Forms.TabPage tabPage_Structures;
+        private System.Windows.Forms.GroupBox groupBox_accu_four_char_display;
+        private PelroZo.IntParameterInput intParameterInput_accu_text_time;
+        private System.Windows.Forms.Button button_write_accu_four_char;
+        private System.Windows.Forms.TextBox textBox_accu_four_char_display_4;
+        private System.Windows.Forms.TextBox textBox_accu_four_char_display_3;
+        private System.Windows.Forms.TextBox textBox_accu_four_char_display_2;
+        private System.Windows.Forms.TextBox textBox_accu_four_char_display_1;
+        private System.Windows.Forms.GroupBox groupBox_accu_lightstrip_cmd;
+        private System.Windows.Forms.Button button_write_accu_lightstrip;
+        private System.Windows.Forms.Label label_accu_lightstrip_cmd_lighting_time;
+        private System.Windows.Forms.NumericUpDown numericUpDown_accu_lightstrip_cmd_lighting_time;
+        private System.Windows.Forms.Label label_accu_lightstrip_cmd_B;
+        private System.Windows.Forms.NumericUpDown numericUpDown_accu_lightstrip_cmd_B;
+        private System.Windows.Forms.Label label_accu_lightstrip_cmd_G;
+        private System.Windows.Forms.NumericUpDown numericUpDown_accu_lightstrip_cmd_G;
+        private System.Windows.Forms.Label label_accu_lightstrip_cmd_R;
+        private System.Windows.Forms.NumericUpDown numericUpDown_accu_lightstrip_cmd_R;
+        private System.Windows.Forms.TabPage tabPage_Logbook;
+        private PelroZo.Logbook logbook1;
+        private System.Windows.Forms.Panel panel_splitter;
     }
 }

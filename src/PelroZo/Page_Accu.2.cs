@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using static Gui.Forms.Accu;
+using Gui.Forms.Accu;
 
 namespace PelroZo
 {
@@ -215,26 +215,26 @@ namespace PelroZo
                         }
                         if (!intParameterInput_accu_text_time.Have_NoValue())
                         {
-                            // The cast to short keeps the low 16 bits. An input of 40000, for
-                            // example, becomes -25536. The two bytes follow the machine's byte
-                            // order, which is little-endian on Windows.
-                            save_params.Add("Text_Time", new Gui.Forms.Accu.Int16() { Bytes = BitConverter.GetBytes((short)intParameterInput_accu_text_time._Value) });
+                            // These inputs go up to 65535 and are read as UInt16, so they are
+                            // saved unsigned. The two bytes follow the machine's byte order,
+                            // which is little-endian on Windows.
+                            save_params.Add("Text_Time", new Gui.Forms.Accu.UInt16() { Bytes = BitConverter.GetBytes((ushort)intParameterInput_accu_text_time._Value) });
                         }
                         if (!intParameterInput_accu_charge_fast_period.Have_NoValue())
                         {
-                            save_params.Add("Charge_Fast_Period", new Gui.Forms.Accu.Int16() { Bytes = BitConverter.GetBytes((short)intParameterInput_accu_charge_fast_period._Value) });
+                            save_params.Add("Charge_Fast_Period", new Gui.Forms.Accu.UInt16() { Bytes = BitConverter.GetBytes((ushort)intParameterInput_accu_charge_fast_period._Value) });
                         }
                         if (!intParameterInput_accu_charge_current_fast.Have_NoValue())
                         {
-                            save_params.Add("Charge_Current_Fast", new Gui.Forms.Accu.Int16() { Bytes = BitConverter.GetBytes((short)intParameterInput_accu_charge_current_fast._Value) });
+                            save_params.Add("Charge_Current_Fast", new Gui.Forms.Accu.UInt16() { Bytes = BitConverter.GetBytes((ushort)intParameterInput_accu_charge_current_fast._Value) });
                         }
                         if (!intParameterInput_accu_charge_fast_max_capacity.Have_NoValue())
                         {
-                            save_params.Add("Charge_Fast_Max_Capacity", new Gui.Forms.Accu.Int16() { Bytes = BitConverter.GetBytes((short)intParameterInput_accu_charge_fast_max_capacity._Value) });
+                            save_params.Add("Charge_Fast_Max_Capacity", new Gui.Forms.Accu.UInt16() { Bytes = BitConverter.GetBytes((ushort)intParameterInput_accu_charge_fast_max_capacity._Value) });
                         }
                         if (!intParameterInput_accu_charge_current_max.Have_NoValue())
                         {
-                            save_params.Add("Charge_Current_Max", new Gui.Forms.Accu.Int16() { Bytes = BitConverter.GetBytes((short)intParameterInput_accu_charge_current_max._Value) });
+                            save_params.Add("Charge_Current_Max", new Gui.Forms.Accu.UInt16() { Bytes = BitConverter.GetBytes((ushort)intParameterInput_accu_charge_current_max._Value) });
                         }
                         if (!intParameterInput_accu_max_charge_percentage.Have_NoValue())
                         {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Gui.Controls;
-using Gui.Enums;
 using Gui.Forms.Accu;
 using System.Threading;
 

@@ -2,23 +2,116 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Gui;
 using Utility;
 using Devices;
 using System.Text;
 using Gui.Notify;
-using Global;
 using Localization;
-using Parameter;
-using Gui.Operation;
 using Gui.Controls;
 using Gui.Forms;
-using Ixxat.Vci4.Bal;
 
 namespace PelroZo
 {
     public partial class Page_Accu : PageControl
     {
+        /// <summary>
+        /// The diagnostic parameter list of the last read, by name. Null until a read has reached
+        /// the list; shown by button_Parameter_List and saved by button_save_accu_parameter.
+        /// </summary>
+        private Dictionary<string, Gui.Forms.Accu.Raw> _parameters_read = null;
+
+        public Page_Accu()
+        {
+            InitializeComponent();
+
+            // Every setting starts without a value, so nothing is written or saved until a read
+            // or user input.
+            parameterList_accu_beep_on_deep_discharge.Set_NoValue();
+            parameterList_accu_can_resistor_active.Set_NoValue();
+            parameterList_accu_tm_supply_active.Set_NoValue();
+            parameterList_accu_tm_supply_deactivated_for_10_s.Set_NoValue();
+            parameterList_accu_admin_discharge_lock.Set_NoValue();
+            intParameterInput_accu_beep_on_time.Set_NoValue();
+            intParameterInput_accu_text_time.Set_NoValue();
+            intParameterInput_accu_charge_fast_period.Set_NoValue();
+            intParameterInput_accu_charge_current_fast.Set_NoValue();
+            intParameterInput_accu_charge_fast_max_capacity.Set_NoValue();
+            intParameterInput_accu_charge_current_max.Set_NoValue();
+            intParameterInput_accu_max_charge_percentage.Set_NoValue();
+        }
+
+        /// <summary>
+        /// Applies the current UI language to this page's controls by type.
+        /// </summary>
+        private void Page_Accu_Load(object sender, EventArgs e)
+        {
+            Localization.Manager.Set_Control_Language(this, GetType());
+        }
+
+        /// <summary>
+        /// The bus buttons are enabled only in Interface_Initialised, following the GUI policy.
+        /// Save and the parameter list need no bus and also follow the policy in Initialised. The
+        /// busy, update, trace and watching states disable all six; states not listed leave them
+        /// as they are. A call from another thread is marshalled to the UI thread.
+        /// </summary>
+        public void Layout_Changed(Gui.LayoutState state)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<Gui.LayoutState>(Layout_Changed), state);
+                return;
+            }
+
+            switch (state)
+            {
+                case LayoutState.Unknown:
+                case LayoutState.Device_Busy:
+                case LayoutState.UserLoggedIn:
+                case LayoutState.Speedometer_Updates:
+                case LayoutState.Speedometer_Version_Request:
+                case LayoutState.ECU_A_Updates:
+                case LayoutState.ECU_B_Updates:
+                case LayoutState.Tel_Mod_Updates:
+                case LayoutState.Accu_Updates:
+                case LayoutState.Accu_Display_Updates:
+                case LayoutState.TopCase_Updates:
+                case LayoutState.CUOBD_Updates:
+                case LayoutState.Device_Updates:
+                case LayoutState.Learn_Engine:
+                case LayoutState.Engine_Updates:
+                case LayoutState.CAN_Trace_Run:
+                case LayoutState.CAN_Trace_Pause:
+                case LayoutState.Scooter_State_Watching:
+                    button_read_accu_parameter.Enabled = false;
+                    button_write_accu_parameter.Enabled = false;
+                    button_write_accu_four_char.Enabled = false;
+                    button_write_accu_lightstrip.Enabled = false;
+                    button_save_accu_parameter.Enabled = false;
+                    button_Parameter_List.Enabled = false;
+                    break;
+
+                case LayoutState.Initialised:
+                    button_read_accu_parameter.Enabled = false;
+                    button_write_accu_parameter.Enabled = false;
+                    button_write_accu_four_char.Enabled = false;
+                    button_write_accu_lightstrip.Enabled = false;
+                    button_save_accu_parameter.Enabled = Security.GuiPolicy.Manager.Enable(this, button_save_accu_parameter);
+                    button_Parameter_List.Enabled = Security.GuiPolicy.Manager.Enable(this, button_Parameter_List);
+                    break;
+
+                case LayoutState.Interface_Initialised:
+                    button_read_accu_parameter.Enabled = Security.GuiPolicy.Manager.Enable(this, button_read_accu_parameter);
+                    button_write_accu_parameter.Enabled = Security.GuiPolicy.Manager.Enable(this, button_write_accu_parameter);
+                    button_write_accu_four_char.Enabled = Security.GuiPolicy.Manager.Enable(this, button_write_accu_four_char);
+                    button_write_accu_lightstrip.Enabled = Security.GuiPolicy.Manager.Enable(this, button_write_accu_lightstrip);
+                    button_save_accu_parameter.Enabled = Security.GuiPolicy.Manager.Enable(this, button_save_accu_parameter);
+                    button_Parameter_List.Enabled = Security.GuiPolicy.Manager.Enable(this, button_Parameter_List);
+                    break;
+            }
+        }
+
         /// <summary>
         /// This handler first fills the settings controls, one guarded read at a time, and then
         /// collects the diagnostic parameter list. It ends with a summary dialog. An item failure
@@ -47,8 +140,181 @@ namespace PelroZo
             // values are cast to int when they are passed on.
             double param_count = 961;            
 
+            // Counts consecutive failed reads; any successful read resets it to zero.
             int failed_reads = 0;
             int failed_reads_max = 30;
+
+            // The helpers below share failed_reads, param_nr and results, so calls must run one
+            // after another, since the dictionary is not thread-safe and a duplicate key makes Add
+            // throw.
+
+            // Reads one parameter as an integer, records the outcome in results and advances
+            // progress even on failure.
+            Task<int> Read_Accu_Integer_Parameter(short param_index, byte param_subindex, string param_text, CancellationToken cancel)
+            {
+                return Task.Run(() =>
+                {
+                    try
+                    {
+                        // Check if the task has been cancelled, hand over exception if so
+                        try { cancel.ThrowIfCancellationRequested(); }
+                        catch { failed_reads = 0; throw new OperationCanceledException(Localization.Manager.GetText("Action_canceled")); }
+
+                        // Read value
+                        byte[] param = Devices.Common.Accu.Read_Parameter(param_index, param_subindex);
+
+                        // Convert value and append result
+                        int valueInt = 0;
+                        if (param != null)
+                        {
+                            // Lengths 3 and 5 are truncated to their first 2 or 4 bytes; other
+                            // lengths leave the value at zero.
+                            switch (param.Length)
+                            {
+                                case 1:
+                                    valueInt = param[0];
+                                    break;
+
+                                case 2:
+                                case 3:
+                                    valueInt = BitConverter.ToUInt16(param.ToArray(), 0);
+                                    break;
+
+                                case 4:
+                                case 5:
+                                    valueInt = BitConverter.ToInt32(param.ToArray(), 0);
+                                    break;
+                            }
+
+                            // A 4-byte value is also shown as four ASCII characters, highest byte
+                            // first: 0x41424344 shows "ABCD".
+                            if (param.Length == 4)
+                            {
+                                byte[] result = BitConverter.GetBytes(valueInt).Reverse().ToArray();
+                                results.Add($"Parameter '{param_text} {Encoding.ASCII.GetString(new byte[] { result[0] })}" +
+                                    $"{Encoding.ASCII.GetString(new byte[] { result[1] })}" +
+                                    $"{Encoding.ASCII.GetString(new byte[] { result[2] })}" +
+                                    $"{Encoding.ASCII.GetString(new byte[] { result[3] })}'.", true);
+                            }
+
+                            else
+                            {
+                                results.Add($"Parameter '{param_text} {valueInt.ToString()}'.", true);
+                            }
+                            failed_reads = 0;
+                        }
+                        else
+                        {
+                            throw new Exception("Null_Answer");
+                        }
+
+                        return valueInt;
+                    }
+                    catch (Exception ex)
+                    {
+                        Gui.Notify.State.AddErrMessage(String.Format(Localization.Manager.GetText("Error_occured_processing_parameter_0_1"), param_text, ex.Message));
+                        results.Add($"Parameter '{param_text}'.", false);
+                        // With failed_reads_max 0 the first failure cancels; with 2 the third
+                        // consecutive failure cancels and earlier ones rethrow the original error.
+                        if (++failed_reads > failed_reads_max)
+                        {
+                            failed_reads = 0;
+                            throw new OperationCanceledException(Localization.Manager.GetText("Action_canceled") + " " + Localization.Manager.GetText("Too_many_failed_read_attempts_one_after_another"));
+                        }
+                        else
+                        {
+                            throw ex;
+                        }
+                    }
+                    finally
+                    {
+                        // Runs on success, failure and cancellation, so progress counts every
+                        // attempted parameter.
+                        param_nr++;
+                        Gui.Notify.State.SetProgress((int)param_nr, (int)param_count);
+                    }
+                });
+            }
+
+            // Reads raw bytes with up to 10 attempts of 100 each before giving up and returning
+            // null.
+            Task<byte[]> Read_Accu_Parameter(short param_index, byte param_subindex, string param_text, CancellationToken cancel)
+            {
+                return Task.Run(() =>
+                {
+                    // Create result variable
+                    byte[] param = null;
+                    int counter = 0;
+                    int counter_max = 10;
+
+                    // Loops until bytes arrive, the attempt limit is reached or cancellation is
+                    // requested between attempts.
+                    while (true)
+                    {
+                        // Read bytes
+                        try
+                        {
+                            param = Devices.Common.Accu.Read_Parameter(param_index, param_subindex, 100L);
+                            if (param == null)
+                            {
+                                counter++;
+                            }
+
+                            // Reset counters if message is received
+                            else { failed_reads = 0; break; }
+                        }
+
+                        // Evaluate exceptions
+                        catch (Exception ex)
+                        {
+                            Gui.Notify.State.AddErrMessage(String.Format(Localization.Manager.GetText("Error_occured_processing_parameter_0_1"), param_text, ex.Message));
+                            counter++;
+                        }
+
+                        // Stop if counter punches max
+                        if (counter >= counter_max)
+                        {
+                            // Running out of attempts marks the whole list as failed and counts as
+                            // one consecutive failure.
+                            read_parameter_list_success = false;
+                            failed_reads++;
+                            break;
+                        }
+
+                        // Check if the task has been cancelled, hand over exception if so
+                        cancel.ThrowIfCancellationRequested();
+                        // Check if the task has been cancelled, hand over exception if so
+                        try { cancel.ThrowIfCancellationRequested(); }
+                        catch { read_parameter_list_success = false; throw new Exception(Localization.Manager.GetText("Action_canceled")); }
+                    }
+
+                    // The limit check runs after the retry loop, so a final failure past the limit
+                    // throws instead of returning null.
+                    if (failed_reads > failed_reads_max)
+                    {
+                        throw new Exception(Localization.Manager.GetText("Action_canceled") + " " + Localization.Manager.GetText("Too_many_failed_read_attempts_one_after_another"));
+                    }
+
+                    // Increment progress
+                    param_nr++;
+                    Gui.Notify.State.SetProgress((int)param_nr, (int)param_count);
+
+
+                    // Return result
+                    return param;
+                });
+            }
+
+            // True only when the version bytes were read and the version is at least 3.21; a null
+            // read gives false.
+            async Task<bool> Read_Accu_Softwareversion()
+            {
+                // Read version bytes
+                byte[] param = await Read_Accu_Parameter(0x2080, 0x01, "BMS Software Version", CancelToken);
+
+                // Return result
+                return (param != null) && new System.Version(new Gui.Forms.Accu.Version() { Bytes = param }.ToString()) >= new System.Version("3.21");
+            }
 
             try
             {
@@ -906,5 +1172,173 @@ namespace PelroZo
                 State.SetProgress(0, 100);
             }
         }
+
+        #region Write
+
+        /// <summary>
+        /// Writes the settings of the first two tabs with the indices and sizes their reads use
+        /// (one byte for lists and small numbers, two bytes little-endian for the 16-bit values).
+        /// A control without a value is not written. Ends with the same summary dialog as the read.
+        /// </summary>
+        private async void button_write_accu_parameter_Click(object sender, EventArgs e)
+        {
+            Devices.Common.CAN_Channel.Clear_FIFO();
+            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
+
+            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
+            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
+
+            Dictionary<string, bool> results = new Dictionary<string, bool>();
+
+            try
+            {
+                await Write_Accu_List_Parameter(0x0C, 0x01, parameterList_accu_beep_on_deep_discharge, Manager.GetText("Beep_on_deep_discharge"), results, CancelToken);
+                await Write_Accu_List_Parameter(0x0C, 0x02, parameterList_accu_can_resistor_active, Manager.GetText("Battery_CAN_Resistor_Active"), results, CancelToken);
+                await Write_Accu_List_Parameter(0x0C, 0x03, parameterList_accu_tm_supply_active, Manager.GetText("TM_Supply_Active"), results, CancelToken);
+                // Has no value with the newer pack software, which does not read it either.
+                await Write_Accu_List_Parameter(0x0C, 0x04, parameterList_accu_tm_supply_deactivated_for_10_s, Manager.GetText("TM_Supply_Deactivated_for_10_seconds"), results, CancelToken);
+                await Write_Accu_List_Parameter(0x11, 0x01, parameterList_accu_admin_discharge_lock, Manager.GetText("Admin_Discharge_Lock_Deactivated"), results, CancelToken);
+
+                if (!intParameterInput_accu_beep_on_time.Have_NoValue())
+                    await Write_Accu_Parameter(0x0E, 0x01, new byte[] { (byte)intParameterInput_accu_beep_on_time._Value }, Manager.GetText("Beep_on_time"), results, CancelToken);
+                if (!intParameterInput_accu_text_time.Have_NoValue())
+                    await Write_Accu_Parameter(0x0F, 0x01, BitConverter.GetBytes((ushort)intParameterInput_accu_text_time._Value), Manager.GetText("Text_Time"), results, CancelToken);
+                if (!intParameterInput_accu_charge_fast_period.Have_NoValue())
+                    await Write_Accu_Parameter(0x10, 0x01, BitConverter.GetBytes((ushort)intParameterInput_accu_charge_fast_period._Value), Manager.GetText("Charge_fast_period"), results, CancelToken);
+                if (!intParameterInput_accu_charge_current_fast.Have_NoValue())
+                    await Write_Accu_Parameter(0x10, 0x02, BitConverter.GetBytes((ushort)intParameterInput_accu_charge_current_fast._Value), Manager.GetText("Charge_current_fast"), results, CancelToken);
+                if (!intParameterInput_accu_charge_fast_max_capacity.Have_NoValue())
+                    await Write_Accu_Parameter(0x10, 0x03, BitConverter.GetBytes((ushort)intParameterInput_accu_charge_fast_max_capacity._Value), Manager.GetText("Charge_fast_max_capacity"), results, CancelToken);
+                if (!intParameterInput_accu_charge_current_max.Have_NoValue())
+                    await Write_Accu_Parameter(0x10, 0x05, BitConverter.GetBytes((ushort)intParameterInput_accu_charge_current_max._Value), Manager.GetText("Charge_current_max"), results, CancelToken);
+                if (!intParameterInput_accu_max_charge_percentage.Have_NoValue())
+                    await Write_Accu_Parameter(0x11, 0x02, new byte[] { (byte)intParameterInput_accu_max_charge_percentage._Value }, Manager.GetText("Max_Charge_Percentage"), results, CancelToken);
+
+                new UploadResults() { Results = results }.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                State.AddErrMessage(ex.Message);
+            }
+            finally
+            {
+                Layout_Mgr.Current.Release(LayoutState.Accu_Updates);
+                State.AddMessage("");
+            }
+        }
+
+        /// <summary>
+        /// Writes the text time and the four display characters. The read shows the most
+        /// significant byte of 0x0F/02 in box 1, so the characters go out in reverse order: "ABCD"
+        /// is sent as 44 43 42 41.
+        /// </summary>
+        private async void button_write_accu_four_char_Click(object sender, EventArgs e)
+        {
+            string text = textBox_accu_four_char_display_1.Text + textBox_accu_four_char_display_2.Text + textBox_accu_four_char_display_3.Text + textBox_accu_four_char_display_4.Text;
+            if (text.Length != 4)
+            {
+                MsgBox.Error(string.Format(Manager.GetText("The_value_of_the_parameter_0_is_wrong"), Manager.GetText("Four_Characters_for_Display")));
+                return;
+            }
+
+            Devices.Common.CAN_Channel.Clear_FIFO();
+            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
+
+            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
+            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
+
+            Dictionary<string, bool> results = new Dictionary<string, bool>();
+
+            try
+            {
+                if (!intParameterInput_accu_text_time.Have_NoValue())
+                    await Write_Accu_Parameter(0x0F, 0x01, BitConverter.GetBytes((ushort)intParameterInput_accu_text_time._Value), Manager.GetText("Text_Time"), results, CancelToken);
+                await Write_Accu_Parameter(0x0F, 0x02, Encoding.ASCII.GetBytes(text).Reverse().ToArray(), Manager.GetText("Four_Characters_for_Display"), results, CancelToken);
+
+                new UploadResults() { Results = results }.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                State.AddErrMessage(ex.Message);
+            }
+            finally
+            {
+                Layout_Mgr.Current.Release(LayoutState.Accu_Updates);
+                State.AddMessage("");
+            }
+        }
+
+        /// <summary>
+        /// Sends the lightstrip command 0x0D/01 in the byte order its read decodes: R, G, B, then
+        /// the lighting time most significant byte first.
+        /// </summary>
+        private async void button_write_accu_lightstrip_Click(object sender, EventArgs e)
+        {
+            Devices.Common.CAN_Channel.Clear_FIFO();
+            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
+
+            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
+            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
+
+            Dictionary<string, bool> results = new Dictionary<string, bool>();
+
+            try
+            {
+                // The read reverses the answer and takes lighting time, B, G and R from it; this
+                // builds that reversed form and turns it round.
+                byte[] value = BitConverter.GetBytes((ushort)numericUpDown_accu_lightstrip_cmd_lighting_time.Value)
+                                           .Concat(new byte[] { (byte)numericUpDown_accu_lightstrip_cmd_B.Value,
+                                                                (byte)numericUpDown_accu_lightstrip_cmd_G.Value,
+                                                                (byte)numericUpDown_accu_lightstrip_cmd_R.Value })
+                                           .Reverse()
+                                           .ToArray();
+                await Write_Accu_Parameter(0x0D, 0x01, value, Manager.GetText("Battery_Lightstrip_Command"), results, CancelToken);
+
+                new UploadResults() { Results = results }.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                State.AddErrMessage(ex.Message);
+            }
+            finally
+            {
+                Layout_Mgr.Current.Release(LayoutState.Accu_Updates);
+                State.AddMessage("");
+            }
+        }
+
+        /// <summary>
+        /// Writes the selected item number of an on/off list as one byte; a list without a
+        /// selection is skipped.
+        /// </summary>
+        private async Task Write_Accu_List_Parameter(short param_index, byte param_subindex, ParameterList list, string param_text, Dictionary<string, bool> results, CancellationToken cancel)
+        {
+            if (!list.Have_NoValue())
+            {
+                await Write_Accu_Parameter(param_index, param_subindex, new byte[] { (byte)list._Item_Number }, param_text, results, cancel);
+            }
+        }
+
+        /// <summary>
+        /// Writes one value, logs a failure and records the outcome in results. A requested cancel
+        /// stops before the value is sent, and the caller's catch reports it.
+        /// </summary>
+        private async Task Write_Accu_Parameter(short param_index, byte param_subindex, byte[] value, string param_text, Dictionary<string, bool> results, CancellationToken cancel)
+        {
+            if (cancel.IsCancellationRequested)
+            {
+                throw new OperationCanceledException(Manager.GetText("Action_canceled"));
+            }
+
+            System.Threading.Thread.Sleep(10);
+            bool success = await Task.Run(() => Devices.Common.Accu.Write_Parameter(param_index, param_subindex, value));
+            if (!success)
+            {
+                State.AddErrMessage(string.Format(Manager.GetText("Error_occured_processing_parameter_0_1"), param_text, Manager.GetText("Wrong_or_no_response")));
+            }
+            results.Add(string.Format("Parameter '{0} [{1}]'.", param_text, HexConverter.BytesToShortText(value)), success);
+        }
+
+        #endregion
     }
 }

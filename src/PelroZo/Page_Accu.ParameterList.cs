@@ -1,14 +1,9 @@
 using System;
 using System.Timers;
 using System.Xml.Serialization;
-using Communication.Accu;
-using Communication.Protocol.PEAK;
-using Diagnostics.Logging;
 using Gui.Controls;
 using Gui.Forms.Accu;
-using Gui.Helpers;
 using Gui.Notify;
-using PelroZo.Configuration.Logic;
 using Localization;
 using It = PelroZo.Properties.Resources;
 
