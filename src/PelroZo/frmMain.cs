@@ -109,10 +109,11 @@ namespace PelroZo
 
             #region CAN-Bus
             // CAN-Bus
-            Interface.Supported.Add(new Ixxat());
+            Interface.Supported.Add(new CAN_Bus.Interfaces.Ixxat());
             Interface.Supported.Add(new CAN_Bus.Interfaces.Peak.Current());
+            Interface.Supported.Add(new CAN_Bus.Interfaces.Virtual());
 
-            // Detect runs after both interface types are in Interface.Supported. An empty result
+            // Detect runs after all interface types are in Interface.Supported. An empty result
             // leaves the combo box empty and nothing selected.
             List<string> intfs = Interface.Detect();
             if (intfs.Count > 0)
@@ -139,11 +140,12 @@ namespace PelroZo
             // now we can advertise our presence to the world
             Layout_Mgr.Current.Set(LayoutState.Initialised);
 
-            // Supplies a default service address when none is configured, before the login dialog
-            // is shown.
-            if(string.Empty == Utility.ProgrammConfig.Get("Service_URL"))
+            // Asks for the service address when none is configured, before the login dialog is
+            // shown. Without an address no login is possible, so the form closes.
+            if(string.Empty == Utility.ProgrammConfig.Get("Service_URL") && !PromptUserForServiceUrl())
             {
-                Utility.ProgrammConfig.Add_Update("Service_URL", "https://rest.service.example");
+                this.Close();
+                return;
             }
 
             // Load runs before the form is first shown. The await hands control back to the
@@ -448,8 +450,8 @@ namespace PelroZo
             {
                 // Worked example: value 45 and max_value 200 give 22.5, which Math.Round rounds to
                 // the even neighbour, 22. A value above max_value gives more than 100; for
-                // example, 250 of 200 gives 125.
-                int percent = (int)System.Math.Round((double)value / (double)max_value * 100);
+                // example, 250 of 200 gives 125. A max_value of 0 (an empty list) shows 0 %.
+                int percent = (max_value != 0) ? (int)System.Math.Round((double)value / (double)max_value * 100) : 0;
                 // The localized "Processed_0_1_2" format receives value, max_value and percent as
                 // arguments 0, 1 and 2.
                 string customText = String.Format(Localization.Manager.GetText("Processed_0_1_2"), value, max_value, percent);

@@ -20,7 +20,11 @@ namespace Gui.Controls
             Rectangle rect = this.ClientRectangle;
             Graphics g = e.Graphics;
 
-            ProgressBarRenderer.DrawHorizontalBar(g, rect);
+            // Without visual styles (Mono) the renderer throws: a plain frame and fill instead.
+            if (ProgressBarRenderer.IsSupported)
+                ProgressBarRenderer.DrawHorizontalBar(g, rect);
+            else
+                ControlPaint.DrawBorder3D(g, rect, Border3DStyle.Sunken);
             // Shrinks the area by 3 pixels on each side so the chunks stay inside the drawn
             // border.
             rect.Inflate(-3, -3);
@@ -29,7 +33,10 @@ namespace Gui.Controls
                 // The width scales with Value over Maximum. With Value 50, Maximum 100 and an
                 // inner width 194, the fill is 97 pixels.
                 Rectangle rest_rect = new Rectangle(rect.X, rect.Y, (int)Math.Round(((float)Value / (float)Maximum) * rect.Width), rect.Height);
-                ProgressBarRenderer.DrawHorizontalChunks(g, rest_rect);
+                if (ProgressBarRenderer.IsSupported)
+                    ProgressBarRenderer.DrawHorizontalChunks(g, rest_rect);
+                else
+                    g.FillRectangle(Brushes.LimeGreen, rest_rect);
             }            
             string text = CustomText;
             using (Font f = new Font(FontFamily.GenericSansSerif, 8.0f))

@@ -291,6 +291,9 @@ namespace Security.GuiPolicy
         public void Apply(Control control)
         {
             //Panel, tab-control, tab-page, button mustn't appear on rights
+            // A tab page is shown by its tab control: made visible while not selected, it covers
+            // the selected page (Mono).
+            if (control is TabPage) return;
             if ((control.GetType() == typeof(Panel)) || control.GetType().IsSubclassOf(typeof(Panel))
                 || (control.GetType() == typeof(TabControl)) || (control.Parent?.GetType() == typeof(NumericUpDown))
                 || PageControl.IsOne(control) || SimpleCustomControl.IsChild(control) ||
@@ -470,7 +473,9 @@ namespace Security.GuiPolicy
             {
                 return temp2.Edit_Right && temp2.Execute_Right;
             }
-            return c.Enabled;
+            // A form counts as enabled: Mono reports the main form disabled while the login
+            // dialog, from which the rights are applied, is shown modally.
+            return (c is Form) || c.Enabled;
         }
     }
 }
