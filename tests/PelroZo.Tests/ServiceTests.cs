@@ -13,25 +13,26 @@ namespace PelroZo.Tests
         [Fact]
         public void LogIn_dialog_lets_a_known_user_in_and_refuses_others()
         {
-            Security.Credentials logged = null;
-            var login = Ui.Show(() => new LogIn() { LogUserIn = (f, user) => logged = user });
+            frmMain main = Ui.Main();
+            Ui.Click(main, "button_logout");
+            Stands.Assert(() => Ui.Find<LogIn>() != null);
+            LogIn login = Ui.Find<LogIn>();
             void Try(string user, string password, params string[] boxes)
             {
                 while (Ui.Boxes.TryDequeue(out _)) { }
                 Ui.Do(login, () => { ((TextBox)Ui.Field(login, "textBox_user")).Text = user; ((TextBox)Ui.Field(login, "textBox_password")).Text = password; });
                 Ui.Click(login, "button_ok");
-                Stands.Assert(() => Ui.Boxes.Count == boxes.Length && (boxes.Length > 0 || logged != null));
+                Stands.Assert(() => Ui.Boxes.Count == boxes.Length && (boxes.Length > 0 || Ui.Find<LogIn>() == null));
                 Assert.Equal(boxes, Ui.Boxes.ToArray());
             }
 
             Try("", "Service1", "Error: Wrong imput!");
             Try("service", "wrong", "Error: Login fails!");
-            Assert.False(Security.LogIn.Valid);
+            Stands.Assert(() => !Security.LogIn.Valid);
             Try("trainee", "Trainee1", "Info: User trainee must be activated!", "Error: Login fails!");
-            Try("service", "Service1");
-            Assert.Equal("service", logged.Name);
+            Try("dealer", "Dealer1");
+            Assert.Equal("dealer", Security.LogIn.Current.Name);
             Assert.True(Security.LogIn.Valid);
-            Ui.Do(login, login.Close);
         }
 
         [Fact]
@@ -39,7 +40,7 @@ namespace PelroZo.Tests
         {
             var frm = Ui.Show(() =>
             {
-                var pages = new TabControl() { Name = "tabControl_Devices" };
+                var pages = new TabControl() { Name = "tabControl_Rights" };
                 pages.TabPages.Add(new TabPage() { Name = "tabPage_Update" });
                 pages.TabPages.Add(new TabPage() { Name = "tabPage_Accu" });
                 var form = new Form() { Name = "frmMain" };

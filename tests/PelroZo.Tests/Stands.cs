@@ -100,12 +100,53 @@ namespace PelroZo.Tests
             }));
         }
 
+        public static T Find<T>() where T : Form =>
+            (T)_ui.Invoke(new Func<T>(() => Application.OpenForms.OfType<T>().FirstOrDefault()));
+
+        /// <summary>
+        /// Answers the login dialog that the program shows, as a user does.
+        /// </summary>
+        public static void LogIn(string user, string password)
+        {
+            Stands.Assert(() => Find<LogIn>() != null);
+            LogIn login = Find<LogIn>();
+            Do(login, () => { ((TextBox)Field(login, "textBox_user")).Text = user; ((TextBox)Field(login, "textBox_password")).Text = password; });
+            Click(login, "button_ok");
+            Stands.Assert(() => Find<LogIn>() == null);
+        }
+
+        /// <summary>
+        /// The program's main window as Program.Main starts it, logged in as the given user; one
+        /// for the whole run, logged out and in again when another user is asked for.
+        /// </summary>
+        public static frmMain Main(string user = "service", string password = "Service1")
+        {
+            if (_main == null)
+            {
+                Stands.StartService();
+                _main = Show(() => new frmMain());
+                LogIn(user, password);
+            }
+            else if (Security.LogIn.Current?.Name != user)
+            {
+                Click(_main, "button_logout");
+                LogIn(user, password);
+            }
+            Stands.Assert(() => Security.LogIn.Valid && Security.LogIn.Current.Name == user);
+            return _main;
+        }
+
+        private static frmMain _main;
+
         public static object Field(object owner, string name) =>
             owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 
         public static void Do(Control control, Action action) => control.Invoke(action);
 
-        public static void Click(Control owner, string button) => Do(owner, () => ((Button)Field(owner, button)).PerformClick());
+        /// <summary>
+        /// Clicks without waiting for the handler, which may open a modal dialog.
+        /// </summary>
+        public static void Click(Control owner, string button) => owner.BeginInvoke(new Action(() => ((Button)Field(owner, button)).PerformClick()));
 
         static void AnswerBoxes()
         {
