@@ -65,6 +65,20 @@ namespace PelroZo.Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task Access_log_entries_of_a_task_reach_the_service_under_one_id()
+        {
+            Ui.Main();
+            Assert.True(await AccessHistory.Log.Add("ZPZES1A29N0000101", AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.None(), new AccessHistory.State.Started()));
+            Assert.True(await AccessHistory.Log.Add("ZPZES1A29N0000101", AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.None(), new AccessHistory.State.Finished()));
+
+            var entries = File.ReadAllLines(Path.Combine(Stands.LogFolder, "access_log.jsonl")).Select(Newtonsoft.Json.Linq.JObject.Parse).Reverse().Take(2).Reverse().ToArray();
+            Assert.Equal(new[] { "Started", "Finished" }, entries.Select(e => (string)e["State"]["State"]));
+            Assert.All(entries, e => Assert.Equal("ZPZES1A29N0000101", (string)e["SNR"]));
+            Assert.Equal(Security.LogIn.Current.Name, (string)entries[0]["User"]);
+            Assert.Equal((string)entries[0]["Log_Id"], (string)entries[1]["Log_Id"]);
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Newest_firmware_of_the_channel_is_downloaded()
         {
             Remote.UpdateChannel.List.Items = new System.Collections.Generic.List<Remote.UpdateChannel.Item>() { new Remote.UpdateChannel.Item() { Name = "release", Folder = "release" } };
