@@ -138,6 +138,35 @@ namespace PelroZo.Tests
 
         private static frmMain _main;
 
+        /// <summary>
+        /// Picks the interface entry in the main window and opens it with its Open button, as a
+        /// user does; the scooter stand-in starts from its data file.
+        /// </summary>
+        public static frmMain Open(string entry = "PCAN_USB 1 (51h)")
+        {
+            frmMain main = Main();
+            Close();
+            ScooterStandIn.Scooter.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scooter.json"));
+            Do(main, () =>
+            {
+                var interfaces = (ComboBox)Field(main, "comboBox_interface");
+                interfaces.SelectedIndex = interfaces.Items.Cast<object>().Select(i => i.ToString().Trim()).ToList().IndexOf(entry);
+            });
+            Click(main, "button_open");
+            Stands.Assert(() => CAN_Bus.Interface.Opended && Devices.Common.CAN_Channel != null);
+            return main;
+        }
+
+        /// <summary>
+        /// The main window's Close button, when an interface is open.
+        /// </summary>
+        public static void Close()
+        {
+            if (_main == null || !CAN_Bus.Interface.Opended) return;
+            Click(_main, "button_close");
+            Stands.Assert(() => Devices.Common.CAN_Channel == null);
+        }
+
         public static object Field(object owner, string name) =>
             owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 
