@@ -1,10 +1,13 @@
 // Stand-in for the scooter's units on the CAN bus (for local runs and tests), on the bus of the
 // Peak stand-in (stubs/Peak): the speedometer, ECU A, ECU B, the telemetry module, the top case,
-// the CUOBD and the RFID key reader, written from the program's client code (src/Devices). It
+// the CUOBD, the RFID key reader, the battery and its display, the engine controller's nodes and
+// the state broadcasts the ScooterState page watches, written from the program's client code
+// (src/Devices, src/PelroZo/Page_ScooterState.cs). It
 // gets every frame the program writes (PeakBus.FrameWritten), hands it to the unit that owns the
 // id and puts the answers on the bus (PeakBus.Receive). Starting memory: scooter.json in the
 // program's folder; what the program writes is kept in memory for the life of the process.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -75,6 +78,30 @@ namespace ScooterStandIn
         /// </summary>
         public static List<uint> TM_Heartbeat_Ids { get; private set; }
 
+        /// <summary>
+        /// The battery (parameters, heartbeat) with its and the display's flash.
+        /// </summary>
+        public static Battery Battery { get; private set; }
+
+        public static BatteryBootloader Battery_Bootloader { get; private set; }
+
+        /// <summary>
+        /// The engine controller's nodes by name ("Master" on 0x608/0x588, "Slave").
+        /// </summary>
+        public static Dictionary<string, EngineNode> Engines { get; private set; }
+
+        /// <summary>
+        /// The node that takes the release, learning and the parameters, and sends 0x288.
+        /// </summary>
+        public static EngineNode Engine => Engines.Values.FirstOrDefault(e => e.Id_Write == (uint)CAN_Id.WRITE_ENGINE);
+
+        /// <summary>
+        /// State frames sent with every broadcast by id (0x61 drive control, 0x402 state A 2,
+        /// 0x403 state B, 0x405 error B, 0x415 BLE key buttons); the engine's 0x288 and the
+        /// battery's heartbeat come from their units. May be changed while the bus runs.
+        /// </summary>
+        public static ConcurrentDictionary<uint, byte[]> State { get; private set; }
+
         #endregion
 
         #region Start / Stop
@@ -119,6 +146,7 @@ namespace ScooterStandIn
                 _timer = null;
                 foreach (Unit unit in Units?.Values ?? Enumerable.Empty<Unit>())
                     unit.Uds?.Reset();
+                Battery_Bootloader?.Reset();
             }
         }
 
@@ -179,6 +207,81 @@ namespace ScooterStandIn
                 ECU_A_Power = (bool?)ecu_a["switched_on"] == false ? Power.Off : Power.On;
                 Mileage = (uint?)ecu_a["mileage"] ?? 0;
                 TM_Heartbeat_Ids = (units["TM"]?["heartbeat_ids"] ?? new JArray()).Select(id => Convert.ToUInt32((string)id, 16)).ToList();
+
+                Load_Battery((JObject)root["battery"] ?? new JObject());
+                Load_Engines((JObject)root["engine"] ?? new JObject());
+                State = new ConcurrentDictionary<uint, byte[]>((((JObject)root["state"])?.Properties() ?? Enumerable.Empty<JProperty>())
+                    .ToDictionary(p => Convert.ToUInt32(p.Name, 16), p => Bytes(p.Value)));
+            }
+        }
+
+        private static void Load_Battery(JObject data)
+        {
+            Battery = new Battery(SendStandard)
+            {
+                Heartbeat_Ids = (data["heartbeat_ids"] ?? new JArray()).Select(id => Convert.ToUInt32((string)id, 16)).ToList(),
+                Base_State = Bytes(data["base_state"]).Concat(new byte[8]).Take(8).ToArray()
+            };
+            foreach (JProperty parameter in ((JObject)data["parameters"])?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                // "iiii.ss" or a range of subindices "iiii.ss-ee", each with its own copy.
+                string[] key = parameter.Name.Split('.', '-');
+                ushort index = Convert.ToUInt16(key[0], 16);
+                byte first = Convert.ToByte(key[1], 16);
+                byte last = key.Length > 2 ? Convert.ToByte(key[2], 16) : first;
+                for (int sub = first; sub <= last; sub++)
+                    Battery.Parameters[Battery.Key(index, (byte)sub)] = Bytes(parameter.Value);
+            }
+
+            FlashTarget Target(string name, byte offset, JObject flash)
+            {
+                flash = flash ?? new JObject();
+                return new FlashTarget
+                {
+                    Name = name,
+                    Command_Offset = offset,
+                    Mode = (Mode)Enum.Parse(typeof(Mode), (string)flash["mode"] ?? "Application", true),
+                    Site_Size = (ushort?)flash["site_size"] ?? 2048,
+                    Flash_Size_kB = (ushort?)flash["flash_kb"] ?? 256,
+                    Bootloader_Version = Bytes(flash["bootloader_version"]),
+                    Device_Id = Bytes(flash["device_id"]),
+                    Revision_Id = Bytes(flash["revision_id"]),
+                    Unique_Id = Bytes(flash["unique_id"]),
+                    Application_Start = flash["application_start"] == null ? null : BitConverter.GetBytes(Convert.ToUInt32((string)flash["application_start"], 16)).Reverse().ToArray()
+                };
+            }
+            Battery.Bms = Target("Battery", 0x00, (JObject)data["flash"]);
+            Battery.Display = Target("Display", 0x40, (JObject)data["display_flash"]);
+            Battery_Bootloader = new BatteryBootloader(Battery, SendStandard);
+        }
+
+        private static void Load_Engines(JObject data)
+        {
+            Engines = new Dictionary<string, EngineNode>();
+            foreach (JProperty node in ((JObject)data["nodes"])?.Properties() ?? Enumerable.Empty<JProperty>())
+            {
+                var n = (JObject)node.Value;
+                var engine = new EngineNode(SendStandard)
+                {
+                    Name = node.Name,
+                    Node = (byte?)n["node"] ?? 1,
+                    Id_Write = Convert.ToUInt32((string)n["id_write"], 16),
+                    Id_Read = Convert.ToUInt32((string)n["id_read"], 16),
+                    Page_Size = (uint?)n["page_size"] ?? 256,
+                    AdrPage = Convert.ToUInt32((string)n["adr_page"] ?? "0", 16),
+                    AdrPointer = Convert.ToUInt32((string)n["adr_pointer"] ?? "0", 16),
+                    Signature = (string)n["signature"] ?? string.Empty,
+                    Software_Version = (string)n["software_version"] ?? string.Empty,
+                    Learn_Time = (int?)n["learn_time_ms"] ?? 3000,
+                    Idle_State = (byte?)n["idle_state"] ?? 0
+                };
+                engine.Learn_State = engine.Idle_State;
+                foreach (JProperty o in ((JObject)n["objects"])?.Properties() ?? Enumerable.Empty<JProperty>())
+                {
+                    string[] key = o.Name.Split('.');
+                    engine.Objects[EngineNode.Key(Convert.ToUInt16(key[0], 16), Convert.ToByte(key[1], 16))] = Bytes(o.Value);
+                }
+                Engines[node.Name] = engine;
             }
         }
 
@@ -224,14 +327,30 @@ namespace ScooterStandIn
                         return;
                 }
 
-                // Part 2: the battery and its display (parameters 0x640/0x6C0, bootloader
-                // 0x7C0/0x7E0) and the engine nodes (0x608/0x588) go here.
+                switch (msg.ID)
+                {
+                    case Battery.Id_Request:
+                        Battery.Receive(data);
+                        return;
+                    case BatteryBootloader.Id_Request:
+                        Battery_Bootloader.Receive(data);
+                        return;
+                    case (uint)CAN_Id.RELEASE_ENGINE:
+                        Engine?.Release(data);
+                        return;
+                    case (uint)CAN_Id.START_ENGINE:
+                        Engine?.Start_Engine(data);
+                        return;
+                }
+
+                Engines.Values.FirstOrDefault(e => e.Id_Write == msg.ID)?.Receive(data);
             }
         }
 
         /// <summary>
         /// What the running units send on their own: the telemetry module's heartbeat, ECU A's
-        /// mileage.
+        /// mileage, the battery's heartbeat (its base state), the engine's state with the learn
+        /// state, and the state frames of State.
         /// </summary>
         private static void Broadcast()
         {
@@ -249,8 +368,11 @@ namespace ScooterStandIn
                 if (Units["ECU_A"].Running && ECU_A_Power == Power.On)
                     SendStandard((uint)CAN_Id.MILAGE, BitConverter.GetBytes(Mileage).Concat(new byte[4]).ToArray());
 
-                // Part 2: the broadcasts the ScooterState page watches (0x61, 0x402, 0x403, 0x405,
-                // 0x288, 0x415, 0x500-0x502) go here.
+                Battery.Broadcast();
+                if (Engine != null)
+                    SendStandard(0x288, Engine.State_Frame());
+                foreach (KeyValuePair<uint, byte[]> frame in State)
+                    SendStandard(frame.Key, frame.Value.ToArray());
             }
         }
 

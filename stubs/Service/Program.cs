@@ -72,6 +72,9 @@ namespace Service
             {
                 response.StatusCode = status;
                 response.ContentType = type;
+                // One connection per request: Mono's client may reuse a kept-alive connection the
+                // listener has already dropped, and the request then fails.
+                response.KeepAlive = false;
                 if (status == 401) { response.AddHeader("WWW-Authenticate", "Basic realm=\"updates\""); }
                 response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body, 0, body.Length);

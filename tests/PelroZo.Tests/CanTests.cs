@@ -13,88 +13,66 @@ using Xunit;
 namespace PelroZo.Tests
 {
     /// <summary>
-    /// The CAN layer on the project's own Virtual interface, joined as frmMain's open and close
-    /// buttons join it: the simulated speedometer answers on the same interface.
+    /// The CAN layer: its jobs on the interfaces the main window opens (the project's Virtual
+    /// interface with the simulated speedometer, the Peak stand-in's channel), the registry rule
+    /// and the ISO-TP frames.
     /// </summary>
     public class CanTests : IDisposable
     {
-        public CanTests()
+        public void Dispose() => Ui.Close();
+
+        // The main window's Open button on "Virtual Interface"; the empty call on the UI thread
+        // waits until its handler has also started the simulated speedometer.
+        static void OpenVirtual()
         {
-            Interface.Supported.Clear();
-            Interface.Supported.Add(new CAN_Bus.Interfaces.Virtual());
+            frmMain main = Ui.Open("Virtual Interface");
+            Ui.Do(main, () => { });
+            Assert.IsType<CAN_Bus.Interfaces.Virtual>(Interface.Current);
         }
 
-        // frmMain.button_close_Click
-        public void Dispose()
-        {
-            if (Interface.Opended)
-                Interface.Close();
-            Devices.Common.CloseCommunication();
-            OffTestContext(Devices.Virtual.Common.Stop_Devices);
-            Interface.Supported.Clear();
-        }
-
-        // frmMain.button_open_Click on the Detect entry at index
-        static void Open(int index)
-        {
-            Assert.True(Interface.Open((byte)index));
-            Devices.Common.InitDevices();
-            Devices.Common.InitCommunication(Interface.Current, Interface.Intf_Relativ_Index.ElementAt(index));
-            if (Interface.Current.GetType() == typeof(CAN_Bus.Interfaces.Virtual))
-                OffTestContext(() => Devices.Virtual.Common.Init_And_Start_Devices(Interface.Current));
-        }
-
-        // The simulated device starts and stops through async void methods: run them without
-        // the test's synchronization context (as under frmMain's, which tracks none), or xunit
-        // waits for the endless loop at the end of a void test.
-        static void OffTestContext(Action action)
-        {
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
-            }
-        }
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while (!done() && DateTime.Now < until)
-                Thread.Sleep(10);
-            Assert.True(done());
-        }
+        static void WaitFor(Func<bool> done) => Stands.Assert(done, 5000);
 
         static CancellationToken Timeout() => new CancellationTokenSource(20000).Token;
 
         [Fact]
         public void Detect_lists_every_interface_and_Open_takes_the_owner_of_the_entry()
         {
+            Ui.Close();
+            // The main window maps its combo box to this registry: it is restored as it was.
+            var registered = Interface.Supported.ToList();
             var second = new CAN_Bus.Interfaces.Virtual();
-            Interface.Supported.Add(second);
+            try
+            {
+                Interface.Supported.Clear();
+                Interface.Supported.Add(new CAN_Bus.Interfaces.Virtual());
+                Interface.Supported.Add(second);
 
-            Assert.Equal(new[] { "Virtual Interface", "Virtual Interface" }, Interface.Detect());
-            Assert.Equal(new byte[] { 0, 0 }, Interface.Intf_Relativ_Index);
+                Assert.Equal(new[] { "Virtual Interface", "Virtual Interface" }, Interface.Detect());
+                Assert.Equal(new byte[] { 0, 0 }, Interface.Intf_Relativ_Index);
 
-            Open(1);
-            Assert.Same(second, Interface.Current);
-            Assert.Equal("LineStatus: opened", Interface.Current.LineStatus());
+                Assert.True(Interface.Open(1));
+                Assert.Same(second, Interface.Current);
+                Assert.Equal("LineStatus: opened", Interface.Current.LineStatus());
 
-            Interface.Close();
-            Assert.False(Interface.Opended);
-            Assert.Same(second, Interface.Current);
-            Assert.Equal("LineStatus: closed", second.LineStatus());
+                Interface.Close();
+                Assert.False(Interface.Opended);
+                Assert.Same(second, Interface.Current);
+                Assert.Equal("LineStatus: closed", second.LineStatus());
+            }
+            finally
+            {
+                if (Interface.Opended)
+                    Interface.Close();
+                Interface.Supported.Clear();
+                Interface.Supported.AddRange(registered);
+                Interface.Detect();
+            }
         }
 
         [Fact]
         public async Task Enter_then_Go_switch_the_speedometer_to_bootloader_then_operation()
         {
-            Interface.Detect();
-            Open(0);
+            OpenVirtual();
 
             Assert.True(await Devices.Common.Speedometer.Entry());
             WaitFor(() => Devices.Virtual.Common.Speedometer.Mode == ModeType.Bootloader);
@@ -106,8 +84,7 @@ namespace PelroZo.Tests
         [Fact]
         public async Task Erase_and_upload_flash_an_intel_hex_image_into_the_speedometer()
         {
-            Interface.Detect();
-            Open(0);
+            OpenVirtual();
             var speedometer = Devices.Common.Speedometer;
             await speedometer.Entry();
             WaitFor(() => Devices.Virtual.Common.Speedometer.Mode == ModeType.Bootloader);
@@ -128,8 +105,7 @@ namespace PelroZo.Tests
         [Fact]
         public async Task Uds_write_then_read_of_a_did_in_single_and_multi_frames()
         {
-            Interface.Detect();
-            Open(0);
+            OpenVirtual();
             var speedometer = Devices.Common.Speedometer;
             speedometer.Go();
             WaitFor(() => Devices.Virtual.Common.Speedometer.Mode == ModeType.Operation);
@@ -166,29 +142,20 @@ namespace PelroZo.Tests
         }
 
         [Fact]
-        public void Detect_lists_the_Peak_stand_ins_channel_and_opens_it()
+        public void Detect_lists_the_Peak_stand_ins_channel_and_the_main_window_opens_it()
         {
-            // Mono's wait handles are no Win32 handles, so Channel.Peak cannot hand its receive
-            // event to the driver (the narrowing to 32 bits may overflow): read by polling, as
-            // init.json allows.
-            Utility.ProgrammConfig.Add_Update("CAN_Bus_Interface_Event_Based_Reading", "false");
-            Utility.ProgrammConfig.Init();
-            Interface.Supported.Insert(0, new CAN_Bus.Interfaces.Peak.Current());
             var written = new System.Collections.Concurrent.ConcurrentQueue<uint>();
             Action<Peak.Can.Basic.TPCANMsg> listener = msg => written.Enqueue(msg.ID);
             Peak.Can.Basic.PeakBus.FrameWritten += listener;
             try
             {
-                var names = Interface.Detect();
-                Assert.Equal(2, names.Count);
-                Assert.StartsWith("PCAN_USB", names[0]);
-
-                Open(0);
+                Ui.Open("PCAN_USB 1 (51h)");
+                Assert.IsType<CAN_Bus.Interfaces.Peak.Current>(Interface.Current);
                 Assert.True(Peak.Can.Basic.PeakBus.IsOpen);
                 Assert.True(Devices.Common.Speedometer.Go());
                 WaitFor(() => written.Contains(0x618u));
 
-                Interface.Close();
+                Ui.Close();
                 Assert.False(Peak.Can.Basic.PeakBus.IsOpen);
             }
             finally

@@ -20,7 +20,7 @@ namespace PelroZo.Tests
             void Try(string user, string password, params string[] boxes)
             {
                 while (Ui.Boxes.TryDequeue(out _)) { }
-                Ui.Do(login, () => { ((TextBox)Ui.Field(login, "textBox_user")).Text = user; ((TextBox)Ui.Field(login, "textBox_password")).Text = password; });
+                Ui.Type(login, user, password);
                 Ui.Click(login, "button_ok");
                 Stands.Assert(() => Ui.Boxes.Count == boxes.Length && (boxes.Length > 0 || Ui.Find<LogIn>() == null));
                 Assert.Equal(boxes, Ui.Boxes.ToArray());

@@ -110,9 +110,25 @@ namespace PelroZo.Tests
         {
             Stands.Assert(() => Find<LogIn>() != null);
             LogIn login = Find<LogIn>();
-            Do(login, () => { ((TextBox)Field(login, "textBox_user")).Text = user; ((TextBox)Field(login, "textBox_password")).Text = password; });
+            Type(login, user, password);
             Click(login, "button_ok");
             Stands.Assert(() => Find<LogIn>() == null);
+        }
+
+        /// <summary>
+        /// Types user and password into the login dialog, once its Load (which fills in the last
+        /// login name) has run.
+        /// </summary>
+        public static void Type(LogIn login, string user, string password)
+        {
+            Stands.Assert(() =>
+            {
+                Do(login, () => { ((TextBox)Field(login, "textBox_user")).Text = user; ((TextBox)Field(login, "textBox_password")).Text = password; });
+                Thread.Sleep(300);
+                string typed = null;
+                Do(login, () => typed = ((TextBox)Field(login, "textBox_user")).Text);
+                return typed == user;
+            });
         }
 
         /// <summary>
