@@ -179,8 +179,8 @@ namespace Devices
                     if ((byte)(frame.Data.First() - (byte)ServiceIdentifier.ReadDataByIdentifier_22) == 0x40)
                     {
                         // When the device echoes the identifier, the two id bytes are skipped
-                        // along with the response service byte.
-                        return frame.Data.Skip(1 + more_bytes).ToArray();
+                        // along with the response service byte; the frame's padding is dropped.
+                        return frame.Data.Take(((SingleFrame)frame).DataLength).Skip(1 + more_bytes).ToArray();
                     }
                     // A negative response has 0x7F first; the response code sits one byte later
                     // when the device echoes the identifier.

@@ -363,7 +363,7 @@ namespace PelroZo
                         // filled. The field stays as ResetText left it.
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -454,7 +454,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -544,7 +544,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -635,7 +635,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -725,7 +725,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -814,7 +814,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -903,7 +903,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -994,7 +994,7 @@ namespace PelroZo
 
                         if (decrypted_value != null && System.Linq.Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -1086,7 +1086,7 @@ namespace PelroZo
 
                         if (decrypted_value != null && System.Linq.Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -1265,7 +1265,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && System.Linq.Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {
@@ -1355,7 +1355,7 @@ namespace PelroZo
                         var decrypted_value = Security.TripleDes.Transform.Decrypt(response, 0);
                         if (decrypted_value != null && System.Linq.Enumerable.Count(decrypted_value) > 0)
                         {
-                            text = HexConverter.BytesToShortText(response);
+                            text = HexConverter.BytesToShortText(decrypted_value);
                         }
                         else
                         {

@@ -123,11 +123,16 @@ namespace ScooterStandIn
             else if (id == Id_Go)
             {
                 // The bootloader starts what was flashed: the updater if the image carries its
-                // tag. The updater, once done, starts the application.
+                // tag. The updater took the application's place, so once done the new
+                // bootloader has no application to start and stays.
                 if (Mode == Mode.Bootloader && !string.IsNullOrEmpty(_updater_tag) &&
                     Encoding.ASCII.GetString(Records.SelectMany(r => r.Data).ToArray()).Contains(_updater_tag))
                 {
                     Mode = Mode.Updater;
+                }
+                else if (Mode == Mode.Updater)
+                {
+                    Mode = Mode.Bootloader;
                 }
                 else
                 {

@@ -28,19 +28,29 @@ namespace PelroZo.Tests
         public void Config_keeps_free_keys_and_typed_settings_in_init_json()
         {
             string path = Path.Combine(Utility.ApplicationPath.GetCurrent(), "init.json");
+            string before = File.Exists(path) ? File.ReadAllText(path) : "{}";
             File.WriteAllText(path, "{\"CAN_Bus_Interface_Wait_Time\": \"250\"}");
-            Utility.ProgrammConfig.Init();
-            Assert.Equal(250, Utility.ProgrammConfig.CAN_Bus_Interface_Wait_Time);
+            try
+            {
+                Utility.ProgrammConfig.Init();
+                Assert.Equal(250, Utility.ProgrammConfig.CAN_Bus_Interface_Wait_Time);
 
-            Assert.True(Utility.ProgrammConfig.Add_Update("Login_Name", "service"));
-            Assert.True(Utility.ProgrammConfig.Add_Update("Login_Name", "dealer"));
-            Assert.Equal("dealer", Utility.ProgrammConfig.Get("Login_Name"));
-            Assert.Equal(string.Empty, Utility.ProgrammConfig.Get("No_Such_Key"));
+                Assert.True(Utility.ProgrammConfig.Add_Update("Login_Name", "service"));
+                Assert.True(Utility.ProgrammConfig.Add_Update("Login_Name", "dealer"));
+                Assert.Equal("dealer", Utility.ProgrammConfig.Get("Login_Name"));
+                Assert.Equal(string.Empty, Utility.ProgrammConfig.Get("No_Such_Key"));
 
-            Utility.ProgrammConfig.CAN_Bus_Interface_Wait_Time = 300;
-            System.Threading.Thread.Sleep(1000);
-            Assert.Equal("300", Utility.ProgrammConfig.Get("CAN_Bus_Interface_Wait_Time"));
-            Assert.Equal("dealer", Utility.ProgrammConfig.Get("Login_Name"));
+                Utility.ProgrammConfig.CAN_Bus_Interface_Wait_Time = 300;
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal("300", Utility.ProgrammConfig.Get("CAN_Bus_Interface_Wait_Time"));
+                Assert.Equal("dealer", Utility.ProgrammConfig.Get("Login_Name"));
+            }
+            finally
+            {
+                // The other tests' service stand-in stays set.
+                File.WriteAllText(path, before);
+                Utility.ProgrammConfig.Init();
+            }
         }
 
         [Fact]

@@ -1,28 +1,171 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using CAN_Bus;
+using Mode = ScooterStandIn.Mode;
+using Power = ScooterStandIn.Power;
+using Stand = ScooterStandIn.Scooter;
 using Xunit;
 
 namespace PelroZo.Tests
 {
-    public class MainTests
+    /// <summary>
+    /// The main window as a user drives it: its buttons, combo boxes and check boxes, on the Peak
+    /// stand-in's channel (the scooter on its bus) and the Virtual interface. Each test leaves the
+    /// window as Ui.Main gives it: interface closed, the user "service" logged in.
+    /// </summary>
+    public class MainTests : IDisposable
     {
-        static string Tabs(frmMain main)
+        const string PeakChannel = "PCAN_USB 1 (51h)";
+        const string VirtualInterface = "Virtual Interface";
+        static readonly string[] Bootloaders = { "Speedometer", "ECU_A", "ECU_B", "TM", "TopCase", "CUOBD" };
+
+        // Other tests rewrite init.json: it points at the service stand-in again.
+        public MainTests() { Stands.StartService(); }
+
+        static T Read<T>(Control control, Func<T> read)
         {
-            string tabs = null;
-            Ui.Do(main, () => tabs = string.Join(" ", ((TabControl)Ui.Field(main, "tabControl_Devices")).TabPages.Cast<TabPage>().Select(p => p.Name)));
-            return tabs;
+            T value = default;
+            Ui.Do(control, () => value = read());
+            return value;
+        }
+
+        static Control Ctl(Form form, string name) => (Control)Ui.Field(form, name);
+
+        static string Tabs(frmMain main) =>
+            Read(main, () => string.Join(" ", ((TabControl)Ctl(main, "tabControl_Devices")).TabPages.Cast<TabPage>().Select(p => p.Name)));
+
+        static void Select(frmMain main, string combo, string item) => Ui.Do(main, () => ((ComboBox)Ctl(main, combo)).SelectedItem = item);
+
+        /// <summary>
+        /// A user's click on a check box: it toggles, then its MouseUp handler runs.
+        /// </summary>
+        static void Tick(frmMain main, string name) => Ui.Do(main, () =>
+        {
+            var box = (CheckBox)Ctl(main, name);
+            box.Checked = !box.Checked;
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+        });
+
+        static frmMain Started()
+        {
+            frmMain main = Ui.Main();
+            while (Ui.Boxes.TryDequeue(out _)) { }
+            return main;
+        }
+
+        static bool Enabled(frmMain main, string control) => Read(main, () => Ctl(main, control).Enabled);
+
+        // A failed test leaves no interface open for the next one.
+        public void Dispose() => Ui.Close();
+
+        [Fact]
+        public void Start_logs_in_with_the_tabs_the_users_rights_allow_and_logout_closes_and_clears_them()
+        {
+            frmMain main = Started();
+            Assert.Equal("service", Read(main, () => Ctl(main, "label_logged_user").Text));
+            Assert.Contains("tabPage_Accu", Tabs(main));
+            Assert.Contains("tabPage_Engine", Tabs(main));
+            Ui.Open(PeakChannel);
+
+            Ui.Click(main, "button_logout");
+            Stands.Assert(() => Ui.Find<LogIn>() != null);
+            LogIn login = Ui.Find<LogIn>();
+            Assert.False(Security.LogIn.Valid || Interface.Opended || Peak.Can.Basic.PeakBus.IsOpen);
+            Assert.Equal("", Read(login, () => Ctl(main, "label_logged_user").Text));
+            Assert.False(Read(login, () => Ctl(main, "tabControl_Devices").Visible));
+
+            // The dealer's default language is German.
+            Ui.LogIn("dealer", "Dealer1");
+            Stands.Assert(() => Read(main, () => Ctl(main, "label_logged_user").Text) == "dealer");
+            Assert.Equal("Abmelden", Read(main, () => Ctl(main, "button_logout").Text));
+            Assert.True(Read(main, () => Ctl(main, "tabControl_Devices").Visible) && Enabled(main, "button_open"));
+            Assert.DoesNotContain("tabPage_Accu", Tabs(main));
+            Assert.DoesNotContain("tabPage_Engine", Tabs(main));
+            Assert.Contains("tabPage_Update", Tabs(main));
+
+            Ui.Main();
+            Assert.Contains("tabPage_Accu", Tabs(main));
+            Assert.Equal("Log out", Read(main, () => Ctl(main, "button_logout").Text));
+            Assert.Empty(Ui.Boxes);
         }
 
         [Fact]
-        public void Start_logs_in_and_shows_the_tabs_the_users_rights_allow()
+        public void Peak_channel_and_Virtual_interface_open_and_close_and_show_the_line_state()
         {
-            frmMain main = Ui.Main("service", "Service1");
-            Assert.Contains("tabPage_Accu", Tabs(main));
-            Assert.Contains("tabPage_Engine", Tabs(main));
+            frmMain main = Started();
+            foreach (var (entry, state) in new[] { (PeakChannel, "No error"), (VirtualInterface, "LineStatus: opened") })
+            {
+                Ui.Open(entry);
+                Stands.Assert(() => Read(main, () => Ctl(main, "label_line_state").Text) == state);
+                Assert.Equal(entry == PeakChannel, Peak.Can.Basic.PeakBus.IsOpen);
+                Assert.False(Enabled(main, "button_open") || Enabled(main, "comboBox_interface"));
 
-            main = Ui.Main("dealer", "Dealer1");
-            Assert.DoesNotContain("tabPage_Accu", Tabs(main));
-            Assert.Contains("tabPage_Update", Tabs(main));
+                Ui.Close();
+                Assert.Equal("", Read(main, () => Ctl(main, "label_line_state").Text));
+                Assert.False(Peak.Can.Basic.PeakBus.IsOpen);
+                Stands.Assert(() => Enabled(main, "button_open") && !Enabled(main, "button_close"));
+            }
+            Assert.Empty(Ui.Boxes);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Enter_Go_and_Start_scooter_switch_the_units_with_the_frames_in_the_debug_window()
+        {
+            frmMain main = Started();
+            Ui.Open(PeakChannel);
+            bool Units(Mode mode) => Bootloaders.All(u => Stand.Units[u].Bootloader.Mode == mode);
+            Tick(main, "checkBox_debug");
+            Tick(main, "checkBox_debug_tx");
+            Assert.True(Gui.Notify.Debug.Show_Tx);
+            Stands.Assert(() => Ui.Find<frmDebug>() != null);
+            frmDebug debug = Ui.Find<frmDebug>();
+
+            Ui.Click(main, "button_enter");
+            Stands.Assert(() => Units(Mode.Bootloader) && Enabled(main, "button_go"));
+            string version = await Devices.Common.ECU_A.Bootloader_Version(new CancellationTokenSource(5000).Token);
+            Assert.Equal("BL_V1.0.0.1", version.TrimEnd('\0'));
+            Stands.Assert(() => Read(debug, () => Ctl(debug, "richTextBox_Log").Text).Contains("Rx: Id = 1553, Data = 79"));
+
+            Ui.Click(debug, "button_close");
+            Stands.Assert(() => Ui.Find<frmDebug>() == null);
+            Assert.False(Read(main, () => ((CheckBox)Ctl(main, "checkBox_debug")).Checked) || Gui.Notify.Debug.Show);
+            Tick(main, "checkBox_debug_tx");
+            Assert.False(Gui.Notify.Debug.Show_Tx);
+
+            Ui.Click(main, "button_go");
+            Stands.Assert(() => Units(Mode.Application) && Enabled(main, "button_enter"));
+
+            Stand.ECU_A_Power = Power.Off;
+            Ui.Click(main, "button_start_scooter");
+            Stands.Assert(() => Stand.ECU_A_Power == Power.On && Enabled(main, "button_enter"));
+
+            Ui.Close();
+            Assert.Empty(Ui.Boxes);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Language_change_translates_the_window_caches_the_texts_and_keeps_the_users_default()
+        {
+            frmMain main = Started();
+            string cache = Path.Combine(Utility.ApplicationPath.GetCurrent(), "Langauages", "de.json");
+            File.Delete(cache);
+
+            Select(main, "comboBox_language", "deu");
+            Stands.Assert(() => Read(main, () => Ctl(main, "button_logout").Text) == "Abmelden");
+            Assert.Equal("Schnittstelle:", Read(main, () => Ctl(main, "label_interface").Text));
+            Assert.Equal("Adapter ausgewählt.", Read(main, () => Localization.Manager.GetText("Select_Adapter_OK")));
+            Assert.Contains("\"Abmelden\"", File.ReadAllText(cache));
+            Assert.Equal("deu", await Remote.Service.Request.UserDefaultLanguageName("service", "Service1"));
+
+            Select(main, "comboBox_language", "eng");
+            Stands.Assert(() => Read(main, () => Ctl(main, "button_logout").Text) == "Log out");
+            Assert.Equal("eng", await Remote.Service.Request.UserDefaultLanguageName("service", "Service1"));
+            Assert.Empty(Ui.Boxes);
         }
     }
 }
