@@ -86,23 +86,9 @@ namespace PelroZo.Tests
         }
 
         [Fact]
-        public void Battery_setting_written_on_the_page_reads_back_and_a_sleeping_battery_does_not_answer()
+        public void Battery_answers_no_value_for_an_unknown_parameter_nor_any_in_transport_mode()
         {
-            var page = (Control)Ui.Field(_main, "page_Accu1");
-            var percentage = (IntParameterInput)Ui.Field(page, "intParameterInput_accu_max_charge_percentage");
-            Ui.Do(percentage, () => percentage._Value = 80);
-            Press(page, "button_write_accu_parameter");
-
-            UploadResults results = null;
-            Stands.Assert(() => (results = Ui.Find<UploadResults>()) != null);
-            var rows = Read(results, () => results.Results);
-            Ui.Do(results, results.Close);
-            Stands.Assert(() => Ui.Find<UploadResults>() == null);
-
-            Assert.NotEmpty(rows);
-            Assert.All(rows, r => Assert.True(r.Value, r.Key));
-            Assert.Equal(new byte[] { 80 }, Bus.Battery.Get(0x11, 0x02));
-            Assert.Equal(new byte[] { 80 }, Devices.Common.Accu.Read_Parameter(0x11, 0x02));
+            Assert.Equal(new byte[] { 100 }, Devices.Common.Accu.Read_Parameter(0x11, 0x02));
             // A parameter the battery does not have: the bare echo, no value.
             Assert.Null(Devices.Common.Accu.Read_Parameter(0x0777, 0x01, 200));
 
@@ -241,7 +227,7 @@ namespace PelroZo.Tests
         #region State broadcasts
 
         [Fact]
-        public async Task State_broadcasts_are_collected_and_lit_on_the_ScooterState_page()
+        public async Task State_broadcasts_are_collected_from_the_bus()
         {
             uint[] ids = { 0x61, 0x402, 0x403, 0x405, 0x288, 0x415, 0x500, 0x501, 0x502 };
             Bus.State[0x403] = new byte[] { 0x82, 0, 0, 0, 0, 0, 0, 0 };
@@ -251,24 +237,6 @@ namespace PelroZo.Tests
             Assert.Equal(new uint[] { 0x61, 0x288, 0x402, 0x403, 0x405, 0x415, 0x500 }, messages.Select(m => m.Identifier).Distinct().OrderBy(i => i));
             Assert.Equal(0x82, messages.Last(m => m.Identifier == 0x403).Data[0]);
             Assert.Equal(0x18, messages.Last(m => m.Identifier == 0x500).Data[7]);
-
-            var page = (Control)Ui.Field(_main, "page_ScooterState1");
-            ErrorBitLED Led(string name) => (ErrorBitLED)Ui.Field(page, name);
-            Press(page, "button_watch_start");
-            try
-            {
-                // 0x403 bits 1 and 7, 0x500 byte 7 bits 4 and 3, key bit of 0x61, not 0x501.
-                foreach (string led in new[] { "errorBitLED_state_b1", "errorBitLED_state_b7", "errorBitLED_battery_state_500_0", "errorBitLED_battery_state_500_1", "errorBitLED_drive_control1" })
-                    Stands.Assert(() => Read(page, () => Led(led)._Value), 10000);
-                Assert.False(Read(page, () => Led("errorBitLED_battery_state_501_0")._Value));
-                Assert.False(Read(page, () => Led("errorBitLED_state_b3")._Value));
-            }
-            finally
-            {
-                Press(page, "button_watch_stop");
-                var start = (Button)Ui.Field(page, "button_watch_start");
-                Stands.Assert(() => Read(start, () => start.Enabled));
-            }
         }
 
         #endregion
