@@ -1182,15 +1182,7 @@ namespace PelroZo
         /// </summary>
         private async void button_write_accu_parameter_Click(object sender, EventArgs e)
         {
-            Devices.Common.CAN_Channel.Clear_FIFO();
-            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
-
-            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
-            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
-
-            Dictionary<string, bool> results = new Dictionary<string, bool>();
-
-            try
+            await Run_Accu_Write(async (results, CancelToken) =>
             {
                 await Write_Accu_List_Parameter(0x0C, 0x01, parameterList_accu_beep_on_deep_discharge, Manager.GetText("Beep_on_deep_discharge"), results, CancelToken);
                 await Write_Accu_List_Parameter(0x0C, 0x02, parameterList_accu_can_resistor_active, Manager.GetText("Battery_CAN_Resistor_Active"), results, CancelToken);
@@ -1213,18 +1205,7 @@ namespace PelroZo
                     await Write_Accu_Parameter(0x10, 0x05, BitConverter.GetBytes((ushort)intParameterInput_accu_charge_current_max._Value), Manager.GetText("Charge_current_max"), results, CancelToken);
                 if (!intParameterInput_accu_max_charge_percentage.Have_NoValue())
                     await Write_Accu_Parameter(0x11, 0x02, new byte[] { (byte)intParameterInput_accu_max_charge_percentage._Value }, Manager.GetText("Max_Charge_Percentage"), results, CancelToken);
-
-                new UploadResults() { Results = results }.ShowDialog();
-            }
-            catch (Exception ex)
-            {
-                State.AddErrMessage(ex.Message);
-            }
-            finally
-            {
-                Layout_Mgr.Current.Release(LayoutState.Accu_Updates);
-                State.AddMessage("");
-            }
+            });
         }
 
         /// <summary>
@@ -1241,31 +1222,12 @@ namespace PelroZo
                 return;
             }
 
-            Devices.Common.CAN_Channel.Clear_FIFO();
-            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
-
-            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
-            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
-
-            Dictionary<string, bool> results = new Dictionary<string, bool>();
-
-            try
+            await Run_Accu_Write(async (results, CancelToken) =>
             {
                 if (!intParameterInput_accu_text_time.Have_NoValue())
                     await Write_Accu_Parameter(0x0F, 0x01, BitConverter.GetBytes((ushort)intParameterInput_accu_text_time._Value), Manager.GetText("Text_Time"), results, CancelToken);
                 await Write_Accu_Parameter(0x0F, 0x02, Encoding.ASCII.GetBytes(text).Reverse().ToArray(), Manager.GetText("Four_Characters_for_Display"), results, CancelToken);
-
-                new UploadResults() { Results = results }.ShowDialog();
-            }
-            catch (Exception ex)
-            {
-                State.AddErrMessage(ex.Message);
-            }
-            finally
-            {
-                Layout_Mgr.Current.Release(LayoutState.Accu_Updates);
-                State.AddMessage("");
-            }
+            });
         }
 
         /// <summary>
@@ -1274,15 +1236,7 @@ namespace PelroZo
         /// </summary>
         private async void button_write_accu_lightstrip_Click(object sender, EventArgs e)
         {
-            Devices.Common.CAN_Channel.Clear_FIFO();
-            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
-
-            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
-            var CancelToken = UserAction.Common.Accu_TokenSource.Token;
-
-            Dictionary<string, bool> results = new Dictionary<string, bool>();
-
-            try
+            await Run_Accu_Write(async (results, CancelToken) =>
             {
                 // The read reverses the answer and takes lighting time, B, G and R from it; this
                 // builds that reversed form and turns it round.
@@ -1293,7 +1247,25 @@ namespace PelroZo
                                            .Reverse()
                                            .ToArray();
                 await Write_Accu_Parameter(0x0D, 0x01, value, Manager.GetText("Battery_Lightstrip_Command"), results, CancelToken);
+            });
+        }
 
+        /// <summary>
+        /// Runs one of the write buttons' writes with the page busy and a fresh battery cancel
+        /// token, then shows what was written in the summary dialog; an error or a cancel is
+        /// reported in the status log instead.
+        /// </summary>
+        private async Task Run_Accu_Write(Func<Dictionary<string, bool>, CancellationToken, Task> write)
+        {
+            Devices.Common.CAN_Channel.Clear_FIFO();
+            Layout_Mgr.Current.Set(LayoutState.Accu_Updates);
+
+            UserAction.Common.Accu_TokenSource = new System.Threading.CancellationTokenSource();
+            Dictionary<string, bool> results = new Dictionary<string, bool>();
+
+            try
+            {
+                await write(results, UserAction.Common.Accu_TokenSource.Token);
                 new UploadResults() { Results = results }.ShowDialog();
             }
             catch (Exception ex)

@@ -60,7 +60,7 @@ namespace ScooterStandIn
         public bool Valid_Site(uint address) => address >= Flash_Start && address <= Flash_End && (address - Flash_Start) % Site_Size == 0;
     }
 
-    public class BatteryBootloader
+    public class BatteryBootloader : IsoTpServer
     {
         public const uint Id_Request = 0x7C0;
         public const uint Id_Response = 0x7E0;
@@ -75,104 +75,22 @@ namespace ScooterStandIn
         public const byte ACK = (byte)'A';
         public const byte NACK = (byte)'F';
 
-        private const byte Padding = 0xAA;
-
         private readonly Battery _battery;
-        private readonly Action<uint, byte[]> _send;
-
-        // Request coming in as first + consecutive frames.
-        private List<byte> _rx;
-        private int _rx_length;
-        private int _rx_sequence;
-
-        // Consecutive frames of an answer, waiting for the program's flow control.
-        private Queue<byte[]> _tx;
 
         public BatteryBootloader(Battery battery, Action<uint, byte[]> send)
+            : base(Id_Response, send, true)
         {
             _battery = battery;
-            _send = send;
         }
 
-        public void Reset()
-        {
-            _rx = null;
-            _tx = null;
-        }
-
-        /// <summary>
-        /// One ISO-TP frame on 0x7C0: single (0x0L), first (0x1L LL), consecutive (0x2N) or flow
-        /// control (0x3S BS ST).
-        /// </summary>
-        public void Receive(byte[] data)
-        {
-            if (data.Length == 0 || _battery.Transport_Mode)
-                return;
-
-            switch (data[0] >> 4)
-            {
-                case 0:
-                    int length = data[0] & 0x0F;
-                    if (length == 0 || length > data.Length - 1)
-                        return;
-                    Reset();
-                    Request(data.Skip(1).Take(length).ToArray());
-                    break;
-
-                case 1:
-                    if (data.Length < 8)
-                        return;
-                    Reset();
-                    _rx_length = (data[0] & 0x0F) << 8 | data[1];
-                    _rx = new List<byte>(data.Skip(2));
-                    _rx_sequence = 1;
-                    // Clear to send, no block limit, no separation time.
-                    Transmit(new byte[] { 0x30, 0x00, 0x00 });
-                    break;
-
-                case 2:
-                    if (_rx == null)
-                        return;
-                    if ((data[0] & 0x0F) != (_rx_sequence & 0x0F))
-                    {
-                        _rx = null;
-                        return;
-                    }
-                    _rx.AddRange(data.Skip(1));
-                    _rx_sequence++;
-                    if (_rx.Count >= _rx_length)
-                    {
-                        byte[] request = _rx.Take(_rx_length).ToArray();
-                        _rx = null;
-                        Request(request);
-                    }
-                    break;
-
-                case 3:
-                    if (_tx == null || data.Length < 2)
-                        return;
-                    // Wait (1) or overflow: the program asks to stop sending, the answer is
-                    // dropped. Clear to send: the block size it names, 0 for all the rest.
-                    if ((data[0] & 0x0F) != 0)
-                    {
-                        _tx = null;
-                        return;
-                    }
-                    int block = data[1] == 0 ? _tx.Count : data[1];
-                    while (block-- > 0 && _tx.Count > 0)
-                        _send(Id_Response, _tx.Dequeue());
-                    if (_tx.Count == 0)
-                        _tx = null;
-                    break;
-            }
-        }
+        protected override bool Listening => !_battery.Transport_Mode;
 
         /// <summary>
         /// A whole request: the mode requests {04 B0} (both flashes to their bootloader) and
         /// {05 B0} (transport mode), else a command of the battery (below 0x40) or the display,
         /// with the checksum in its last byte. Only a bootloader answers commands.
         /// </summary>
-        private void Request(byte[] request)
+        protected override void Request(byte[] request)
         {
             if (request.Length == 2 && request[1] == 0xB0 && (request[0] == 0x04 || request[0] == 0x05))
             {
@@ -300,31 +218,5 @@ namespace ScooterStandIn
         /// Two's complement of the byte sum: bytes and checksum add up to 0 modulo 256.
         /// </summary>
         public static byte Checksum(byte[] bytes) => (byte)(-bytes.Sum(b => b) & 0xFF);
-
-        /// <summary>
-        /// A single frame, or a first frame whose consecutive frames follow the program's flow
-        /// control.
-        /// </summary>
-        private void Answer(byte[] response)
-        {
-            if (response.Length <= 7)
-            {
-                Transmit(new[] { (byte)response.Length }.Concat(response).ToArray());
-                return;
-            }
-
-            Transmit(new[] { (byte)(0x10 | response.Length >> 8), (byte)response.Length }.Concat(response.Take(6)).ToArray());
-            _tx = new Queue<byte[]>();
-            int sequence = 1;
-            for (int i = 6; i < response.Length; i += 7)
-            {
-                _tx.Enqueue(Pad(new[] { (byte)(0x20 | sequence & 0x0F) }.Concat(response.Skip(i).Take(7)).ToArray()));
-                sequence++;
-            }
-        }
-
-        private void Transmit(byte[] frame) => _send(Id_Response, Pad(frame));
-
-        private static byte[] Pad(byte[] frame) => frame.Concat(Enumerable.Repeat(Padding, 8 - frame.Length)).ToArray();
     }
 }

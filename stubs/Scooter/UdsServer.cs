@@ -8,13 +8,8 @@ using System.Linq;
 
 namespace ScooterStandIn
 {
-    public class UdsServer
+    public class UdsServer : IsoTpServer
     {
-        /// <summary>
-        /// Unused CAN data bytes are filled with this value.
-        /// </summary>
-        private const byte Padding = 0xAA;
-
         public uint Request_Id { get; }
         public uint Response_Id { get; }
 
@@ -35,127 +30,20 @@ namespace ScooterStandIn
         public bool Ble_Update_Started { get; set; }
 
         private readonly Func<bool> _answering;
-        private readonly Action<uint, byte[]> _send;
-
-        // Request coming in as first + consecutive frames.
-        private List<byte> _rx;
-        private int _rx_length;
-        private int _rx_sequence;
-
-        // Consecutive frames of an answer, waiting for the program's flow control.
-        private Queue<byte[]> _tx;
 
         /// <param name="answering">false while the unit does not run its application</param>
         /// <param name="send">puts an extended frame on the bus</param>
         public UdsServer(uint request_id, uint response_id, Func<bool> answering, Action<uint, byte[]> send)
+            : base(response_id, send, false)
         {
             Request_Id = request_id;
             Response_Id = response_id;
             _answering = answering;
-            _send = send;
         }
 
-        public void Reset()
-        {
-            _rx = null;
-            _tx = null;
-        }
+        protected override bool Listening => _answering();
 
-        /// <summary>
-        /// Takes one ISO-TP frame sent to Request_Id: single (0x0L), first (0x1L LL),
-        /// consecutive (0x2N) or flow control (0x3S BS ST).
-        /// </summary>
-        public void Receive(byte[] data)
-        {
-            if (!_answering() || data.Length == 0)
-            {
-                Reset();
-                return;
-            }
-
-            switch (data[0] >> 4)
-            {
-                case 0:
-                    int length = data[0] & 0x0F;
-                    if (length == 0 || length > data.Length - 1)
-                        return;
-                    Reset();
-                    Answer(data.Skip(1).Take(length).ToArray());
-                    break;
-
-                case 1:
-                    if (data.Length < 8)
-                        return;
-                    Reset();
-                    _rx_length = (data[0] & 0x0F) << 8 | data[1];
-                    _rx = new List<byte>(data.Skip(2));
-                    _rx_sequence = 1;
-                    // Clear to send, no block limit, no separation time.
-                    Transmit(new byte[] { 0x30, 0x00, 0x00 });
-                    break;
-
-                case 2:
-                    if (_rx == null)
-                        return;
-                    if ((data[0] & 0x0F) != (_rx_sequence & 0x0F))
-                    {
-                        _rx = null;
-                        return;
-                    }
-                    _rx.AddRange(data.Skip(1));
-                    _rx_sequence++;
-                    if (_rx.Count >= _rx_length)
-                    {
-                        byte[] request = _rx.Take(_rx_length).ToArray();
-                        _rx = null;
-                        Answer(request);
-                    }
-                    break;
-
-                case 3:
-                    if (_tx == null || data.Length < 2)
-                        return;
-                    int flow_state = data[0] & 0x0F;
-                    if (flow_state == 1)
-                        return;
-                    if (flow_state != 0)
-                    {
-                        _tx = null;
-                        return;
-                    }
-                    // Block size 0: all the rest; else that many, then wait for the next flow
-                    // control. The separation time is not needed on the in-memory bus.
-                    int block = data[1] == 0 ? _tx.Count : data[1];
-                    while (block-- > 0 && _tx.Count > 0)
-                        _send(Response_Id, _tx.Dequeue());
-                    if (_tx.Count == 0)
-                        _tx = null;
-                    break;
-            }
-        }
-
-        /// <summary>
-        /// Sends the answer in a single frame, or as a first frame whose consecutive frames follow
-        /// the program's flow control.
-        /// </summary>
-        private void Answer(byte[] request)
-        {
-            byte[] response = Respond(request);
-            if (response.Length <= 7)
-            {
-                Transmit(new[] { (byte)response.Length }.Concat(response).ToArray());
-                return;
-            }
-
-            Transmit(new[] { (byte)(0x10 | response.Length >> 8), (byte)response.Length }.Concat(response.Take(6)).ToArray());
-            _tx = new Queue<byte[]>();
-            int sequence = 1;
-            for (int i = 6; i < response.Length; i += 7)
-            {
-                _tx.Enqueue(Pad(new[] { (byte)(0x20 | sequence & 0x0F) }.Concat(response.Skip(i).Take(7)).ToArray()));
-                sequence++;
-            }
-        }
+        protected override void Request(byte[] request) => Answer(Respond(request));
 
         /// <summary>
         /// Positive answer: service + 0x40 and the echoed identifier; negative: 0x7F, service,
@@ -196,9 +84,5 @@ namespace ScooterStandIn
         }
 
         private static byte[] Negative(byte sid, byte code) => new byte[] { 0x7F, sid, code };
-
-        private void Transmit(byte[] frame) => _send(Response_Id, Pad(frame));
-
-        private static byte[] Pad(byte[] frame) => frame.Concat(Enumerable.Repeat(Padding, 8 - frame.Length)).ToArray();
     }
 }
