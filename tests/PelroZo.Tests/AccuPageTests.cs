@@ -26,82 +26,12 @@ namespace PelroZo.Tests
         {
             _main = Ui.Open();
             _page = (Control)Ui.Field(_main, "page_Accu1");
-            while (Ui.Boxes.TryDequeue(out _)) { }
+            Ui.Clear_Boxes();
         }
 
         public void Dispose() => Ui.Close();
 
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
-        T Get<T>(string name, Control owner = null) => (T)Ui.Field(owner ?? _page, name);
-
-        string Text(string key) => Read(_main, () => Localization.Manager.GetText(key));
-
-        /// <summary>
-        /// A user's click: the tab pages that hold the button are selected first, and the button
-        /// must be enabled.
-        /// </summary>
-        void Press(Control owner, string button)
-        {
-            var b = (Button)Ui.Field(owner, button);
-            Stands.Assert(() => Read(b, () => b.Enabled), 30000);
-            b.BeginInvoke(new Action(() =>
-            {
-                for (Control c = b; c != null; c = c.Parent)
-                    if (c is TabPage tab && tab.Parent is TabControl tabs) tabs.SelectedTab = tab;
-                b.PerformClick();
-            }));
-        }
-
-        static T Dialog<T>(int ms = 15000) where T : Form
-        {
-            T form = null;
-            Stands.Assert(() => (form = Ui.Find<T>()) != null, ms);
-            return form;
-        }
-
-        static void Close(Form form)
-        {
-            Ui.Do(form, form.Close);
-            Stands.Assert(() => !Application.OpenForms.Cast<Form>().ToArray().Contains(form));
-        }
-
-        /// <summary>
-        /// The results dialog a page job ends with: its rows, then closed as a user does.
-        /// </summary>
-        static Dictionary<string, bool> Results(int ms = 15000)
-        {
-            UploadResults results = Dialog<UploadResults>(ms);
-            var rows = Read(results, () => results.Results);
-            Close(results);
-            return rows;
-        }
-
-        /// <summary>
-        /// Types the path into the file dialog the page opened (under Mono a form of its own) and
-        /// accepts it; returns the name the dialog proposed.
-        /// </summary>
-        static string Choose_File(string path)
-        {
-            string proposed = null;
-            Form dialog = null;
-            Stands.Assert(() => (dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null);
-            object Private(object owner, Type type, string name) => type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-            var file_dialog = Private(dialog, dialog.GetType(), "owner");
-            dialog.BeginInvoke(new Action(() =>
-            {
-                proposed = ((ComboBox)Private(file_dialog, typeof(FileDialog), "fileNameComboBox")).Text;
-                ((ComboBox)Private(file_dialog, typeof(FileDialog), "fileNameComboBox")).Text = path;
-                ((Button)Private(file_dialog, typeof(FileDialog), "openSaveButton")).PerformClick();
-            }));
-            Stands.Assert(() => !Application.OpenForms.Cast<Form>().ToArray().Contains(dialog));
-            return proposed;
-        }
+        T Get<T>(string name, Control owner = null) => Ui.Field<T>(owner ?? _page, name);
 
         static string Temp_Folder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "accu-" + Guid.NewGuid().ToString("N"))).FullName;
 
@@ -109,39 +39,39 @@ namespace PelroZo.Tests
         public void Settings_and_parameter_list_are_read_shown_in_the_list_dialog_and_saved_as_json()
         {
             // J1: the header button reads the settings into the page, then the list.
-            Press(_page, "button_read_accu_parameter");
-            var rows = Results(180000);
+            Ui.Press(_page, "button_read_accu_parameter");
+            var rows = Ui.Results(180000);
             Assert.All(rows, r => Assert.True(r.Value, r.Key));
             Assert.True(rows["Parameter List"]);
 
             Assert.Equal(new[] { 1, 0, 1, 0, 0 }, new[] { "beep_on_deep_discharge", "can_resistor_active", "tm_supply_active", "tm_supply_deactivated_for_10_s", "admin_discharge_lock" }
-                .Select(n => Read(_page, () => Get<ParameterList>("parameterList_accu_" + n)._Item_Number)));
+                .Select(n => Ui.Read(_page, () => Get<ParameterList>("parameterList_accu_" + n)._Item_Number)));
             Assert.Equal(new float[] { 5, 10, 10080, 12000, 29000, 28500, 100 }, new[] { "beep_on_time", "text_time", "charge_fast_period", "charge_current_fast", "charge_fast_max_capacity", "charge_current_max", "max_charge_percentage" }
-                .Select(n => Read(_page, () => Get<IntParameterInput>("intParameterInput_accu_" + n)._Value)));
+                .Select(n => Ui.Read(_page, () => Get<IntParameterInput>("intParameterInput_accu_" + n)._Value)));
             Assert.Equal(new decimal[] { 255, 128, 0, 300 }, new[] { "R", "G", "B", "lighting_time" }
-                .Select(n => Read(_page, () => Get<NumericUpDown>("numericUpDown_accu_lightstrip_cmd_" + n).Value)));
-            Assert.Equal("PZ01", string.Concat(Enumerable.Range(1, 4).Select(i => Read(_page, () => Get<TextBox>("textBox_accu_four_char_display_" + i).Text))));
+                .Select(n => Ui.Read(_page, () => Get<NumericUpDown>("numericUpDown_accu_lightstrip_cmd_" + n).Value)));
+            Assert.Equal("PZ01", string.Concat(Enumerable.Range(1, 4).Select(i => Ui.Read(_page, () => Get<TextBox>("textBox_accu_four_char_display_" + i).Text))));
 
             // J2: the list dialog shows the decoded values.
-            Press(_page, "button_Parameter_List");
-            var list = Dialog<frmAccuParameters>();
-            Assert.Equal("1804200001", Read(list, () => Get<ParameterRow>("parameterRow_SerialNumber", list)._Value));
-            Assert.Equal("2.0.0.0", Read(list, () => Get<ParameterRow>("parameterRow_BMS_SoftwareVersion", list)._Value));
-            Assert.Equal("28500", Read(list, () => Get<ParameterRow>("parameterRow_ChargeCurrentMax", list)._Value));
+            Ui.Press(_page, "button_Parameter_List");
+            var list = Ui.Dialog<frmAccuParameters>();
+            Assert.Equal("1804200001", Ui.Read(list, () => Get<ParameterRow>("parameterRow_SerialNumber", list)._Value));
+            Assert.Equal("2.0.0.0", Ui.Read(list, () => Get<ParameterRow>("parameterRow_BMS_SoftwareVersion", list)._Value));
+            Assert.Equal("28500", Ui.Read(list, () => Get<ParameterRow>("parameterRow_ChargeCurrentMax", list)._Value));
             var cells = Get<DataGridView>("dataGridView_Cell", list);
-            Assert.Equal(14, Read(list, () => cells.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow)));
-            Assert.Equal(new object[] { "1", "3735", "3445", "3843" }, Read(list, () => cells.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
+            Assert.Equal(14, Ui.Read(list, () => cells.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow)));
+            Assert.Equal(new object[] { "1", "3735", "3445", "3843" }, Ui.Read(list, () => cells.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
             var errors = Get<ComboBox>("comboBox_ErrorNumber", list);
             Ui.Do(list, () => errors.SelectedIndex = 0);
-            string error_1 = Read(list, () => Get<Label>("label_SelectedError", list).Text);
-            Assert.Equal("262094", Read(list, () => Get<Label>("label_SelectedErrorSeconds", list).Text));
-            Close(list);
+            string error_1 = Ui.Read(list, () => Get<Label>("label_SelectedError", list).Text);
+            Assert.Equal("262094", Ui.Read(list, () => Get<Label>("label_SelectedErrorSeconds", list).Text));
+            Ui.Close_Dialog(list);
 
             // J3: the page proposes serial number and date as the name; saved where the user says.
             string file = Path.Combine(Temp_Folder(), "battery.json");
-            Press(_page, "button_save_accu_parameter");
-            Assert.Equal($"1804200001_{DateTime.Now:yyyy.MM.dd}_Parameter.json", Choose_File(file));
-            Stands.Assert(() => Ui.Boxes.Contains(Text("Info") + ": " + Text("File_written")));
+            Ui.Press(_page, "button_save_accu_parameter");
+            Assert.Equal($"1804200001_{DateTime.Now:yyyy.MM.dd}_Parameter.json", Ui.Choose_File(file));
+            Stands.Assert(() => Ui.Boxes.Contains(Ui.Text("Info") + ": " + Ui.Text("File_written")));
             var json = JObject.Parse(File.ReadAllText(file));
             Assert.Equal("1804200001", (string)json["Serial Number"]);
             Assert.Equal("PZ01", (string)json["Four_Characters_For_Display"]);
@@ -153,7 +83,7 @@ namespace PelroZo.Tests
             // Error seconds are folded into their error and get no key of their own.
             Assert.Null(json["Error 1 Seconds"]);
             // The list shows "name: time" and the seconds apart; the file adds them to the time.
-            var culture = Read(_main, () => System.Threading.Thread.CurrentThread.CurrentUICulture);
+            var culture = Ui.Read(_main, () => System.Threading.Thread.CurrentThread.CurrentUICulture);
             string[] error = error_1.Split(new[] { ": " }, 2, StringSplitOptions.None);
             Assert.Equal(error[0] + ": " + DateTime.Parse(error[1], culture).AddSeconds(262094).ToString(culture), (string)json["Error 1"]);
         }
@@ -174,8 +104,8 @@ namespace PelroZo.Tests
                 Get<IntParameterInput>("intParameterInput_accu_charge_current_max")._Value = 30000;
                 Get<IntParameterInput>("intParameterInput_accu_text_time")._Value = 20;
             });
-            Press(_page, "button_write_accu_parameter");
-            var rows = Results();
+            Ui.Press(_page, "button_write_accu_parameter");
+            var rows = Ui.Results();
             Assert.All(rows, r => Assert.True(r.Value, r.Key));
             Assert.Equal(new byte[] { 0 }, battery.Get(0x0C, 0x01));
             Assert.Equal(new byte[] { 1 }, battery.Get(0x11, 0x01));
@@ -190,13 +120,13 @@ namespace PelroZo.Tests
                 for (int i = 1; i <= 4; i++) Get<TextBox>("textBox_accu_four_char_display_" + i).Text = i <= text.Length ? text[i - 1].ToString() : "";
             });
             Characters("ABCD");
-            Press(_page, "button_write_accu_four_char");
-            Assert.All(Results(), r => Assert.True(r.Value, r.Key));
+            Ui.Press(_page, "button_write_accu_four_char");
+            Assert.All(Ui.Results(), r => Assert.True(r.Value, r.Key));
             Assert.Equal(Encoding.ASCII.GetBytes("DCBA"), battery.Get(0x0F, 0x02));
             // Three characters: refused, nothing sent.
             Characters("XYZ");
-            Press(_page, "button_write_accu_four_char");
-            Stands.Assert(() => Ui.Boxes.Any(b => b.StartsWith(Text("Error") + ":")));
+            Ui.Press(_page, "button_write_accu_four_char");
+            Stands.Assert(() => Ui.Boxes.Any(b => b.StartsWith(Ui.Text("Error") + ":")));
             Assert.Equal(Encoding.ASCII.GetBytes("DCBA"), battery.Get(0x0F, 0x02));
 
             // J6: R, G, B, then the lighting time high byte first.
@@ -207,8 +137,8 @@ namespace PelroZo.Tests
                 Get<NumericUpDown>("numericUpDown_accu_lightstrip_cmd_B").Value = 30;
                 Get<NumericUpDown>("numericUpDown_accu_lightstrip_cmd_lighting_time").Value = 500;
             });
-            Press(_page, "button_write_accu_lightstrip");
-            Assert.All(Results(), r => Assert.True(r.Value, r.Key));
+            Ui.Press(_page, "button_write_accu_lightstrip");
+            Assert.All(Ui.Results(), r => Assert.True(r.Value, r.Key));
             Assert.Equal(new byte[] { 10, 20, 30, 0x01, 0xF4 }, battery.Get(0x0D, 0x01));
         }
 
@@ -243,17 +173,17 @@ namespace PelroZo.Tests
             File.WriteAllText(file, IntelHexFormat.Parser.CreateHexFileContent(0, states.Concat(warnings).Concat(error).ToArray()));
 
             var logbook = Get<Logbook>("logbook1");
-            Press(logbook, "button_Load");
-            Choose_File(file);
+            Ui.Press(logbook, "button_Load");
+            Ui.Choose_File(file);
             var state_grid = Get<DataGridView>("dataGridView_State", logbook);
             var warning_grid = Get<DataGridView>("dataGridView_Warnings", logbook);
             var error_grid = Get<DataGridView>("dataGridView_Errors", logbook);
-            Stands.Assert(() => Read(logbook, () => error_grid.Rows.Count) > 0);
+            Stands.Assert(() => Ui.Read(logbook, () => error_grid.Rows.Count) > 0);
             Assert.Empty(Ui.Boxes);
 
             // Rows as "time | text", and the sort the grids ask for: newest first (Mono sorts a
             // column without a value type by its text, .NET by value, so the order is not checked).
-            List<string> Rows(DataGridView grid) => Read(logbook, () => grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+            List<string> Rows(DataGridView grid) => Ui.Read(logbook, () => grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => $"{r.Cells[0].Value:s} | {r.Cells[1].Value}").ToList());
             string At(DateTime utc, string text) => $"{utc.ToLocalTime():s} | {text}";
             var state_rows = Rows(state_grid);
@@ -267,7 +197,7 @@ namespace PelroZo.Tests
             Assert.Equal(511, warning_rows.Count(r => r.EndsWith("| No Warning logged")));
             Assert.Equal(new[] { At(t1, "Cell Overvoltage 1") }, Rows(error_grid));
             foreach (var grid in new[] { state_grid, warning_grid, error_grid })
-                Assert.Equal("Descending 0", Read(logbook, () => grid.SortOrder + " " + grid.SortedColumn?.Index));
+                Assert.Equal("Descending 0", Ui.Read(logbook, () => grid.SortOrder + " " + grid.SortedColumn?.Index));
 
             // The detail button of the error row opens its decoded values.
             error_grid.BeginInvoke(new Action(() =>
@@ -276,23 +206,23 @@ namespace PelroZo.Tests
                 typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(error_grid, new object[] { new DataGridViewCellEventArgs(2, 0) });
             }));
-            var details = Dialog<frmLogbookErrorsExtended>();
-            var infos = Read(details, () => Get<DataGridView>("dataGridView_Infos", details).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+            var details = Ui.Dialog<frmLogbookErrorsExtended>();
+            var infos = Ui.Read(details, () => Get<DataGridView>("dataGridView_Infos", details).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .ToDictionary(r => (string)r.Cells[0].Value, r => $"{r.Cells[1].Value} {r.Cells[2].Value}"));
-            Assert.Contains("Cell Overvoltage 1", Read(details, () => Get<Label>("label_Error", details).Text));
+            Assert.Contains("Cell Overvoltage 1", Ui.Read(details, () => Get<Label>("label_Error", details).Text));
             Assert.Equal("3 ", infos["Error Counter"]);
             Assert.Equal("4000 mV", infos["Actual Voltage Cell 1"]);
             Assert.Equal("-1000 mA", infos["Actual Current (BQ76940)"]);
             Assert.Equal("250 0.1°C", infos["Actual Temperature Cell (Position 1)"]);
-            Close(details);
+            Ui.Close_Dialog(details);
 
             // A short dump: its states, and a notice each that warnings and errors are missing.
             File.WriteAllText(file, IntelHexFormat.Parser.CreateHexFileContent(0, states.Take(48).ToArray()));
-            Press(logbook, "button_Load");
-            Choose_File(file);
+            Ui.Press(logbook, "button_Load");
+            Ui.Choose_File(file);
             Stands.Assert(() => Ui.Boxes.Count == 2);
-            Assert.EndsWith(Text("There_are_no_warnings_process_will_be_aborted"), Ui.Boxes.First());
-            Assert.EndsWith(Text("There_are_no_errors_process_will_be_aborted"), Ui.Boxes.Last());
+            Assert.EndsWith(Ui.Text("There_are_no_warnings_process_will_be_aborted"), Ui.Boxes.First());
+            Assert.EndsWith(Ui.Text("There_are_no_errors_process_will_be_aborted"), Ui.Boxes.Last());
             Assert.Equal(6, Rows(state_grid).Count);
             Assert.Contains(At(t1, "Battery State 'Active'"), Rows(state_grid));
             Assert.Empty(Rows(warning_grid));
@@ -304,16 +234,16 @@ namespace PelroZo.Tests
         {
             byte[] image = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7 + 1)).ToArray();
             var saved = IntelHexFormat.Records.Accu_SW;
-            IntelHexFormat.Records.Accu_SW = IntelHexFormat.Parser.Parse(new MemoryStream(Encoding.ASCII.GetBytes(IntelHexFormat.Parser.CreateHexFileContent(0x08004000, image))));
+            IntelHexFormat.Records.Accu_SW = Stands.Hex_Records(0x08004000, image);
             FlashTarget bms = Bus.Battery.Bms;
             try
             {
-                Press(_main, "button_single_commands_accu");
-                var dialog = Dialog<frmSingleCommands_Accu>();
-                string ok = Text("Info") + ": " + Text("Command_successful");
+                Ui.Press(_main, "button_single_commands_accu");
+                var dialog = Ui.Dialog<frmSingleCommands_Accu>();
+                string ok = Ui.Text("Info") + ": " + Ui.Text("Command_successful");
                 void Step(string button, int boxes)
                 {
-                    Press(dialog, button);
+                    Ui.Press(dialog, button);
                     Stands.Assert(() => Ui.Boxes.Count >= boxes, 40000);
                 }
 
@@ -324,7 +254,7 @@ namespace PelroZo.Tests
                 // Boot info sets the site size and divides the loaded image into its sites.
                 Step("button_bootloader_info", 3);
                 Assert.Contains("Device Id: 4.19", Ui.Boxes.ElementAt(1));
-                Assert.Equal(Text("Info") + ": " + string.Format(Text("actual_flash_site_size_is_0"), 2048), Ui.Boxes.ElementAt(2));
+                Assert.Equal(Ui.Text("Info") + ": " + string.Format(Ui.Text("actual_flash_site_size_is_0"), 2048), Ui.Boxes.ElementAt(2));
 
                 // Site 1 of the image is the page at 0x08004800: the image's rest, filled up.
                 Ui.Do(dialog, () => Get<NumericUpDown>("numericUpDown_upload_site", dialog).Value = 1);
@@ -334,11 +264,11 @@ namespace PelroZo.Tests
 
                 // Read and delete count sites from the flash start: 9 is 0x08004800.
                 Ui.Do(dialog, () => Get<NumericUpDown>("numericUpDown_read_site", dialog).Value = 9);
-                Press(dialog, "button_read_site");
-                var data = Dialog<frmLargeData>(20000);
-                Assert.Equal(bms.Sites[0x08004800], Read(data, () => data.Data));
-                Assert.Equal(Utility.HexConverter.BytesToText(image.Skip(2048).Take(7).ToArray()), Read(data, () => Get<ListBox>("listBox_Data", data).Items[0]));
-                Close(data);
+                Ui.Press(dialog, "button_read_site");
+                var data = Ui.Dialog<frmLargeData>(ms: 20000);
+                Assert.Equal(bms.Sites[0x08004800], Ui.Read(data, () => data.Data));
+                Assert.Equal(Utility.HexConverter.BytesToText(image.Skip(2048).Take(7).ToArray()), Ui.Read(data, () => Get<ListBox>("listBox_Data", data).Items[0]));
+                Ui.Close_Dialog(data);
 
                 Ui.Do(dialog, () => Get<NumericUpDown>("numericUpDown_delete_site", dialog).Value = 9);
                 Step("button_delete_site", 5);
@@ -348,7 +278,7 @@ namespace PelroZo.Tests
                 Step("button_start_application", 6);
                 Assert.Equal(ok, Ui.Boxes.Last());
                 Stands.Assert(() => bms.Mode == Mode.Application);
-                Close(dialog);
+                Ui.Close_Dialog(dialog);
             }
             finally
             {

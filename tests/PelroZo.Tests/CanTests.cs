@@ -90,8 +90,7 @@ namespace PelroZo.Tests
             WaitFor(() => Devices.Virtual.Common.Speedometer.Mode == ModeType.Bootloader);
 
             byte[] image = Enumerable.Range(0, 44).Select(i => (byte)(i * 7)).ToArray();
-            var records = IntelHexFormat.Parser.Parse(new MemoryStream(Encoding.ASCII.GetBytes(
-                IntelHexFormat.Parser.CreateHexFileContent(0x0800FFF0, image))));
+            var records = Stands.Hex_Records(0x0800FFF0, image);
 
             Assert.True(await speedometer.Erase(new byte[] { 1, 2 }, Timeout()));
             Assert.True(await speedometer.Upload(records, Timeout()));

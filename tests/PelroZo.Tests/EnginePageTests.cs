@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Newtonsoft.Json.Linq;
 using ScooterStandIn;
 using UserAction.Config.EngineParam;
 using Bus = ScooterStandIn.Scooter;
@@ -31,102 +30,44 @@ namespace PelroZo.Tests
 
         public EnginePageTests()
         {
-            // Other tests rewrite init.json: it points at the service stand-in (access log) again.
-            Stands.StartService();
             _main = Ui.Open();
             _page = (Control)Ui.Field(_main, "page_Engine1");
             Ui.Do(_page, () => List.Items = Definitions.Init());
-            while (Ui.Boxes.TryDequeue(out _)) { }
-            _log_lines = Access_Log().Count;
+            Ui.Clear_Boxes();
+            _log_lines = Stands.Access_Log().Count;
         }
 
         public void Dispose() => Ui.Close();
 
         static EngineNode Engine => Bus.Engine;
 
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
         DataGridView Grid(string name) => (DataGridView)Ui.Field(_page, name);
-
-        /// <summary>
-        /// A user's click on a page's button once it is offered: the tab pages that hold it are
-        /// selected first.
-        /// </summary>
-        void Press(string button)
-        {
-            var b = (Button)Ui.Field(_page, button);
-            Stands.Assert(() => Read(b, () => b.Enabled), 30000);
-            _main.BeginInvoke(new Action(() =>
-            {
-                Show(b);
-                b.PerformClick();
-            }));
-        }
-
-        static void Show(Control control)
-        {
-            for (Control c = control; c != null; c = c.Parent)
-                if (c is TabPage tab && tab.Parent is TabControl tabs) tabs.SelectedTab = tab;
-        }
 
         /// <summary>
         /// The grid row of a parameter of the current list (cell 0 "NAME [idx]"), or null.
         /// </summary>
-        static DataGridViewRow Row(DataGridView grid, string name) => Read(grid, () => grid.Rows.Cast<DataGridViewRow>()
+        static DataGridViewRow Row(DataGridView grid, string name) => Ui.Read(grid, () => grid.Rows.Cast<DataGridViewRow>()
             .FirstOrDefault(r => r.Tag == List.GetItemByName(name)));
 
-        static string Shown(DataGridView grid, string name) => Read(grid, () => Convert.ToString(Row(grid, name)?.Cells[2].Value));
+        static string Shown(DataGridView grid, string name) => Ui.Read(grid, () => Convert.ToString(Row(grid, name)?.Cells[2].Value));
 
         /// <summary>
         /// The read button, once its read has shown the parameters of the current list.
         /// </summary>
         void Read_Parameters()
         {
-            Press("button_read_parameter");
+            Ui.Press(_page, "button_read_parameter");
             var grid = Grid("dataGridView_ParameterChange");
             var read = (Button)Ui.Field(_page, "button_read_parameter");
-            Stands.Assert(() => Row(grid, Speed) != null && List.GetItemByName(Speed).Initialized && Read(read, () => read.Enabled), 60000);
+            Stands.Assert(() => Row(grid, Speed) != null && List.GetItemByName(Speed).Initialized && Ui.Read(read, () => read.Enabled), 60000);
         }
 
         /// <summary>
         /// Waits until the page takes actions again (its busy flag set back by the layout).
         /// </summary>
-        void Idle() => Stands.Assert(() => Read(_page, () => (bool)Ui.Field(_page, "_parameter_change_enabled")));
+        void Idle() => Stands.Assert(() => Ui.Read(_page, () => (bool)Ui.Field(_page, "_parameter_change_enabled")));
 
-        static List<JObject> Access_Log()
-        {
-            string file = Path.Combine(Stands.LogFolder, "access_log.jsonl");
-            return File.Exists(file) ? File.ReadAllLines(file).Select(JObject.Parse).ToList() : new List<JObject>();
-        }
-
-        /// <summary>
-        /// Access-log entries written since the test began, as "Device Task_Type State".
-        /// </summary>
-        List<string> Logged() => Access_Log().Skip(_log_lines)
-            .Select(e => $"{e["Device"]} {e["Task_Type"]} {(e["State"]["State"] as JObject)?["Overall_State"] ?? e["State"]["State"]}").ToList();
-
-        /// <summary>
-        /// Picks the file in the open-file dialog the page opened (under Mono a form of its own)
-        /// and accepts it, as a user does.
-        /// </summary>
-        static void Choose_File(string path)
-        {
-            Form dialog = null;
-            Stands.Assert(() => (dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null);
-            object Private(object owner, Type type, string name) => type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-            var file_dialog = Private(dialog, dialog.GetType(), "owner");
-            dialog.BeginInvoke(new Action(() =>
-            {
-                ((ComboBox)Private(file_dialog, typeof(FileDialog), "fileNameComboBox")).Text = path;
-                ((Button)Private(file_dialog, typeof(FileDialog), "openSaveButton")).PerformClick();
-            }));
-            Stands.Assert(() => !Application.OpenForms.Cast<Form>().ToArray().Contains(dialog));
-        }
+        List<string> Logged() => Stands.Logged(_log_lines);
 
         /// <summary>
         /// Raises one of the grid's protected mouse events (OnCellMouseDown, OnCellDoubleClick, …)
@@ -148,11 +89,11 @@ namespace PelroZo.Tests
             Assert.Equal("63", Shown(change, Speed));
             Assert.Equal("DEADMAN", Shown(Grid("dataGridView_SetOptions"), Seat));
             Assert.False(List.GetItemByName("MAX SPEED BACK").Initialized);
-            Assert.Equal(System.Drawing.Color.Orange, Read(change, () => Row(change, "MAX SPEED BACK").DefaultCellStyle.ForeColor));
+            Assert.Equal(System.Drawing.Color.Orange, Ui.Read(change, () => Row(change, "MAX SPEED BACK").DefaultCellStyle.ForeColor));
             // Every other parameter of the six grids was read.
             Assert.All(List.Items.Where(p => p.Name != "MAX SPEED BACK"), p => Assert.True(p.Initialized, p.Name));
             var write = (Button)Ui.Field(_page, "button_write_parameter");
-            Assert.True(Read(write, () => write.Enabled));
+            Assert.True(Ui.Read(write, () => write.Enabled));
         }
 
         [Fact]
@@ -161,13 +102,13 @@ namespace PelroZo.Tests
             string file = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N") + ".csv");
             File.WriteAllText(file, $"Engine parameters\r\n[Nr;Name;Value;Unit]\r\n11;{Speed};42;%\r\n4;{Seat};0;level\r\n");
 
-            Press("button_load_csv_file");
-            Choose_File(file);
+            Ui.Press(_page, "button_load_csv_file");
+            Ui.Choose_File(file);
             Stands.Assert(() => Ui.Boxes.Contains("Info: Finished") && Shown(Grid("dataGridView_ParameterChange"), Speed) == "42");
             Assert.Equal("SEAT", Shown(Grid("dataGridView_SetOptions"), Seat));
 
             // Write all: only the loaded (initialized) parameters, then the save.
-            Press("button_write_parameter");
+            Ui.Press(_page, "button_write_parameter");
             Stands.Assert(() => Ui.Boxes.Any(b => b.StartsWith("Info: Writing_scooter_engine_parameters")), 60000);
             Assert.Equal(new byte[] { 42 }, Engine.Objects[Speed_Key]);
             Assert.Equal(new byte[] { 0 }, Engine.Objects[Seat_Key]);
@@ -184,14 +125,14 @@ namespace PelroZo.Tests
         {
             Read_Parameters();
             var grid = Grid("dataGridView_ParameterChange");
-            int row = Read(grid, () => Row(grid, Speed).Index);
+            int row = Ui.Read(grid, () => Row(grid, Speed).Index);
 
             // A press on the cell, the cursor over it (as the page measures it), then the release.
             void Step(int column)
             {
                 Ui.Do(grid, () =>
                 {
-                    Show(grid);
+                    Ui.Select_Tabs(grid);
                     grid.Rows[row].Selected = true;
                     var cell = grid.GetCellDisplayRectangle(column, row, true);
                     int x = 0, y = 0;
@@ -220,12 +161,11 @@ namespace PelroZo.Tests
         {
             Read_Parameters();
             var change = Grid("dataGridView_ParameterChange");
-            Raise(change, "OnCellDoubleClick", new DataGridViewCellEventArgs(2, Read(change, () => Row(change, Speed).Index)));
+            Raise(change, "OnCellDoubleClick", new DataGridViewCellEventArgs(2, Ui.Read(change, () => Row(change, Speed).Index)));
 
-            frmEngineParameterValueEdit edit = null;
-            Stands.Assert(() => (edit = Ui.Find<frmEngineParameterValueEdit>()) != null);
+            var edit = Ui.Dialog<frmEngineParameterValueEdit>();
             var text = (TextBox)Ui.Field(edit, "textBox_value");
-            Stands.Assert(() => Read(edit, () => text.Text) == "50");
+            Stands.Assert(() => Ui.Read(edit, () => text.Text) == "50");
             // Out of the parameter's range (0..100): refused, the dialog stays.
             Ui.Do(edit, () => text.Text = "101");
             Ui.Click(edit, "button_ok");
@@ -240,12 +180,11 @@ namespace PelroZo.Tests
 
             // A parameter with named values: the choice dialog.
             var options = Grid("dataGridView_SetOptions");
-            Ui.Do(options, () => Show(options));
-            Raise(options, "OnCellDoubleClick", new DataGridViewCellEventArgs(2, Read(options, () => Row(options, Seat).Index)));
-            frmEngineParameterValueSelect select = null;
-            Stands.Assert(() => (select = Ui.Find<frmEngineParameterValueSelect>()) != null);
+            Ui.Do(options, () => Ui.Select_Tabs(options));
+            Raise(options, "OnCellDoubleClick", new DataGridViewCellEventArgs(2, Ui.Read(options, () => Row(options, Seat).Index)));
+            var select = Ui.Dialog<frmEngineParameterValueSelect>();
             var values = (ComboBox)Ui.Field(select, "comboBox_value");
-            Stands.Assert(() => Read(select, () => values.Text) == "HANDLE");
+            Stands.Assert(() => Ui.Read(select, () => values.Text) == "HANDLE");
             Ui.Do(select, () => values.SelectedIndex = values.Items.Cast<object>().Select(v => v.ToString()).ToList().IndexOf("DEADMAN"));
             Ui.Click(select, "button_ok");
             Stands.Assert(() => Ui.Find<frmEngineParameterValueSelect>() == null);
@@ -260,7 +199,7 @@ namespace PelroZo.Tests
             Engine.Objects[Speed_Key] = new byte[] { 77 };
             Assert.Null(Engine.Saved);
 
-            Press("button_save_permanent");
+            Ui.Press(_page, "button_save_permanent");
             Stands.Assert(() => Ui.Boxes.Contains("Info: Parameters_are_permanently_saved_in_the_scooter"));
             Assert.Equal(new byte[] { 77 }, Engine.Saved[Speed_Key]);
             Stands.Assert(() => Logged().Contains("Engine SavePermanent Successful"));

@@ -23,20 +23,10 @@ namespace PelroZo.Tests
         const string VirtualInterface = "Virtual Interface";
         static readonly string[] Bootloaders = { "Speedometer", "ECU_A", "ECU_B", "TM", "TopCase", "CUOBD" };
 
-        // Other tests rewrite init.json: it points at the service stand-in again.
-        public MainTests() { Stands.StartService(); }
-
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
         static Control Ctl(Form form, string name) => (Control)Ui.Field(form, name);
 
         static string Tabs(frmMain main) =>
-            Read(main, () => string.Join(" ", ((TabControl)Ctl(main, "tabControl_Devices")).TabPages.Cast<TabPage>().Select(p => p.Name)));
+            Ui.Read(main, () => string.Join(" ", ((TabControl)Ctl(main, "tabControl_Devices")).TabPages.Cast<TabPage>().Select(p => p.Name)));
 
         static void Select(frmMain main, string combo, string item) => Ui.Do(main, () => ((ComboBox)Ctl(main, combo)).SelectedItem = item);
 
@@ -54,11 +44,11 @@ namespace PelroZo.Tests
         static frmMain Started()
         {
             frmMain main = Ui.Main();
-            while (Ui.Boxes.TryDequeue(out _)) { }
+            Ui.Clear_Boxes();
             return main;
         }
 
-        static bool Enabled(frmMain main, string control) => Read(main, () => Ctl(main, control).Enabled);
+        static bool Enabled(frmMain main, string control) => Ui.Read(main, () => Ctl(main, control).Enabled);
 
         // A failed test leaves no interface open for the next one.
         public void Dispose() => Ui.Close();
@@ -67,30 +57,29 @@ namespace PelroZo.Tests
         public void Start_logs_in_with_the_tabs_the_users_rights_allow_and_logout_closes_and_clears_them()
         {
             frmMain main = Started();
-            Assert.Equal("service", Read(main, () => Ctl(main, "label_logged_user").Text));
+            Assert.Equal("service", Ui.Read(main, () => Ctl(main, "label_logged_user").Text));
             Assert.Contains("tabPage_Accu", Tabs(main));
             Assert.Contains("tabPage_Engine", Tabs(main));
             Ui.Open(PeakChannel);
 
             Ui.Click(main, "button_logout");
-            Stands.Assert(() => Ui.Find<LogIn>() != null);
-            LogIn login = Ui.Find<LogIn>();
+            LogIn login = Ui.Dialog<LogIn>();
             Assert.False(Security.LogIn.Valid || Interface.Opended || Peak.Can.Basic.PeakBus.IsOpen);
-            Assert.Equal("", Read(login, () => Ctl(main, "label_logged_user").Text));
-            Assert.False(Read(login, () => Ctl(main, "tabControl_Devices").Visible));
+            Assert.Equal("", Ui.Read(login, () => Ctl(main, "label_logged_user").Text));
+            Assert.False(Ui.Read(login, () => Ctl(main, "tabControl_Devices").Visible));
 
             // The dealer's default language is German.
             Ui.LogIn("dealer", "Dealer1");
-            Stands.Assert(() => Read(main, () => Ctl(main, "label_logged_user").Text) == "dealer");
-            Assert.Equal("Abmelden", Read(main, () => Ctl(main, "button_logout").Text));
-            Assert.True(Read(main, () => Ctl(main, "tabControl_Devices").Visible) && Enabled(main, "button_open"));
+            Stands.Assert(() => Ui.Read(main, () => Ctl(main, "label_logged_user").Text) == "dealer");
+            Assert.Equal("Abmelden", Ui.Read(main, () => Ctl(main, "button_logout").Text));
+            Assert.True(Ui.Read(main, () => Ctl(main, "tabControl_Devices").Visible) && Enabled(main, "button_open"));
             Assert.DoesNotContain("tabPage_Accu", Tabs(main));
             Assert.DoesNotContain("tabPage_Engine", Tabs(main));
             Assert.Contains("tabPage_Update", Tabs(main));
 
             Ui.Main();
             Assert.Contains("tabPage_Accu", Tabs(main));
-            Assert.Equal("Log out", Read(main, () => Ctl(main, "button_logout").Text));
+            Assert.Equal("Log out", Ui.Read(main, () => Ctl(main, "button_logout").Text));
             Assert.Empty(Ui.Boxes);
         }
 
@@ -101,12 +90,12 @@ namespace PelroZo.Tests
             foreach (var (entry, state) in new[] { (PeakChannel, "No error"), (VirtualInterface, "LineStatus: opened") })
             {
                 Ui.Open(entry);
-                Stands.Assert(() => Read(main, () => Ctl(main, "label_line_state").Text) == state);
+                Stands.Assert(() => Ui.Read(main, () => Ctl(main, "label_line_state").Text) == state);
                 Assert.Equal(entry == PeakChannel, Peak.Can.Basic.PeakBus.IsOpen);
                 Assert.False(Enabled(main, "button_open") || Enabled(main, "comboBox_interface"));
 
                 Ui.Close();
-                Assert.Equal("", Read(main, () => Ctl(main, "label_line_state").Text));
+                Assert.Equal("", Ui.Read(main, () => Ctl(main, "label_line_state").Text));
                 Assert.False(Peak.Can.Basic.PeakBus.IsOpen);
                 Stands.Assert(() => Enabled(main, "button_open") && !Enabled(main, "button_close"));
             }
@@ -122,18 +111,17 @@ namespace PelroZo.Tests
             Tick(main, "checkBox_debug");
             Tick(main, "checkBox_debug_tx");
             Assert.True(Gui.Notify.Debug.Show_Tx);
-            Stands.Assert(() => Ui.Find<frmDebug>() != null);
-            frmDebug debug = Ui.Find<frmDebug>();
+            frmDebug debug = Ui.Dialog<frmDebug>();
 
             Ui.Click(main, "button_enter");
             Stands.Assert(() => Units(Mode.Bootloader) && Enabled(main, "button_go"));
             string version = await Devices.Common.ECU_A.Bootloader_Version(new CancellationTokenSource(5000).Token);
             Assert.Equal("BL_V1.0.0.1", version.TrimEnd('\0'));
-            Stands.Assert(() => Read(debug, () => Ctl(debug, "richTextBox_Log").Text).Contains("Rx: Id = 1553, Data = 79"));
+            Stands.Assert(() => Ui.Read(debug, () => Ctl(debug, "richTextBox_Log").Text).Contains("Rx: Id = 1553, Data = 79"));
 
             Ui.Click(debug, "button_close");
             Stands.Assert(() => Ui.Find<frmDebug>() == null);
-            Assert.False(Read(main, () => ((CheckBox)Ctl(main, "checkBox_debug")).Checked) || Gui.Notify.Debug.Show);
+            Assert.False(Ui.Read(main, () => ((CheckBox)Ctl(main, "checkBox_debug")).Checked) || Gui.Notify.Debug.Show);
             Tick(main, "checkBox_debug_tx");
             Assert.False(Gui.Notify.Debug.Show_Tx);
 
@@ -156,14 +144,14 @@ namespace PelroZo.Tests
             File.Delete(cache);
 
             Select(main, "comboBox_language", "deu");
-            Stands.Assert(() => Read(main, () => Ctl(main, "button_logout").Text) == "Abmelden");
-            Assert.Equal("Schnittstelle:", Read(main, () => Ctl(main, "label_interface").Text));
-            Assert.Equal("Adapter ausgewählt.", Read(main, () => Localization.Manager.GetText("Select_Adapter_OK")));
+            Stands.Assert(() => Ui.Read(main, () => Ctl(main, "button_logout").Text) == "Abmelden");
+            Assert.Equal("Schnittstelle:", Ui.Read(main, () => Ctl(main, "label_interface").Text));
+            Assert.Equal("Adapter ausgewählt.", Ui.Read(main, () => Localization.Manager.GetText("Select_Adapter_OK")));
             Assert.Contains("\"Abmelden\"", File.ReadAllText(cache));
             Assert.Equal("deu", await Remote.Service.Request.UserDefaultLanguageName("service", "Service1"));
 
             Select(main, "comboBox_language", "eng");
-            Stands.Assert(() => Read(main, () => Ctl(main, "button_logout").Text) == "Log out");
+            Stands.Assert(() => Ui.Read(main, () => Ctl(main, "button_logout").Text) == "Log out");
             Assert.Equal("eng", await Remote.Service.Request.UserDefaultLanguageName("service", "Service1"));
             Assert.Empty(Ui.Boxes);
         }

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using CAN_Bus;
 using Newtonsoft.Json.Linq;
 using Mode = ScooterStandIn.Mode;
 using Stand = ScooterStandIn.Scooter;
@@ -21,55 +18,7 @@ namespace PelroZo.Tests
     /// </summary>
     public class PagesTests
     {
-        static readonly string Folder = Path.Combine(Path.GetTempPath(), "pelrozo-pages-" + Guid.NewGuid().ToString("N"));
-
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
-        static T Ctl<T>(object owner, string name) => (T)Ui.Field(owner, name);
-
-        /// <summary>
-        /// The main window with its interfaces registered (other test classes replace them) and
-        /// the Peak channel opened; no message boxes left over.
-        /// </summary>
-        static frmMain Opened()
-        {
-            frmMain main = Ui.Main();
-            var types = new[] { typeof(CAN_Bus.Interfaces.Ixxat), typeof(CAN_Bus.Interfaces.Peak.Current), typeof(CAN_Bus.Interfaces.Virtual) };
-            if (!Interface.Supported.Select(i => i.GetType()).SequenceEqual(types))
-            {
-                Ui.Close();
-                Interface.Supported.Clear();
-                Interface.Supported.AddRange(types.Select(t => (CAN_Bus.Interfaces.Base)Activator.CreateInstance(t)));
-                Ui.Click(main, "button_reload_interfaces");
-                Stands.Assert(() => Read(main, () => ((ComboBox)Ui.Field(main, "comboBox_interface")).Items.Count == 3));
-            }
-            Ui.Open();
-            Directory.CreateDirectory(Folder);
-            Boxes_Clear();
-            return main;
-        }
-
-        static void Boxes_Clear() { while (Ui.Boxes.TryDequeue(out _)) { } }
-
-        /// <summary>
-        /// A user's click on a button of a page: the tab pages that hold it are selected first.
-        /// </summary>
-        static void Press(frmMain main, Control page, string button)
-        {
-            var b = (Button)Ui.Field(page, button);
-            Ui.Do(main, () =>
-            {
-                for (Control c = b; c != null; c = c.Parent)
-                    if (c is TabPage tab && tab.Parent is TabControl tabs) tabs.SelectedTab = tab;
-            });
-            Stands.Assert(() => Read(main, () => b.Enabled));
-            main.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty })));
-        }
+        static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pelrozo-pages-" + Guid.NewGuid().ToString("N"))).FullName;
 
         /// <summary>
         /// Closes what a failed step left open (result lists, file dialogs, single-command
@@ -79,13 +28,11 @@ namespace PelroZo.Tests
         {
             for (int i = 0; i < 20; i++)
             {
-                Form open = Read(main, () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f != main && !(f is LogIn)));
+                Form open = Ui.Read(main, () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f != main && !(f is LogIn)));
                 if (open == null) break;
                 Ui.Do(open, open.Close);
                 System.Threading.Thread.Sleep(300);
             }
-            // The handler may still release its layout state after its last message box.
-            Stands.Assert(() => Read(main, () => ((Button)Ui.Field(main, "button_close")).Enabled), 30000);
             Ui.Close();
         }
 
@@ -98,62 +45,29 @@ namespace PelroZo.Tests
             Stands.Assert(() => Ui.Boxes.Any(b => b.EndsWith(": " + expected)), ms);
         }
 
-        static Form Dialog(frmMain main, Func<Form, bool> match, int ms = 15000)
-        {
-            Form form = null;
-            Stands.Assert(() => (form = Read(main, () => Application.OpenForms.Cast<Form>().FirstOrDefault(match))) != null, ms);
-            return form;
-        }
-
-        static bool Is_Open(frmMain main, Form form) => Read(main, () => Application.OpenForms.Cast<Form>().Contains(form));
-
-        /// <summary>
-        /// Waits for the result list a download or upload shows, closes it and gives its rows.
-        /// </summary>
-        static Dictionary<string, bool> Results(frmMain main, int ms = 90000)
-        {
-            var form = (UploadResults)Dialog(main, f => f is UploadResults, ms);
-            var results = Read(form, () => form.Results);
-            Ui.Do(form, form.Close);
-            Stands.Assert(() => !Is_Open(main, form));
-            return results;
-        }
-
-        /// <summary>
-        /// Answers the page's open or save file dialog (under Mono a form) with the path, as a user
-        /// types it in the file name box and presses Open/Save.
-        /// </summary>
-        static void File_Dialog(frmMain main, string path)
-        {
-            Form dialog = Dialog(main, f => f.GetType().Name == "DialogForm", 90000);
-            Ui.Do(dialog, () => dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
-            dialog.BeginInvoke(new Action(() => ((Button)dialog.AcceptButton).PerformClick()));
-            Stands.Assert(() => !Is_Open(main, dialog));
-        }
-
         #region ECU page
 
         [Fact]
         public void Ecu_configuration_downloads_uploads_a_changed_value_and_downloads_it_again()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ECU>(main, "page_ECU1");
-            var wheel = Ctl<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
+            var wheel = Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
             try
             {
-                Press(main, page, "button_download_ecu_parameter");
-                Assert.Contains(Results(main), r => r.Value && r.Key.Contains(Localization.Manager.GetText("Wheelsize")));
+                Ui.Press(page, "button_download_ecu_parameter");
+                Assert.Contains(Ui.Results(), r => r.Value && r.Key.Contains(Localization.Manager.GetText("Wheelsize")));
 
                 Ui.Do(page, () => wheel._Value = 14);
-                Press(main, page, "button_upload_ecu_parameter");
-                Assert.Contains(Results(main), r => r.Value);
+                Ui.Press(page, "button_upload_ecu_parameter");
+                Assert.Contains(Ui.Results(), r => r.Value);
                 Assert.Equal(new byte[] { 14, 0 }, Stand.Units["ECU_A"].Uds.Dids[0x4202]);
 
                 Ui.Do(page, () => wheel.Set_NoValue());
-                Press(main, page, "button_download_ecu_parameter");
-                Results(main);
-                Assert.True(Read(page, () => page.Parameter_Wheel_Size_Valid));
-                Assert.Equal(14f, Read(page, () => wheel._Value));
+                Ui.Press(page, "button_download_ecu_parameter");
+                Ui.Results();
+                Assert.True(Ui.Read(page, () => page.Parameter_Wheel_Size_Valid));
+                Assert.Equal(14f, Ui.Read(page, () => wheel._Value));
             }
             finally { Done(main); }
         }
@@ -165,21 +79,21 @@ namespace PelroZo.Tests
         [Fact]
         public void Ecu_one_byte_setting_downloads_as_it_was_uploaded()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ECU>(main, "page_ECU1");
-            var key = Ctl<ParameterList>(page, "parameterList_ecu_a_Key");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
+            var key = Ui.Field<ParameterList>(page, "parameterList_ecu_a_Key");
             try
             {
                 Ui.Do(page, () => key._Item_Number = 0);
-                Press(main, page, "button_upload_ecu_parameter");
-                Assert.Contains(Results(main), r => r.Value && r.Key.Contains("Key"));
+                Ui.Press(page, "button_upload_ecu_parameter");
+                Assert.Contains(Ui.Results(), r => r.Value && r.Key.Contains("Key"));
                 Assert.Equal(new byte[] { 0 }, Stand.Units["ECU_A"].Uds.Dids[0x4011]);
 
                 Ui.Do(page, () => key._Item_Number = 1);
-                Press(main, page, "button_download_ecu_parameter");
-                var results = Results(main);
+                Ui.Press(page, "button_download_ecu_parameter");
+                var results = Ui.Results();
                 Assert.Contains("Parameter 'Key 0'.", results.Keys);
-                Assert.Equal(0, Read(page, () => page.Parameter_Key));
+                Assert.Equal(0, Ui.Read(page, () => page.Parameter_Key));
             }
             finally { Done(main); }
         }
@@ -187,27 +101,27 @@ namespace PelroZo.Tests
         [Fact]
         public void Ecu_configuration_is_saved_to_a_file_and_loaded_back()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ECU>(main, "page_ECU1");
-            var wheel = Ctl<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
+            var wheel = Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
             string file = Path.Combine(Folder, "ecu.json");
             try
             {
-                Ui.Do(page, () => { wheel._Value = 15; Ctl<ParameterList>(page, "parameterList_ecu_a_Key")._Item_Number = 1; });
-                Press(main, page, "button_save_ecu_parameter");
-                File_Dialog(main, file);
+                Ui.Do(page, () => { wheel._Value = 15; Ui.Field<ParameterList>(page, "parameterList_ecu_a_Key")._Item_Number = 1; });
+                Ui.Press(page, "button_save_ecu_parameter");
+                Ui.Choose_File(file);
                 Box("File_written");
                 JObject saved = JObject.Parse(File.ReadAllText(file));
                 Assert.Equal(15, (int)saved["Wheel_Size"]);
                 Assert.Equal(1, (int)saved["Key"]);
 
-                Ui.Do(page, () => { wheel.Set_NoValue(); Ctl<ParameterList>(page, "parameterList_ecu_a_Key").Set_NoValue(); });
-                Press(main, page, "button_load_ecu_parameter");
-                File_Dialog(main, file);
+                Ui.Do(page, () => { wheel.Set_NoValue(); Ui.Field<ParameterList>(page, "parameterList_ecu_a_Key").Set_NoValue(); });
+                Ui.Press(page, "button_load_ecu_parameter");
+                Ui.Choose_File(file);
                 Box("File_loaded");
-                Assert.Equal(15f, Read(page, () => wheel._Value));
-                Assert.True(Read(page, () => page.Parameter_Wheel_Size_Valid && page.Parameter_Key_Valid));
-                Assert.Equal(1, Read(page, () => page.Parameter_Key));
+                Assert.Equal(15f, Ui.Read(page, () => wheel._Value));
+                Assert.True(Ui.Read(page, () => page.Parameter_Wheel_Size_Valid && page.Parameter_Key_Valid));
+                Assert.Equal(1, Ui.Read(page, () => page.Parameter_Key));
             }
             finally { Done(main); }
         }
@@ -215,16 +129,16 @@ namespace PelroZo.Tests
         [Fact]
         public void Ecu_state_snapshot_file_holds_the_configuration_the_VIN_and_the_mileage()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ECU>(main, "page_ECU1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
             string file = Path.Combine(Folder, "state.json");
             try
             {
-                Press(main, page, "button_ecu_state_download_ecu_a");
-                var results = Results(main);
+                Ui.Press(page, "button_ecu_state_download_ecu_a");
+                var results = Ui.Results();
                 Assert.True(results[string.Format(Localization.Manager.GetText("VIN_Number_0"), "WPZSTANDIN0000001")]);
                 Assert.True(results[string.Format(Localization.Manager.GetText("Milage_0"), Stand.Mileage)]);
-                File_Dialog(main, file);
+                Ui.Choose_File(file);
                 Box("File_written");
 
                 JObject saved = JObject.Parse(File.ReadAllText(file));
@@ -242,7 +156,7 @@ namespace PelroZo.Tests
         [Fact]
         public void Single_commands_enter_erase_transfer_and_go_on_the_top_case_and_ECU_B()
         {
-            frmMain main = Opened();
+            frmMain main = Ui.Opened();
             var top_case = IntelHexFormat.Records.TopCase_SW;
             var ecu_b = IntelHexFormat.Records.ECU_B_SW;
             byte[] image = Enumerable.Range(1, 20).Select(i => (byte)(i * 7)).ToArray();
@@ -256,26 +170,25 @@ namespace PelroZo.Tests
                 {
                     ScooterStandIn.Bootloader bootloader = Stand.Units[unit].Bootloader;
                     Ui.Click(main, button);
-                    Form dialog = Dialog(main, f => f.Text == title && (f is frmSingleCommands || f is frmSingleCommands_ECU));
+                    Form dialog = Ui.Dialog<Form>(f => f.Text == title && (f is frmSingleCommands || f is frmSingleCommands_ECU));
 
-                    Ui.Click(dialog, "button_enter");
+                    Ui.Press(dialog, "button_enter");
                     Box("Entry_command_successful");
                     Assert.Equal(Mode.Bootloader, bootloader.Mode);
 
-                    Ui.Click(dialog, "button_erase");
+                    Ui.Press(dialog, "button_erase");
                     Box("Sectors_are_deleted");
                     Assert.NotEmpty(bootloader.Erased_Sectors);
 
-                    Ui.Click(dialog, "button_transfer");
+                    Ui.Press(dialog, "button_transfer");
                     Box("File_uploaded", 30000);
                     Assert.Equal(0x08010000u, bootloader.Records.Min(r => r.Address));
                     Assert.Equal(image, bootloader.Records.OrderBy(r => r.Address).SelectMany(r => r.Data).ToArray());
 
-                    Ui.Click(dialog, "button_go");
+                    Ui.Press(dialog, "button_go");
                     Stands.Assert(() => bootloader.Mode == Mode.Application);
-                    Ui.Do(dialog, dialog.Close);
-                    Stands.Assert(() => !Is_Open(main, dialog));
-                    Boxes_Clear();
+                    Ui.Close_Dialog(dialog);
+                    Ui.Clear_Boxes();
                 }
             }
             finally
@@ -293,27 +206,27 @@ namespace PelroZo.Tests
         [Fact]
         public void Speedometer_settings_and_BLE_keys_download_a_changed_setting_uploads_and_downloads_again()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_Speedometer>(main, "page_Speedometer1");
-            var blinker = Ctl<ParameterList>(page, "parameterList_speedometer_blinker");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_Speedometer>(main, "page_Speedometer1");
+            var blinker = Ui.Field<ParameterList>(page, "parameterList_speedometer_blinker");
             var speedometer = Stand.Units["Speedometer"].Uds;
             try
             {
-                Press(main, page, "button_download_speedometer_parameter");
-                Assert.Contains(Results(main), r => r.Value);
-                Assert.Equal(1, Read(page, () => page.Parameter_Blinker));
-                Assert.Equal(speedometer.Ble[0x12], Read(page, () => Ctl<BLE_Key>(page, "ble_Key_last_learned")._Value));
-                Assert.Equal(speedometer.Ble[0x13], Read(page, () => Ctl<BLE_Key>(page, "ble_Key_last_deleted")._Value));
+                Ui.Press(page, "button_download_speedometer_parameter");
+                Assert.Contains(Ui.Results(), r => r.Value);
+                Assert.Equal(1, Ui.Read(page, () => page.Parameter_Blinker));
+                Assert.Equal(speedometer.Ble[0x12], Ui.Read(page, () => Ui.Field<BLE_Key>(page, "ble_Key_last_learned")._Value));
+                Assert.Equal(speedometer.Ble[0x13], Ui.Read(page, () => Ui.Field<BLE_Key>(page, "ble_Key_last_deleted")._Value));
 
                 Ui.Do(page, () => blinker._Item_Number = 0);
-                Press(main, page, "button_upload_speedometer_parameter");
-                Assert.Contains(Results(main), r => r.Value);
+                Ui.Press(page, "button_upload_speedometer_parameter");
+                Assert.Contains(Ui.Results(), r => r.Value);
                 Assert.Equal(new byte[] { 0 }, speedometer.Dids[0x1002]);
 
                 Ui.Do(page, () => blinker._Item_Number = 1);
-                Press(main, page, "button_download_speedometer_parameter");
-                Results(main);
-                Assert.Equal(0, Read(page, () => page.Parameter_Blinker));
+                Ui.Press(page, "button_download_speedometer_parameter");
+                Ui.Results();
+                Assert.Equal(0, Ui.Read(page, () => page.Parameter_Blinker));
             }
             finally { Done(main); }
         }
@@ -321,24 +234,24 @@ namespace PelroZo.Tests
         [Fact]
         public void Speedometer_settings_are_saved_to_a_file_and_loaded_back()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_Speedometer>(main, "page_Speedometer1");
-            var blinker = Ctl<ParameterList>(page, "parameterList_speedometer_blinker");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_Speedometer>(main, "page_Speedometer1");
+            var blinker = Ui.Field<ParameterList>(page, "parameterList_speedometer_blinker");
             string file = Path.Combine(Folder, "speedometer.json");
             try
             {
                 Ui.Do(page, () => blinker._Item_Number = 1);
-                Press(main, page, "button_save_speedometer_parameter");
-                File_Dialog(main, file);
+                Ui.Press(page, "button_save_speedometer_parameter");
+                Ui.Choose_File(file);
                 Box("File_written");
                 Assert.Equal(1, (int)JObject.Parse(File.ReadAllText(file))["Blinker"]);
 
                 Ui.Do(page, () => blinker.Set_NoValue());
-                Press(main, page, "button_load_speedometer_parameter");
-                File_Dialog(main, file);
+                Ui.Press(page, "button_load_speedometer_parameter");
+                Ui.Choose_File(file);
                 Box("File_loaded");
-                Assert.True(Read(page, () => page.Parameter_Blinker_Valid));
-                Assert.Equal(1, Read(page, () => page.Parameter_Blinker));
+                Assert.True(Ui.Read(page, () => page.Parameter_Blinker_Valid));
+                Assert.Equal(1, Ui.Read(page, () => page.Parameter_Blinker));
             }
             finally { Done(main); }
         }
@@ -346,12 +259,12 @@ namespace PelroZo.Tests
         [Fact]
         public void Speedometer_BLE_firmware_update_starts_on_the_speedometer()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_Speedometer>(main, "page_Speedometer1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_Speedometer>(main, "page_Speedometer1");
             try
             {
                 Assert.False(Stand.Units["Speedometer"].Uds.Ble_Update_Started);
-                Press(main, page, "button_bluetooth_firmvare_update");
+                Ui.Press(page, "button_bluetooth_firmvare_update");
                 Box("Action_successful");
                 Assert.True(Stand.Units["Speedometer"].Uds.Ble_Update_Started);
             }
@@ -364,9 +277,9 @@ namespace PelroZo.Tests
 
         const string Key_3Des = "00 11 22 33 44 55 66 77 88 99 AA BB CC DD EE FF 10 32 54 76 98 BA DC FE";
 
-        static string Field_Text(Page_KeyReader page, string name) => Read(page, () => Ctl<StrParameterInput>(page, name)._Text);
+        static string Field_Text(Page_KeyReader page, string name) => Ui.Read(page, () => Ui.Field<StrParameterInput>(page, name)._Text);
 
-        static void Type(Page_KeyReader page, string name, string text) => Ui.Do(page, () => Ctl<StrParameterInput>(page, name)._Text = text);
+        static void Type(Page_KeyReader page, string name, string text) => Ui.Do(page, () => Ui.Field<StrParameterInput>(page, name)._Text = text);
 
         /// <summary>
         /// Writes the 3DES key through the page, as the key reader's key of the following steps.
@@ -374,16 +287,16 @@ namespace PelroZo.Tests
         static void Write_3Des_Key(frmMain main, Page_KeyReader page)
         {
             Type(page, "strParameterInput_3DesKey", Key_3Des);
-            Press(main, page, "button_write_3DesKey");
+            Ui.Press(page, "button_write_3DesKey");
             Box("3DesKey successfully writen.");
-            Boxes_Clear();
+            Ui.Clear_Boxes();
         }
 
         [Fact]
         public void KeyReader_3DES_key_is_written_and_read_back_and_a_key_of_wrong_length_is_not_sent()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_KeyReader>(main, "page_KeyReader1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_KeyReader>(main, "page_KeyReader1");
             var dids = Stand.Units["KeyReader"].Uds.Dids;
             try
             {
@@ -391,14 +304,14 @@ namespace PelroZo.Tests
                 Assert.Equal(Utility.HexConverter.TextToBytes(Key_3Des.Replace(" ", "")), dids[0x6031]);
 
                 Type(page, "strParameterInput_3DesKey", "");
-                Press(main, page, "button_read_3DesKey");
+                Ui.Press(page, "button_read_3DesKey");
                 Box(Key_3Des);
                 Stands.Assert(() => Field_Text(page, "strParameterInput_3DesKey") == Key_3Des);
 
                 // 16 bytes: not a 3DES key of 24 bytes, nothing goes to the reader.
                 Type(page, "strParameterInput_3DesKey", Key_3Des.Substring(0, 47));
-                Press(main, page, "button_write_3DesKey");
-                Stands.Assert(() => Read(page, () => Ctl<Button>(page, "button_write_3DesKey").Enabled));
+                Ui.Press(page, "button_write_3DesKey");
+                Stands.Assert(() => Ui.Read(page, () => Ui.Field<Button>(page, "button_write_3DesKey").Enabled));
                 Assert.Equal(Utility.HexConverter.TextToBytes(Key_3Des.Replace(" ", "")), dids[0x6031]);
             }
             finally { Done(main); }
@@ -407,22 +320,22 @@ namespace PelroZo.Tests
         [Fact]
         public void KeyReader_encrypted_access_value_reads_back_as_written()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_KeyReader>(main, "page_KeyReader1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_KeyReader>(main, "page_KeyReader1");
             const string value = "01 23 45 67 89 AB CD EF";
             try
             {
                 Write_3Des_Key(main, page);
                 Type(page, "strParameterInput_AppAccessInfo_Flags", value);
-                Press(main, page, "button_write_AppAccessInfo_Flags");
+                Ui.Press(page, "button_write_AppAccessInfo_Flags");
                 Box("Parameter successfully writen.");
                 byte[] stored = Stand.Units["KeyReader"].Uds.Dids[0x6001];
                 Assert.Equal(8, stored.Length);
                 Assert.NotEqual(Utility.HexConverter.TextToBytes(value.Replace(" ", "")), stored);
 
-                Boxes_Clear();
+                Ui.Clear_Boxes();
                 Type(page, "strParameterInput_AppAccessInfo_Flags", "");
-                Press(main, page, "button_read_AppAccessInfo_Flags");
+                Ui.Press(page, "button_read_AppAccessInfo_Flags");
                 Stands.Assert(() => Field_Text(page, "strParameterInput_AppAccessInfo_Flags") != "");
                 Assert.Equal(value, Field_Text(page, "strParameterInput_AppAccessInfo_Flags"));
             }
@@ -432,8 +345,8 @@ namespace PelroZo.Tests
         [Fact]
         public void KeyReader_firmware_versions_and_bootloader_key_are_read_and_the_bootloader_key_written()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_KeyReader>(main, "page_KeyReader1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_KeyReader>(main, "page_KeyReader1");
             var dids = Stand.Units["KeyReader"].Uds.Dids;
             string Hex(byte[] bytes) => Utility.HexConverter.BytesToShortText(bytes);
             try
@@ -443,16 +356,16 @@ namespace PelroZo.Tests
                     ("button_read_FirmwareVersion_RFID_IC", "strParameterInput_FirmwareVersion_RFID_IC", 0x6042),
                     ("button_read_BootloaderEnterKey", "strParameterInput_BootloaderEnterKey", 0x6048) })
                 {
-                    Press(main, page, button);
+                    Ui.Press(page, button);
                     Box(Hex(dids[(ushort)did]));
                     Stands.Assert(() => Field_Text(page, field) == Hex(dids[(ushort)did]));
                 }
 
                 Type(page, "strParameterInput_BootloaderEnterKey", "A1 B2 C3 D4");
-                Press(main, page, "button_write_BootloaderEnterKey");
+                Ui.Press(page, "button_write_BootloaderEnterKey");
                 Box("Parameter successfully writen.");
                 Assert.Equal(new byte[] { 0xA1, 0xB2, 0xC3, 0xD4 }, dids[0x6048]);
-                Press(main, page, "button_read_BootloaderEnterKey");
+                Ui.Press(page, "button_read_BootloaderEnterKey");
                 Stands.Assert(() => Field_Text(page, "strParameterInput_BootloaderEnterKey") == "A1 B2 C3 D4");
             }
             finally { Done(main); }

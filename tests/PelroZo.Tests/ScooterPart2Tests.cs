@@ -25,33 +25,12 @@ namespace PelroZo.Tests
         public ScooterPart2Tests()
         {
             _main = Ui.Open();
-            while (Ui.Boxes.TryDequeue(out _)) { }
+            Ui.Clear_Boxes();
         }
 
         public void Dispose() => Ui.Close();
 
         static CancellationToken T(int ms = 5000) => new CancellationTokenSource(ms).Token;
-
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
-        /// <summary>
-        /// A user's click on a page's button: the tab pages that hold it are selected first.
-        /// </summary>
-        void Press(Control page, string button) => _main.BeginInvoke(new Action(() =>
-        {
-            var b = (Button)Ui.Field(page, button);
-            for (Control c = b; c != null; c = c.Parent)
-                if (c is TabPage tab && tab.Parent is TabControl tabs) tabs.SelectedTab = tab;
-            b.PerformClick();
-        }));
-
-        static List<IntelHexFormat.Record> Records(uint address, byte[] image) => IntelHexFormat.Parser.Parse(new MemoryStream(Encoding.ASCII.GetBytes(
-            IntelHexFormat.Parser.CreateHexFileContent(address, image))));
 
         static byte[] Image(int length, int seed) => Enumerable.Range(0, length).Select(i => (byte)(i * seed + 1)).ToArray();
 
@@ -102,7 +81,7 @@ namespace PelroZo.Tests
         public async Task Battery_image_is_flashed_into_its_sites_and_a_site_reads_back()
         {
             byte[] image = Image(2500, 7);
-            var records = Records(0x08004000, image);
+            var records = Stands.Hex_Records(0x08004000, image);
 
             Assert.True(await UserAction.Update.Software.Update_Accu_Flash_Sites(Devices.Common.Accu, new CancellationTokenSource(120000), records));
 
@@ -179,14 +158,13 @@ namespace PelroZo.Tests
         {
             var page = (Control)Ui.Field(_main, "page_Engine1");
             var start = (Button)Ui.Field(page, "button_start_learn_engine");
-            Stands.Assert(() => Read(start, () => start.Enabled));
-            Press(page, "button_start_learn_engine");
+            Ui.Press(page, "button_start_learn_engine");
 
             Stands.Assert(() => Engine.Learn_State == EngineNode.Learn_Running && Engine.Learn_Open);
             // The display's Finished ends learning: learn switch off, 'CLOS'.
             Stands.Assert(() => Engine.Learn_State == Engine.Idle_State && !Engine.Learn_Open, 20000);
             Assert.Equal(new byte[] { 0 }, Engine.Objects[EngineNode.Key(EngineNode.Learn_Object, 1)]);
-            Stands.Assert(() => Read(start, () => start.Enabled));
+            Stands.Assert(() => Ui.Read(start, () => start.Enabled));
             Assert.DoesNotContain(Ui.Boxes, b => b.StartsWith("Error"));
         }
 
@@ -212,7 +190,7 @@ namespace PelroZo.Tests
             var config = new Devices.Engine.Cfi_Config(await Remote.Files.GetFileStream_Engine("ae3mt_"));
             Assert.Equal(0x608u, config.Id_Write);
             byte[] image = Image(600, 5);
-            IntelHexFormat.Records.Engine_SW = Records(0x4000, image);
+            IntelHexFormat.Records.Engine_SW = Stands.Hex_Records(0x4000, image);
             Assert.True(await Within(UserAction.Update.Software.Update_And_Validate_Engine_Node(config, IntelHexFormat.Records.Engine_SW)));
 
             EngineNode master = Bus.Engines["Master"];

@@ -92,8 +92,7 @@ namespace PelroZo.Tests
         public async Task Ecu_b_is_erased_and_flashed_with_an_intel_hex_image()
         {
             byte[] image = Enumerable.Range(0, 44).Select(i => (byte)(i * 7 + 3)).ToArray();
-            var records = IntelHexFormat.Parser.Parse(new MemoryStream(Encoding.ASCII.GetBytes(
-                IntelHexFormat.Parser.CreateHexFileContent(0x0000FFF0, image))));
+            var records = Stands.Hex_Records(0x0000FFF0, image);
             var ecu_b = Devices.Common.ECU_B;
 
             Assert.True(await ecu_b.Entry());

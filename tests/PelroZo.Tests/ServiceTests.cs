@@ -15,11 +15,10 @@ namespace PelroZo.Tests
         {
             frmMain main = Ui.Main();
             Ui.Click(main, "button_logout");
-            Stands.Assert(() => Ui.Find<LogIn>() != null);
-            LogIn login = Ui.Find<LogIn>();
+            LogIn login = Ui.Dialog<LogIn>();
             void Try(string user, string password, params string[] boxes)
             {
-                while (Ui.Boxes.TryDequeue(out _)) { }
+                Ui.Clear_Boxes();
                 Ui.Type(login, user, password);
                 Ui.Click(login, "button_ok");
                 Stands.Assert(() => Ui.Boxes.Count == boxes.Length && (boxes.Length > 0 || Ui.Find<LogIn>() == null));
@@ -71,7 +70,7 @@ namespace PelroZo.Tests
             Assert.True(await AccessHistory.Log.Add("ZPZES1A29N0000101", AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.None(), new AccessHistory.State.Started()));
             Assert.True(await AccessHistory.Log.Add("ZPZES1A29N0000101", AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.None(), new AccessHistory.State.Finished()));
 
-            var entries = File.ReadAllLines(Path.Combine(Stands.LogFolder, "access_log.jsonl")).Select(Newtonsoft.Json.Linq.JObject.Parse).Reverse().Take(2).Reverse().ToArray();
+            var entries = Stands.Access_Log().AsEnumerable().Reverse().Take(2).Reverse().ToArray();
             Assert.Equal(new[] { "Started", "Finished" }, entries.Select(e => (string)e["State"]["State"]));
             Assert.All(entries, e => Assert.Equal("ZPZES1A29N0000101", (string)e["SNR"]));
             Assert.Equal(Security.LogIn.Current.Name, (string)entries[0]["User"]);

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using CAN_Bus;
 using Mode = ScooterStandIn.Mode;
 using Stand = ScooterStandIn.Scooter;
 using Xunit;
@@ -19,36 +17,6 @@ namespace PelroZo.Tests
     /// </summary>
     public class StatePageTests
     {
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
-        static T Ctl<T>(object owner, string name) => (T)Ui.Field(owner, name);
-
-        /// <summary>
-        /// The main window with its interfaces registered as the program does (other test classes
-        /// replace them), the Peak channel opened.
-        /// </summary>
-        static frmMain Opened()
-        {
-            frmMain main = Ui.Main();
-            var types = new[] { typeof(CAN_Bus.Interfaces.Ixxat), typeof(CAN_Bus.Interfaces.Peak.Current), typeof(CAN_Bus.Interfaces.Virtual) };
-            if (!Interface.Supported.Select(i => i.GetType()).SequenceEqual(types))
-            {
-                Ui.Close();
-                Interface.Supported.Clear();
-                Interface.Supported.AddRange(types.Select(t => (CAN_Bus.Interfaces.Base)Activator.CreateInstance(t)));
-                Ui.Click(main, "button_reload_interfaces");
-                Stands.Assert(() => Read(main, () => ((ComboBox)Ui.Field(main, "comboBox_interface")).Items.Count == 3));
-            }
-            Ui.Open();
-            while (Ui.Boxes.TryDequeue(out _)) { }
-            return main;
-        }
-
         #region ScooterState page
 
         static readonly string[] Lamps =
@@ -65,36 +33,20 @@ namespace PelroZo.Tests
         /// <summary>
         /// The names of the lamps that are lit now.
         /// </summary>
-        static string[] Lit(Page_ScooterState page) => Read(page, () => Lamps.Where(l => Ctl<ErrorBitLED>(page, l)._Value).ToArray());
+        static string[] Lit(Page_ScooterState page) => Ui.Read(page, () => Lamps.Where(l => Ui.Field<ErrorBitLED>(page, l)._Value).ToArray());
 
-        static string Engine_Text(Page_ScooterState page) => Read(page, () => Ctl<Label>(Ctl<EngineLearnInfo>(page, "engineLearnInfo1"), "label_Info").Text);
+        static string Engine_Text(Page_ScooterState page) => Ui.Read(page, () => Ui.Field<Label>(Ui.Field<EngineLearnInfo>(page, "engineLearnInfo1"), "label_Info").Text);
 
-        static bool Enabled(Page_ScooterState page, string button) => Read(page, () => Ctl<Button>(page, button).Enabled);
-
-        /// <summary>
-        /// A user's click on the page's button: its tab is selected first (selecting another tab
-        /// stops watching), then the enabled button is clicked.
-        /// </summary>
-        static void Press(frmMain main, Page_ScooterState page, string button)
-        {
-            var b = Ctl<Button>(page, button);
-            Ui.Do(main, () =>
-            {
-                for (Control c = b; c != null; c = c.Parent)
-                    if (c is TabPage tab && tab.Parent is TabControl tabs) tabs.SelectedTab = tab;
-            });
-            Stands.Assert(() => Read(main, () => b.Enabled));
-            main.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty })));
-        }
+        static bool Enabled(Page_ScooterState page, string button) => Ui.Read(page, () => Ui.Field<Button>(page, button).Enabled);
 
         static void Set_State(uint id, params byte[] data) => Stand.State[id] = data.Concat(new byte[8]).Take(8).ToArray();
 
         /// <summary>
         /// Stops watching if a failed step left it running, then closes the interface.
         /// </summary>
-        static void Done(frmMain main, Page_ScooterState page)
+        static void Done(Page_ScooterState page)
         {
-            if (Enabled(page, "button_watch_stop")) Press(main, page, "button_watch_stop");
+            if (Enabled(page, "button_watch_stop")) Ui.Press(page, "button_watch_stop");
             Stands.Assert(() => !Enabled(page, "button_watch_stop"));
             Ui.Close();
         }
@@ -102,11 +54,11 @@ namespace PelroZo.Tests
         [Fact]
         public void Watching_follows_the_scooters_broadcasts_and_stop_ends_it()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ScooterState>(main, "page_ScooterState1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ScooterState>(main, "page_ScooterState1");
             try
             {
-                Press(main, page, "button_watch_start");
+                Ui.Press(page, "button_watch_start");
                 // The data file's state: side stand (0x403 bit 1), interlock closed (0x402 byte 4 = 0x40),
                 // key button 1 (0x415 byte 2 bit 1), key (0x61 byte 2 bit 7), battery 0x500 both paths.
                 string[] start = { "errorBitLED_state_b1", "errorBitLED_state_ble_key0", "errorBitLED_state_a2_detect_state1",
@@ -128,10 +80,10 @@ namespace PelroZo.Tests
                 string[] changed = { "errorBitLED_state_b7", "errorBitLED_state_error0", "errorBitLED_state_error5", "errorBitLED_state_ble_key1",
                     "errorBitLED_state_a2_detect_state2", "errorBitLED_battery_state_500_1" };
                 Stands.Assert(() => Lit(page).SequenceEqual(changed), 10000);
-                Assert.Equal("-10", Read(page, () => Ctl<ParameterRow>(page, "parameterRow_drive_control_torque")._Value));
+                Assert.Equal("-10", Ui.Read(page, () => Ui.Field<ParameterRow>(page, "parameterRow_drive_control_torque")._Value));
                 Stands.Assert(() => Engine_Text(page) == "Block: VMN LOW", 5000);
 
-                Press(main, page, "button_watch_stop");
+                Ui.Press(page, "button_watch_stop");
                 Stands.Assert(() => Enabled(page, "button_watch_start") && !Enabled(page, "button_watch_stop"));
                 Assert.Empty(Lit(page));
                 Stands.Assert(() => Engine_Text(page) == "Unknown", 3000);
@@ -143,7 +95,7 @@ namespace PelroZo.Tests
                 Assert.Empty(Lit(page));
                 Assert.Equal("Unknown", Engine_Text(page));
             }
-            finally { Done(main, page); }
+            finally { Done(page); }
         }
 
         /// <summary>
@@ -153,12 +105,12 @@ namespace PelroZo.Tests
         [Fact]
         public void A_unit_that_stops_broadcasting_goes_dark_while_the_others_stay_lit()
         {
-            frmMain main = Opened();
-            var page = Ctl<Page_ScooterState>(main, "page_ScooterState1");
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ScooterState>(main, "page_ScooterState1");
             try
             {
                 Stand.Engine.Learn_State = 0x1E;
-                Press(main, page, "button_watch_start");
+                Ui.Press(page, "button_watch_start");
                 Stands.Assert(() => Lit(page).Contains("errorBitLED_state_b1") && Lit(page).Contains("errorBitLED_battery_state_500_0"), 10000);
                 Stands.Assert(() => Engine_Text(page) == "Block: VMN LOW", 5000);
 
@@ -174,19 +126,12 @@ namespace PelroZo.Tests
                 Set_State(0x403, 0x02);                  // back again
                 Stands.Assert(() => Lit(page).Contains("errorBitLED_state_b1"), 10000);
             }
-            finally { Done(main, page); }
+            finally { Done(page); }
         }
 
         #endregion
 
         #region ECU A single commands
-
-        static Form Dialog(frmMain main)
-        {
-            Form form = null;
-            Stands.Assert(() => (form = Read(main, () => Application.OpenForms.OfType<frmSingleCommands_ECU>().FirstOrDefault(f => f.Text == "ECU A"))) != null);
-            return form;
-        }
 
         static string Text(string key) => string.Format(Localization.Manager.GetText(key), "ECU_A");
 
@@ -197,11 +142,11 @@ namespace PelroZo.Tests
         /// </summary>
         static string[] Write_Version_To_Speedometer(frmMain main)
         {
-            Stands.Assert(() => Read(main, () => Ctl<Button>(main, "button_single_commands_ecu_a").Enabled));
+            Stands.Assert(() => Ui.Read(main, () => Ui.Field<Button>(main, "button_single_commands_ecu_a").Enabled));
             Ui.Click(main, "button_single_commands_ecu_a");
-            Form dialog = Dialog(main);
-            var button = Ctl<Button>(dialog, "button_sw_version_to_speedometer");
-            Stands.Assert(() => Read(dialog, () => button.Enabled));
+            Form dialog = Ui.Dialog<frmSingleCommands_ECU>(f => f.Text == "ECU A");
+            var button = Ui.Field<Button>(dialog, "button_sw_version_to_speedometer");
+            Stands.Assert(() => Ui.Read(dialog, () => button.Enabled));
             var log = new System.Collections.Concurrent.ConcurrentQueue<string>();
             Gui.Notify.State.NewMsg_Delegate logged = item => log.Enqueue(item.Message);
             Gui.Notify.State.NewStatusLog += logged;
@@ -209,26 +154,24 @@ namespace PelroZo.Tests
             {
                 Ui.Click(dialog, "button_sw_version_to_speedometer");
                 Stands.Assert(() => log.Contains(Text("Start_write_0_software_version_in_speedometer")));
-                Stands.Assert(() => Read(dialog, () => button.Enabled), 90000);
+                Stands.Assert(() => Ui.Read(dialog, () => button.Enabled), 90000);
             }
             finally { Gui.Notify.State.NewStatusLog -= logged; }
-            Ui.Do(dialog, dialog.Close);
-            Stands.Assert(() => Read(main, () => !Application.OpenForms.Cast<Form>().Contains(dialog)));
+            Ui.Close_Dialog(dialog);
             return log.ToArray();
         }
 
         static void Close_Dialogs(frmMain main)
         {
-            foreach (Form f in Read(main, () => Application.OpenForms.OfType<frmSingleCommands_ECU>().ToArray()))
+            foreach (Form f in Ui.Read(main, () => Application.OpenForms.OfType<frmSingleCommands_ECU>().ToArray()))
                 Ui.Do(f, f.Close);
-            Stands.Assert(() => Read(main, () => ((Button)Ui.Field(main, "button_close")).Enabled), 30000);
             Ui.Close();
         }
 
         [Fact]
         public void ECU_A_single_commands_write_ECU_As_software_version_into_the_speedometer()
         {
-            frmMain main = Opened();
+            frmMain main = Ui.Opened();
             var speedometer = Stand.Units["Speedometer"];
             try
             {
@@ -252,7 +195,7 @@ namespace PelroZo.Tests
         [Fact]
         public void Writing_to_the_speedometer_fails_when_ECU_As_version_cannot_be_read()
         {
-            frmMain main = Opened();
+            frmMain main = Ui.Opened();
             var speedometer = Stand.Units["Speedometer"];
             try
             {

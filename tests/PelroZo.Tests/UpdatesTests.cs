@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Newtonsoft.Json.Linq;
 using Mode = ScooterStandIn.Mode;
 using Stand = ScooterStandIn.Scooter;
 using Xunit;
@@ -30,51 +28,17 @@ namespace PelroZo.Tests
 
         public UpdatesTests()
         {
-            // Other tests rewrite init.json: it points at the service stand-in (access log,
-            // update channel) again.
-            Stands.StartService();
             _main = Ui.Main();
-            while (Ui.Boxes.TryDequeue(out _)) { }
-            _log_lines = Access_Log().Count;
+            Ui.Clear_Boxes();
+            _log_lines = Stands.Access_Log().Count;
             Ui.Open();
         }
 
         public void Dispose() => Ui.Close();
 
-        static T Read<T>(Control control, Func<T> read)
-        {
-            T value = default;
-            Ui.Do(control, () => value = read());
-            return value;
-        }
-
         Control Page(string name) => (Control)Ui.Field(_main, name);
 
-        /// <summary>
-        /// A text of the program in the user's language, as its pages show it.
-        /// </summary>
-        string Text(string key, params object[] args) => Read(_main, () => string.Format(Localization.Manager.GetText(key), args));
-
-        /// <summary>
-        /// A user's click, once the button is offered (the last action has given its layout back).
-        /// </summary>
-        static void Press(Control owner, string button)
-        {
-            Stands.Assert(() => Read(owner, () => ((Control)Ui.Field(owner, button)).Enabled), 30000);
-            Ui.Click(owner, button);
-        }
-
-        static List<JObject> Access_Log()
-        {
-            string file = Path.Combine(Stands.LogFolder, "access_log.jsonl");
-            return File.Exists(file) ? File.ReadAllLines(file).Select(JObject.Parse).ToList() : new List<JObject>();
-        }
-
-        /// <summary>
-        /// Access-log entries written since the test began, as "Device Task_Type State file".
-        /// </summary>
-        List<string> Logged() => Access_Log().Skip(_log_lines)
-            .Select(e => $"{e["Device"]} {e["Task_Type"]} {(e["State"]["State"] as JObject)?["Overall_State"] ?? e["State"]["State"]} {Path.GetFileName((string)e["Task_Info"]?["Filename"] ?? "")}".Trim()).ToList();
+        List<string> Logged() => Stands.Logged(_log_lines);
 
         static byte[] Flashed(string unit) => Stand.Units[unit].Bootloader.Records.SelectMany(r => r.Data).ToArray();
 
@@ -82,24 +46,6 @@ namespace PelroZo.Tests
             .Where(r => r.Record_Type == IntelHexFormat.RecordType.Data).SelectMany(r => r.Data).ToArray();
 
         static string Did(string unit, ushort did) => Encoding.ASCII.GetString(Stand.Units[unit].Uds.Dids[did]).TrimEnd('\0');
-
-        /// <summary>
-        /// Picks the file in the open-file dialog the page opened (under Mono a form of its own)
-        /// and accepts it, as a user does.
-        /// </summary>
-        static void Choose_File(string path)
-        {
-            Form dialog = null;
-            Stands.Assert(() => (dialog = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null);
-            object Private(object owner, Type type, string name) => type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-            var file_dialog = Private(dialog, dialog.GetType(), "owner");
-            dialog.BeginInvoke(new Action(() =>
-            {
-                ((ComboBox)Private(file_dialog, typeof(FileDialog), "fileNameComboBox")).Text = path;
-                ((Button)Private(file_dialog, typeof(FileDialog), "openSaveButton")).PerformClick();
-            }));
-            Stands.Assert(() => !Application.OpenForms.Cast<Form>().ToArray().Contains(dialog));
-        }
 
         [Fact]
         public void Local_speedometer_file_is_loaded_and_flashed_and_a_wrongly_named_file_refused()
@@ -111,18 +57,18 @@ namespace PelroZo.Tests
             File.WriteAllText(Path.Combine(folder, "dashboard_V9.9.hex"), content);
             File.WriteAllText(Path.Combine(folder, "Speedometer_V9.9.hex"), content);
 
-            Press(page, "button_load_speedometer");
-            Choose_File(Path.Combine(folder, "dashboard_V9.9.hex"));
+            Ui.Press(page, "button_load_speedometer");
+            Ui.Choose_File(Path.Combine(folder, "dashboard_V9.9.hex"));
             Stands.Assert(() => Ui.Boxes.Count == 1);
             Assert.Empty(IntelHexFormat.Records.Speedometer_SW);
 
-            Press(page, "button_load_speedometer");
-            Choose_File(Path.Combine(folder, "Speedometer_V9.9.hex"));
+            Ui.Press(page, "button_load_speedometer");
+            Ui.Choose_File(Path.Combine(folder, "Speedometer_V9.9.hex"));
             Stands.Assert(() => Ui.Boxes.Count == 2);
-            Assert.Equal(new[] { "Error: " + Text("Wrong_file"), "Info: " + Text("File_loaded") }, Ui.Boxes);
-            Assert.Equal(Path.Combine(folder, "Speedometer_V9.9.hex"), Read(page, () => ((Control)Ui.Field(page, "label_update_file_speedometer")).Text));
+            Assert.Equal(new[] { "Error: " + Ui.Text("Wrong_file"), "Info: " + Ui.Text("File_loaded") }, Ui.Boxes);
+            Assert.Equal(Path.Combine(folder, "Speedometer_V9.9.hex"), Ui.Read(page, () => ((Control)Ui.Field(page, "label_update_file_speedometer")).Text));
 
-            Press(page, "button_update_speedometer");
+            Ui.Press(page, "button_update_speedometer");
             Stands.Assert(() => Logged().Count >= 2 && Stand.Units.Values.All(u => u.Running), Long);
             Assert.Equal(data, Flashed("Speedometer"));
             Assert.Equal(0x08010000u, Stand.Units["Speedometer"].Bootloader.Records[0].Address);
@@ -135,13 +81,13 @@ namespace PelroZo.Tests
         {
             var page = Page("page_Updates1");
             // Filled at login from the user's right UpdateChannel/release.
-            Assert.Equal(new object[] { "release" }, Read(page, () => ((ComboBox)Ui.Field(page, "comboBox_update_channels")).Items.Cast<object>().ToArray()));
+            Assert.Equal(new object[] { "release" }, Ui.Read(page, () => ((ComboBox)Ui.Field(page, "comboBox_update_channels")).Items.Cast<object>().ToArray()));
             Assert.Equal("release", Remote.UpdateChannel.List.Selected.Folder);
 
             // No ECU A image left loaded (a single-button update leaves the channel's): the update
             // takes the channel's files.
-            Press(page, "button_clear_filename_ecu_a");
-            Press(page, "button_update_ecu_a");
+            Ui.Press(page, "button_clear_filename_ecu_a");
+            Ui.Press(page, "button_update_ecu_a");
             Stands.Assert(() => Logged().Count >= 6 && Stand.ECU_A_Power == ScooterStandIn.Power.Off, Long);
 
             Assert.Equal(new[] {
@@ -162,10 +108,10 @@ namespace PelroZo.Tests
             void Reads(string button, string text, string value)
             {
                 int boxes = Ui.Boxes.Count;
-                Press(page, button);
+                Ui.Press(page, button);
                 Stands.Assert(() => Ui.Boxes.Count > boxes, 30000);
                 // The text the page shows, in the user's language.
-                Assert.Equal("Info: " + Text(text, value), Ui.Boxes.Last().Replace("\0", ""));
+                Assert.Equal("Info: " + Ui.Text(text, value), Ui.Boxes.Last().Replace("\0", ""));
             }
             foreach (var (unit, bootloader, software) in new[] { ("Speedometer", "BL_V1.0.0.0", "1.2.3.3"), ("ECU_A", "BL_V1.0.0.1", "2.0.0.0"), ("CUOBD", "BL_V1.0.0.0", "1.0.0.0") })
             {
@@ -189,17 +135,16 @@ namespace PelroZo.Tests
         /// </summary>
         void Single_Button_Update(int ms)
         {
-            Press(Page("page_Updates1"), "button_auto_update");
-            frmSingleButtonUpdate form = null;
-            Stands.Assert(() => (form = Ui.Find<frmSingleButtonUpdate>()) != null);
-            bool Done() => Read(form, () => ((Control)Ui.Field(form, "button_ok")).Visible);
+            Ui.Press(Page("page_Updates1"), "button_auto_update");
+            var form = Ui.Dialog<frmSingleButtonUpdate>();
+            bool Done() => Ui.Read(form, () => ((Control)Ui.Field(form, "button_ok")).Visible);
             try { Stands.Assert(Done, ms); }
             finally
             {
                 // Cancel ends the unit being flashed; the run goes on with the next one.
                 Stands.Assert(() =>
                 {
-                    if (!Done() && Read(form, () => ((Control)Ui.Field(form, "button_cancel")).Enabled)) { Ui.Click(form, "button_cancel"); Thread.Sleep(2000); }
+                    if (!Done() && Ui.Read(form, () => ((Control)Ui.Field(form, "button_cancel")).Enabled)) { Ui.Click(form, "button_cancel"); Thread.Sleep(2000); }
                     return Done();
                 }, Long);
                 Ui.Click(form, "button_ok");
@@ -251,15 +196,15 @@ namespace PelroZo.Tests
             {
                 Ui.Do(page, () => vin_box.Text = vin);
                 int boxes = Ui.Boxes.Count, logged = Logged().Count;
-                Press(page, "button_vin_write_" + name);
+                Ui.Press(page, "button_vin_write_" + name);
                 Stands.Assert(() => Ui.Boxes.Count > boxes && Logged().Count >= logged + 2, 30000);
-                Assert.Equal("Info: " + Text("VIN_number_successfully_written"), Ui.Boxes.Last());
+                Assert.Equal("Info: " + Ui.Text("VIN_number_successfully_written"), Ui.Boxes.Last());
                 Assert.Equal(vin, Did(unit, 0x4001));
                 Assert.Equal(new[] { $"{unit} Configure Started", $"{unit} Configure Finished" }, Logged().Skip(logged));
 
                 Ui.Do(page, () => vin_box.Text = "");
-                Press(page, "button_read_vin_" + name);
-                Stands.Assert(() => Read(page, () => vin_box.Text).TrimEnd('\0') == vin, 30000);
+                Ui.Press(page, "button_read_vin_" + name);
+                Stands.Assert(() => Ui.Read(page, () => vin_box.Text).TrimEnd('\0') == vin, 30000);
             }
             // The ECU A VIN is the one the program keeps; the CUOBD read leaves it.
             Assert.Equal("WPZTEST05N0000002", Scooter.VIN.Last.TrimEnd('\0'));
@@ -271,9 +216,9 @@ namespace PelroZo.Tests
                 Assert.False(Scooter.VIN.Check(invalid));
                 Ui.Do(page, () => vin_box.Text = invalid);
                 int boxes = Ui.Boxes.Count, logged = Logged().Count;
-                Press(page, "button_vin_write_ecu_a");
+                Ui.Press(page, "button_vin_write_ecu_a");
                 Stands.Assert(() => Ui.Boxes.Count > boxes);
-                Assert.Equal("Error: " + Text("Please_enter_valid_VIN_number_and_try_again"), Ui.Boxes.Last());
+                Assert.Equal("Error: " + Ui.Text("Please_enter_valid_VIN_number_and_try_again"), Ui.Boxes.Last());
                 Assert.Equal(logged, Logged().Count);
             }
             Assert.Equal("WPZTEST05N0000002", Did("ECU_A", 0x4001));
@@ -284,32 +229,31 @@ namespace PelroZo.Tests
         {
             var trace = (Control)Ui.Field(_main, "can_Trace1");
             Control Button(string name) => (Control)Ui.Field(trace, name);
-            Assert.True(Read(trace, () => Button("button_trace_start").Enabled));
+            Assert.True(Ui.Read(trace, () => Button("button_trace_start").Enabled));
 
-            Press(trace, "button_trace_start");
+            Ui.Press(trace, "button_trace_start");
             Stands.Assert(() => UserAction.CAN_Trace.TraceList.Count > 2);
-            Assert.False(Read(trace, () => Button("button_trace_start").Enabled));
-            Assert.False(Read(_main, () => ((Control)Ui.Field(_main, "button_close")).Enabled));
+            Assert.False(Ui.Read(trace, () => Button("button_trace_start").Enabled));
+            Assert.False(Ui.Read(_main, () => ((Control)Ui.Field(_main, "button_close")).Enabled));
 
-            Press(trace, "button_trace_pause");
-            Stands.Assert(() => Read(trace, () => ((CAN_Trace)trace).Paused));
+            Ui.Press(trace, "button_trace_pause");
+            Stands.Assert(() => Ui.Read(trace, () => ((CAN_Trace)trace).Paused));
             Thread.Sleep(700);
             int paused = UserAction.CAN_Trace.TraceList.Count;
             Thread.Sleep(1500);
             Assert.Equal(paused, UserAction.CAN_Trace.TraceList.Count);
 
-            Press(trace, "button_trace_pause");
+            Ui.Press(trace, "button_trace_pause");
             Stands.Assert(() => UserAction.CAN_Trace.TraceList.Count > paused + 2);
-            Press(trace, "button_trace_stop");
-            Form list = null;
-            Stands.Assert(() => (list = Read(_main, () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "frmCAN_Trace"))) != null);
-            var lines = Read(list, () => ((ListBox)list.Controls["listBox_trace"]).Items.Cast<string>().ToList());
+            Ui.Press(trace, "button_trace_stop");
+            var list = Ui.Dialog<Form>(f => f.Name == "frmCAN_Trace");
+            var lines = Ui.Read(list, () => ((ListBox)list.Controls["listBox_trace"]).Items.Cast<string>().ToList());
             Assert.Equal(UserAction.CAN_Trace.TraceList.Count, lines.Count);
             // ECU A's mileage (0x201) and the telemetry module's heartbeat (0x540).
             Assert.Contains(lines, l => l.Contains(" 201 "));
             Assert.Contains(lines, l => l.Contains(" 540 "));
-            Assert.True(Read(trace, () => Button("button_trace_start").Enabled && !Button("button_trace_stop").Enabled));
-            Assert.True(Read(_main, () => ((Control)Ui.Field(_main, "button_close")).Enabled));
+            Assert.True(Ui.Read(trace, () => Button("button_trace_start").Enabled && !Button("button_trace_stop").Enabled));
+            Assert.True(Ui.Read(_main, () => ((Control)Ui.Field(_main, "button_close")).Enabled));
             Ui.Do(list, list.Close);
         }
     }
