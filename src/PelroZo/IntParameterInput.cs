@@ -11,7 +11,16 @@ namespace PelroZo
 		public IntParameterInput()
 		{
 			InitializeComponent();
+			// A number the user enters or spins ends the no-value state.
+			numericUpDown_Parameter.ValueChanged += (sender, e) => _no_value = false;
+			numericUpDown_Parameter.KeyPress += (sender, e) => _no_value = false;
 		}
+
+		/// <summary>
+		/// Set by Set_NoValue: the NumericUpDown always holds a number (under Mono it also puts it
+		/// back into its Text), so the state is kept here.
+		/// </summary>
+		private bool _no_value;
 
 		[System.ComponentModel.Localizable(true)]
 		public String _Name
@@ -36,6 +45,7 @@ namespace PelroZo
 			{
 				numericUpDown_Parameter.Value = (decimal)value;
 				numericUpDown_Parameter.Text = numericUpDown_Parameter.Value.ToString("F" + numericUpDown_Parameter.DecimalPlaces);
+				_no_value = false;
 			}
 		}
 
@@ -65,12 +75,17 @@ namespace PelroZo
 
 		public void Set_NoValue()
 		{
-			this.numericUpDown_Parameter.Text = "";
+			_no_value = true;
+			// The edit box shown empty (the control's own Text keeps its number under Mono).
+			foreach (Control edit in this.numericUpDown_Parameter.Controls)
+			{
+				edit.Text = "";
+			}
 		}
 
 		public Boolean Have_NoValue()
 		{
-			return this.numericUpDown_Parameter.Text == "";
+			return _no_value;
 		}
 	}
 }

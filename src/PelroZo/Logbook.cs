@@ -18,6 +18,12 @@ namespace PelroZo
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Newest entry first, by the timestamp in the first cell (not by its displayed text).
+        /// </summary>
+        private static readonly System.Collections.IComparer _newest_first =
+            Comparer<DataGridViewRow>.Create((a, b) => ((DateTime)b.Cells[0].Value).CompareTo((DateTime)a.Cells[0].Value));
+
         private void button_Load_Click(object sender, EventArgs e)
         {
             try
@@ -165,7 +171,7 @@ namespace PelroZo
                 }
             }
 
-            dataGridView_State.Sort(dataGridView_State.Columns[0], ListSortDirection.Descending);
+            dataGridView_State.Sort(_newest_first);
         }
 
         private void DisplayWarningRecords(List<Record> records)
@@ -189,7 +195,7 @@ namespace PelroZo
                 }
             }
 
-            dataGridView_Warnings.Sort(dataGridView_Warnings.Columns[0], ListSortDirection.Descending);
+            dataGridView_Warnings.Sort(_newest_first);
         }
 
         private void DisplayErrorRecords(List<Record> records)
@@ -214,7 +220,7 @@ namespace PelroZo
                 records = records.Skip(16).ToList();
             }
 
-            dataGridView_Errors.Sort(dataGridView_Errors.Columns[0], ListSortDirection.Descending);
+            dataGridView_Errors.Sort(_newest_first);
         }
 
         private void dataGridView_Errors_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)

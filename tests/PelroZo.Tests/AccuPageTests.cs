@@ -181,23 +181,19 @@ namespace PelroZo.Tests
             Stands.Assert(() => Ui.Read(logbook, () => error_grid.Rows.Count) > 0);
             Assert.Empty(Ui.Boxes);
 
-            // Rows as "time | text", and the sort the grids ask for: newest first (Mono sorts a
-            // column without a value type by its text, .NET by value, so the order is not checked).
+            // Rows as "time | text", newest first.
             List<string> Rows(DataGridView grid) => Ui.Read(logbook, () => grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                 .Select(r => $"{r.Cells[0].Value:s} | {r.Cells[1].Value}").ToList());
             string At(DateTime utc, string text) => $"{utc.ToLocalTime():s} | {text}";
             var state_rows = Rows(state_grid);
             Assert.Equal(1280, state_rows.Count);
-            Assert.Contains(At(t1, "Battery State 'Active'"), state_rows);
-            Assert.Contains(At(t2, "Battery Command Goto 'Sleep'"), state_rows);
+            Assert.Equal(new[] { At(t2, "Battery Command Goto 'Sleep'"), At(t1, "Battery State 'Active'") }, state_rows.Take(2));
             Assert.Equal(1278, state_rows.Count(r => r.EndsWith("| No State logged")));
             var warning_rows = Rows(warning_grid);
             Assert.Equal(512, warning_rows.Count);
-            Assert.Contains(At(t2, "Warning Code '256'."), warning_rows);
+            Assert.Equal(At(t2, "Warning Code '256'."), warning_rows[0]);
             Assert.Equal(511, warning_rows.Count(r => r.EndsWith("| No Warning logged")));
             Assert.Equal(new[] { At(t1, "Cell Overvoltage 1") }, Rows(error_grid));
-            foreach (var grid in new[] { state_grid, warning_grid, error_grid })
-                Assert.Equal("Descending 0", Ui.Read(logbook, () => grid.SortOrder + " " + grid.SortedColumn?.Index));
 
             // The detail button of the error row opens its decoded values.
             error_grid.BeginInvoke(new Action(() =>

@@ -71,9 +71,10 @@ namespace PelroZo.Tests
 
         /// <summary>
         /// Raises one of the grid's protected mouse events (OnCellMouseDown, OnCellDoubleClick, …)
-        /// on the UI thread without waiting, as the grid does for a user's mouse.
+        /// on the UI thread without waiting, as the grid does for a user's mouse. Posted to the
+        /// window: Mono drops what is posted to a grid whose tab page was just shown.
         /// </summary>
-        static void Raise(DataGridView grid, string method, EventArgs args) => grid.BeginInvoke(new Action(() =>
+        static void Raise(DataGridView grid, string method, EventArgs args) => grid.TopLevelControl.BeginInvoke(new Action(() =>
             typeof(DataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null).Invoke(grid, new object[] { args })));
 
         [Fact]

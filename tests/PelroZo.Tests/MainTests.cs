@@ -84,6 +84,21 @@ namespace PelroZo.Tests
         }
 
         [Fact]
+        public void After_login_each_tab_shows_its_own_page_on_its_first_visit()
+        {
+            frmMain main = Started();
+            Ui.Click(main, "button_logout");
+            Ui.LogIn("service", "Service1");
+            Stands.Assert(() => Security.LogIn.Valid);
+            var tabs = (TabControl)Ctl(main, "tabControl_Devices");
+            foreach (TabPage page in Ui.Read(main, () => tabs.TabPages.Cast<TabPage>().ToArray()))
+            {
+                Ui.Do(main, () => tabs.SelectedTab = page);
+                Assert.Equal(page.Name, Ui.Read(main, () => string.Join(" ", tabs.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Name))));
+            }
+        }
+
+        [Fact]
         public void Peak_channel_and_Virtual_interface_open_and_close_and_show_the_line_state()
         {
             frmMain main = Started();

@@ -98,6 +98,32 @@ namespace PelroZo.Tests
             finally { Done(main); }
         }
 
+        /// <summary>
+        /// Settings whose read failed (max speed, ECO max speed) have no value, and the next upload
+        /// does not send them.
+        /// </summary>
+        [Fact]
+        public void Ecu_settings_whose_read_failed_are_not_uploaded()
+        {
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
+            var dids = Stand.Units["ECU_A"].Uds.Dids;
+            try
+            {
+                Ui.Do(page, () => Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_max_speed")._Value = 20);
+                dids.Remove(0x4201);
+                dids.Remove(0x4303);
+                Ui.Press(page, "button_download_ecu_parameter");
+                Assert.Contains(Ui.Results(), r => !r.Value && r.Key.Contains(Localization.Manager.GetText("Maximum_Speed")));
+                Assert.False(Ui.Read(page, () => page.Parameter_Max_Speed_Valid || page.Parameter_Max_Speed_ECO_Mode_Valid));
+
+                Ui.Press(page, "button_upload_ecu_parameter");
+                Ui.Results();
+                Assert.False(dids.ContainsKey(0x4201) || dids.ContainsKey(0x4303));
+            }
+            finally { Done(main); }
+        }
+
         [Fact]
         public void Ecu_configuration_is_saved_to_a_file_and_loaded_back()
         {

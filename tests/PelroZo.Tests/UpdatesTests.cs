@@ -102,6 +102,27 @@ namespace PelroZo.Tests
         }
 
         [Fact]
+        public void ECU_A_update_from_a_local_application_file_logs_each_flash_under_its_own_file()
+        {
+            var page = Page("page_Updates1");
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"))).FullName, "ECU_A_V9.9.hex");
+            byte[] data = Enumerable.Range(0, 40).Select(i => (byte)(i * 3)).ToArray();
+            File.WriteAllText(file, IntelHexFormat.Parser.CreateHexFileContent(0x08010000, data));
+            Ui.Press(page, "button_load_ecu_a");
+            Ui.Choose_File(file);
+            Stands.Assert(() => Ui.Boxes.Count == 1);
+
+            Ui.Press(page, "button_update_ecu_a");
+            Stands.Assert(() => Logged().Count >= 6 && Stand.ECU_A_Power == ScooterStandIn.Power.Off, Long);
+            Ui.Press(page, "button_clear_filename_ecu_a");
+            Assert.Equal(new[] {
+                "ECU_A Update Started ECU_A_BL_Updater_V1.0.0.0.hex", "ECU_A Update Successful ECU_A_BL_Updater_V1.0.0.0.hex",
+                "ECU_A Update Started ECU_A_BL_V1.0.0.2.hex", "ECU_A Update Successful ECU_A_BL_V1.0.0.2.hex",
+                "ECU_A Update Started ECU_A_V9.9.hex", "ECU_A Update Successful ECU_A_V9.9.hex" }, Logged());
+            Assert.Equal(data, Flashed("ECU_A"));
+        }
+
+        [Fact]
         public void Bootloader_and_software_versions_are_read_and_the_units_left_running()
         {
             var page = Page("page_Updates1");

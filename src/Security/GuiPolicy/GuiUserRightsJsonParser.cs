@@ -405,8 +405,8 @@ namespace Security.GuiPolicy
         /// <param name="c">The c.</param>
         private void MakeVisible(Control c)
         {
-            //TabController doesn't have an Visible attribute
-            if (c.GetType() != typeof(TabControl))
+            //TabController doesn't have an Visible attribute, a tab page is shown by its tab control
+            if ((c.GetType() != typeof(TabControl)) && !(c is TabPage))
             {
                 c.Visible = true;
             }

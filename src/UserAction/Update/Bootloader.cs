@@ -147,6 +147,8 @@ namespace UserAction.Update
 		/// </summary>
 		public async static Task<bool> Upload_File_ECU_A(string update_file_name, System.IO.Stream stream)
 		{
+			// The bootloader's own file: the application's (AccessHistory.Catche) is logged by its flash.
+			string bootloader_file = null;
 			try
 			{
 				Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("Download_of_0"), update_file_name));
@@ -159,7 +161,7 @@ namespace UserAction.Update
 					IntelHexFormat.Records.ECU_A_BL_Update = null;
 					if ((Load_File_Stream_ECU_A(stream)))
 					{
-						AccessHistory.Catche.FileForUpdateECU_A = Remote.Files.Last_Downloaded;
+						bootloader_file = Remote.Files.Last_Downloaded;
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_loaded"), update_file_name));
 						await Task.Delay(500);
 					}
@@ -177,7 +179,7 @@ namespace UserAction.Update
 			Gui.Notify.State.SetProgress(0, 100);
 			// If the Started entry cannot be written, the whole action is cancelled and nothing is
 			// flashed.
-			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_A }, new AccessHistory.State.Started()))
+			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Started()))
 			{
 				// Clears the CAN FIFO so stale frames are not read as replies to the flash.
 				Devices.Common.CAN_Channel.Clear_FIFO();
@@ -187,20 +189,20 @@ namespace UserAction.Update
 					await Task.Delay(500);
 					if (await Update_Bootloader_ECU_A())
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_A }, new AccessHistory.State.Successful());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Successful());
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_successfully_uploaded"), update_file_name));
 						await Task.Delay(500);
 						return true;
 					}
 					else
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_A }, new AccessHistory.State.Error());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error());
 						return false;
 					}
 				}
 				else
 				{
-					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_A }, new AccessHistory.State.Error("Invalid file."));
+					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_A, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error("Invalid file."));
 					Gui.Notify.State.AddErrMessage(string.Format(Localization.Manager.GetText("Please_select_a_valid_0_first"), update_file_name));
 					return false;
 				}
@@ -338,6 +340,8 @@ namespace UserAction.Update
 
 		public async static Task<bool> Upload_File_ECU_B(string update_file_name, System.IO.Stream stream)
 		{
+			// The bootloader's own file: the application's (AccessHistory.Catche) is logged by its flash.
+			string bootloader_file = null;
 			try
 			{
 				Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("Download_of_0"), update_file_name));
@@ -347,7 +351,7 @@ namespace UserAction.Update
 					IntelHexFormat.Records.ECU_B_BL_Update = null;
 					if ((Load_File_Stream_ECU_B(stream)))
 					{
-						AccessHistory.Catche.FileForUpdateECU_B = Remote.Files.Last_Downloaded;
+						bootloader_file = Remote.Files.Last_Downloaded;
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_loaded"), update_file_name));
 						await Task.Delay(500);
 					}
@@ -363,7 +367,7 @@ namespace UserAction.Update
 			}
 
 			Gui.Notify.State.SetProgress(0, 100);
-			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_B }, new AccessHistory.State.Started()))
+			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Started()))
 			{
 				Devices.Common.CAN_Channel.Clear_FIFO();
 				if ((IntelHexFormat.Records.ECU_B_BL_Update != null) && IntelHexFormat.Records.ECU_B_BL_Update.Count > 0)
@@ -372,20 +376,20 @@ namespace UserAction.Update
 					await Task.Delay(500);
 					if (await Update_Bootloader_ECU_B())
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_B }, new AccessHistory.State.Successful());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Successful());
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_successfully_uploaded"), update_file_name));
 						await Task.Delay(500);
 						return true;
 					}
 					else
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_B }, new AccessHistory.State.Error());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error());
 						return false;
 					}
 				}
 				else
 				{
-					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateECU_B }, new AccessHistory.State.Error("Invalid file."));
+					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.ECU_B, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error("Invalid file."));
 					Gui.Notify.State.AddErrMessage(string.Format(Localization.Manager.GetText("Please_select_a_valid_0_first"), update_file_name));
 					return false;
 				}
@@ -524,6 +528,8 @@ namespace UserAction.Update
 
 		public async static Task<bool> Upload_File_Tel_Mod(string update_file_name, System.IO.Stream stream)
 		{
+			// The bootloader's own file: the application's (AccessHistory.Catche) is logged by its flash.
+			string bootloader_file = null;
 			try
 			{
 				Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("Download_of_0"), update_file_name));
@@ -533,7 +539,7 @@ namespace UserAction.Update
 					IntelHexFormat.Records.Tel_Mod_BL_Update = null;
 					if ((Load_File_Stream_Tel_Mod(stream)))
 					{
-						AccessHistory.Catche.FileForUpdateTM = Remote.Files.Last_Downloaded;
+						bootloader_file = Remote.Files.Last_Downloaded;
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_loaded"), update_file_name));
 						await Task.Delay(500);
 					}
@@ -549,7 +555,7 @@ namespace UserAction.Update
 			}
 
 			Gui.Notify.State.SetProgress(0, 100);
-			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateTM }, new AccessHistory.State.Started()))
+			if (await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Started()))
 			{
 				Devices.Common.CAN_Channel.Clear_FIFO();
 				if ((IntelHexFormat.Records.Tel_Mod_BL_Update != null) && IntelHexFormat.Records.Tel_Mod_BL_Update.Count > 0)
@@ -560,20 +566,20 @@ namespace UserAction.Update
 					// replaced after the version query, so no 3000 ms timeout applies.
 					if (await Common.Update_Device(IntelHexFormat.Records.Reorder(IntelHexFormat.Records.Tel_Mod_BL_Update), Devices.Common.Tel_Mod, Common.Get_Erase_Sectors_ECU(IntelHexFormat.Records.Tel_Mod_BL_Update), Common.Tel_Mod_TokenSource.Token))
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateTM }, new AccessHistory.State.Successful());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Successful());
 						Gui.Notify.State.AddMessage(string.Format(Localization.Manager.GetText("_0_successfully_loaded"), update_file_name));
 						await Task.Delay(500);
 						return true;
 					}
 					else
 					{
-						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateTM }, new AccessHistory.State.Error());
+						await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error());
 						return false;
 					}
 				}
 				else
 				{
-					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = AccessHistory.Catche.FileForUpdateTM }, new AccessHistory.State.Error("Invalid file."));
+					await AccessHistory.Log.Add(AccessHistory.TaskType.Update, Devices.Definitions.DeviceType.TM, new AccessHistory.TaskInfo.File() { Filename = bootloader_file }, new AccessHistory.State.Error("Invalid file."));
 					Gui.Notify.State.AddErrMessage(string.Format(Localization.Manager.GetText("Please_select_a_valid_0_first"), update_file_name));
 					return false;
 				}
