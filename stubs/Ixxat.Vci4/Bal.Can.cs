@@ -1,8 +1,9 @@
 // Stand-in for the Ixxat VCI4 .NET API (not available here): only the members the program calls,
 // written from its callers (src/CAN_Bus/Interfaces/Ixxat.cs, src/CAN_Bus/Channel/Ixxat.cs).
-// The device manager lists no device, so nothing here is ever created: these are the CAN socket
-// interfaces and value types only.
+// This file: the CAN socket interfaces, the value types, and the CAN message the factory creates.
+// The sockets of the one USB-to-CAN adapter are in UsbToCan.cs.
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace Ixxat.Vci4.Bal.Can
@@ -78,16 +79,34 @@ namespace Ixxat.Vci4.Bal.Can
         other = 8
     }
 
+    /// <summary>
+    /// State of the CAN line as the controller reports it. The in-memory bus has no errors, so
+    /// only the bus load changes: the share of the bit rate the frames took in the last second.
+    /// </summary>
     public struct CanLineStatus
     {
-        public bool HasDataOverrun { get; set; }
-        public bool HasErrorOverrun { get; set; }
-        public bool IsBusOff { get; set; }
-        public bool IsBusCErr { get; set; }
-        public byte Busload { get; set; }
+        private readonly string _line;
 
-        public override string ToString() =>
-            $"DataOverrun={HasDataOverrun}, ErrorOverrun={HasErrorOverrun}, BusOff={IsBusOff}, BusCErr={IsBusCErr}, Busload={Busload}%";
+        internal CanLineStatus(string line, byte busload)
+        {
+            _line = line;
+            Busload = busload;
+        }
+
+        public bool HasDataOverrun => false;
+        public bool HasErrorOverrun => false;
+        public bool IsBusOff => false;
+        public bool IsBusCErr => false;
+
+        /// <summary>
+        /// Bus load in percent.
+        /// </summary>
+        public byte Busload { get; }
+
+        /// <summary>
+        /// The line's state and bit rate, e.g. "Started, 250 kbit/s".
+        /// </summary>
+        public override string ToString() => _line ?? "Not initialized";
     }
 
     public interface ICanControl : IDisposable
@@ -138,5 +157,65 @@ namespace Ixxat.Vci4.Bal.Can
         bool FastDataRate { get; }
 
         byte this[int index] { get; set; }
+    }
+
+    /// <summary>
+    /// A CAN frame (classic CAN, at most 8 data bytes) as the message factory creates it and the
+    /// reader gives it; a frame read back by self reception has SelfReceptionRequest set.
+    /// </summary>
+    internal sealed class CanMessage : ICanMessage
+    {
+        private readonly byte[] _data = new byte[8];
+
+        public uint TimeStamp { get; set; }
+        public uint Identifier { get; set; }
+        public CanMsgFrameType FrameType { get; set; }
+        public byte DataLength { get; set; }
+        public bool SelfReceptionRequest { get; set; }
+        public bool ExtendedFrameFormat { get; set; }
+        public bool HighPriorityMsg => false;
+        public bool ExtendedDataLength => false;
+        public bool FastDataRate => false;
+
+        /// <summary>
+        /// Given by a reader (not created by the program).
+        /// </summary>
+        internal bool Received { get; set; }
+
+        public byte this[int index]
+        {
+            get => _data[index];
+            set => _data[index] = value;
+        }
+
+        /// <summary>
+        /// The copy a reader gives (Received set), with its own data bytes.
+        /// </summary>
+        internal CanMessage ReadCopy()
+        {
+            var copy = new CanMessage
+            {
+                TimeStamp = TimeStamp,
+                Identifier = Identifier,
+                FrameType = FrameType,
+                DataLength = DataLength,
+                SelfReceptionRequest = SelfReceptionRequest,
+                ExtendedFrameFormat = ExtendedFrameFormat,
+                Received = true
+            };
+            Array.Copy(_data, copy._data, _data.Length);
+            return copy;
+        }
+
+        /// <summary>
+        /// E.g. "ID 619h, DLC 1, Data 79"; a frame read back by self reception ends with
+        /// ", read back (self reception)", a frame to be sent with that request with ", self
+        /// reception requested"; a frame other than data starts with its type.
+        /// </summary>
+        public override string ToString() =>
+            (FrameType == CanMsgFrameType.Data ? "" : FrameType + " frame, ") +
+            $"ID {Identifier:X3}h{(ExtendedFrameFormat ? " (extended)" : "")}, DLC {DataLength}, " +
+            $"Data {string.Join(" ", _data.Take(Math.Min((int)DataLength, _data.Length)).Select(b => b.ToString("X2")))}" +
+            (!SelfReceptionRequest ? "" : Received ? ", read back (self reception)" : ", self reception requested");
     }
 }

@@ -99,7 +99,6 @@ namespace Peak.Can.Basic
                 _values[TPCANParameter.PCAN_INTERFRAME_DELAY] = 0;
             }
 
-            ScooterStandIn.Scooter.Attach();
             PeakBus.RaiseOpened();
             return TPCANStatus.PCAN_ERROR_OK;
         }

@@ -1,8 +1,8 @@
 // Stand-in for the scooter's units on the CAN bus (for local runs and tests), on the bus of the
-// Peak stand-in (stubs/Peak): the speedometer, ECU A, ECU B, the telemetry module, the top case,
-// the CUOBD, the RFID key reader, the battery and its display, the engine controller's nodes and
-// the state broadcasts the ScooterState page watches, written from the program's client code
-// (src/Devices, src/PelroZo/Page_ScooterState.cs). It
+// Peak stand-in (stubs/Peak), which the Ixxat stand-in's adapter shares: the speedometer, ECU A,
+// ECU B, the telemetry module, the top case, the CUOBD, the RFID key reader, the battery and its
+// display, the engine controller's nodes and the state broadcasts the ScooterState page watches,
+// written from the program's client code (src/Devices, src/PelroZo/Page_ScooterState.cs). It
 // gets every frame the program writes (PeakBus.FrameWritten), hands it to the unit that owns the
 // id and puts the answers on the bus (PeakBus.Receive). Starting memory: scooter.json in the
 // program's folder; what the program writes is kept in memory for the life of the process.
@@ -107,8 +107,9 @@ namespace ScooterStandIn
         #region Start / Stop
 
         /// <summary>
-        /// Joins the Peak stand-in's bus once: started when the channel is initialized, stopped
-        /// when it is uninitialized.
+        /// Joins the Peak stand-in's bus once (PeakBus calls it when an adapter opens the bus):
+        /// started when the Peak channel or the Ixxat adapter's line is opened, stopped when it is
+        /// closed.
         /// </summary>
         public static void Attach()
         {
