@@ -14,13 +14,15 @@ namespace PelroZo.Tests
 {
     /// <summary>
     /// The main window as a user drives it: its buttons, combo boxes and check boxes, on the Peak
-    /// stand-in's channel (the scooter on its bus) and the Virtual interface. Each test leaves the
+    /// stand-in's channel (the scooter on its bus), the Ixxat stand-in's adapter (on the same bus)
+    /// and the Virtual interface. Each test leaves the
     /// window as Ui.Main gives it: interface closed, the user "service" logged in.
     /// </summary>
     public class MainTests : IDisposable
     {
         const string PeakChannel = "PCAN_USB 1 (51h)";
         const string VirtualInterface = "Virtual Interface";
+        const string IxxatAdapter = "Interface: USB-to-CAN, Serial number: HW000001";
         static readonly string[] Bootloaders = { "Speedometer", "ECU_A", "ECU_B", "TM", "TopCase", "CUOBD" };
 
         static Control Ctl(Form form, string name) => (Control)Ui.Field(form, name);
@@ -133,6 +135,41 @@ namespace PelroZo.Tests
             Stands.Assert(() => Stand.ECU_A_Power == Power.On && Enabled(main, "button_enter"));
 
             Ui.Close();
+            Assert.Empty(Ui.Boxes);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task Ixxat_adapter_beside_the_Peak_channel_reads_a_version_with_the_frames_sent_in_Debug_Tx()
+        {
+            frmMain main = Started();
+            Assert.Equal(new[] { IxxatAdapter, PeakChannel, VirtualInterface },
+                Ui.Read(main, () => ((ComboBox)Ctl(main, "comboBox_interface")).Items.Cast<object>().Select(i => i.ToString().Trim()).ToArray()));
+            Ui.Open(IxxatAdapter);
+            Assert.IsType<CAN_Bus.Interfaces.Ixxat>(Interface.Current);
+            Stands.Assert(() => Ui.Read(main, () => Ctl(main, "label_line_state").Text) == "Started, 250 kbit/s");
+            Assert.StartsWith("Load: ", Ui.Read(main, () => Ctl(main, "label_line_busload").Text));
+            Tick(main, "checkBox_debug");
+            Tick(main, "checkBox_debug_tx");
+            frmDebug debug = Ui.Dialog<frmDebug>();
+
+            // ECU A's version is asked for and answered on one id: its request, read back by
+            // self reception, is listed but not taken for the answer.
+            Ui.Click(main, "button_enter");
+            Stands.Assert(() => Bootloaders.All(u => Stand.Units[u].Bootloader.Mode == Mode.Bootloader) && Enabled(main, "button_go"));
+            string version = await Devices.Common.ECU_A.Bootloader_Version(new CancellationTokenSource(5000).Token);
+            Assert.Equal("BL_V1.0.0.1", version.TrimEnd('\0'));
+            string Log() => Ui.Read(debug, () => Ctl(debug, "richTextBox_Log").Text);
+            Stands.Assert(() => Log().Contains("Rx: ID 611h, DLC 1, Data 79"));
+            Assert.Contains("Rx: ID 611h, DLC 8, Data 00 00 00 00 00 00 00 00, read back (self reception)", Log());
+
+            Ui.Click(debug, "button_close");
+            Stands.Assert(() => Ui.Find<frmDebug>() == null);
+            Tick(main, "checkBox_debug_tx");
+            Ui.Click(main, "button_go");
+            Stands.Assert(() => Bootloaders.All(u => Stand.Units[u].Bootloader.Mode == Mode.Application) && Enabled(main, "button_enter"));
+            Ui.Close();
+            Assert.False(Interface.Opended || Peak.Can.Basic.PeakBus.IsOpen);
+            Assert.Equal("", Ui.Read(main, () => Ctl(main, "label_line_state").Text));
             Assert.Empty(Ui.Boxes);
         }
 

@@ -173,8 +173,8 @@ namespace CAN_Bus.Channel
                 // Data longer than 255 bytes wraps in this cast; the copy loop then uses the
                 // truncated length.
                 message.DataLength = (byte)data.Length;
-                // Self reception echoes the sent frame into the receive FIFO, where wait methods
-                // will also see it.
+                // Self reception echoes the sent frame into the receive FIFO, where the reads show
+                // it in the debug window and leave it out of what the waits see.
                 message.SelfReceptionRequest = Gui.Notify.Debug.Show_Tx;
                 message.ExtendedFrameFormat = false;
                 for (byte i = 0; i < message.DataLength; i++)
@@ -822,7 +822,9 @@ namespace CAN_Bus.Channel
         }
 
         /// <summary>
-        /// Reads at most one frame; returns null when disposed or nothing is pending.
+        /// Reads at most one frame; returns null when disposed or nothing is pending. A frame of
+        /// the program's own read back by self reception (Debug Tx) is shown, then left out, so
+        /// no wait takes it for an answer.
         /// </summary>
         private ICanMessage[] ReadMsgsViaReadMessage()
         {
@@ -840,7 +842,7 @@ namespace CAN_Bus.Channel
                     if (_mRxEvent.WaitOne(Utility.ProgrammConfig.CAN_Bus_Interface_Wait_Time) && _mReader.ReadMessage(out ICanMessage msg))
                     {
                         if (Gui.Notify.Debug.Show) Gui.Notify.Debug.AddMessage(String.Format("Rx: {0}", msg));
-                        return new ICanMessage[] { msg };
+                        return msg.SelfReceptionRequest ? null : new ICanMessage[] { msg };
                     }
                     return null;
                 }
@@ -849,7 +851,7 @@ namespace CAN_Bus.Channel
                     if (_mReader.ReadMessage(out ICanMessage msg))
                     {
                         if (Gui.Notify.Debug.Show) Gui.Notify.Debug.AddMessage(String.Format("Rx: {0}", msg));
-                        return new ICanMessage[] { msg };
+                        return msg.SelfReceptionRequest ? null : new ICanMessage[] { msg };
                     }
                     return null;
                 }
@@ -858,7 +860,7 @@ namespace CAN_Bus.Channel
 
         /// <summary>
         /// Reads all pending frames in one call; returns null when disposed or when both attempts
-        /// yield nothing.
+        /// yield nothing. Frames read back by self reception are shown, then left out.
         /// </summary>
         private ICanMessage[] ReadMultipleMsgsViaReadMessages()
         {
@@ -880,7 +882,7 @@ namespace CAN_Bus.Channel
                             Gui.Notify.Debug.AddMessage(String.Format("Rx: {0}", msg));
                         }
                     }
-                    return array;
+                    return array.Where(msg => !msg.SelfReceptionRequest).ToArray();
                 }
                 else if (_mReader.ReadMessages(out ICanMessage[] array2) > 0)
                 {
@@ -891,7 +893,7 @@ namespace CAN_Bus.Channel
                             Gui.Notify.Debug.AddMessage(String.Format("Rx: {0}", msg));
                         }
                     }
-                    return array2;
+                    return array2.Where(msg => !msg.SelfReceptionRequest).ToArray();
                 }
                 return null;
             }
