@@ -287,12 +287,12 @@ namespace Devices {
                     if ((byte)(result.Data.First() - 34) == (byte)0x40) {
                         // with_id strips the two echoed identifier bytes as well, but only when
                         // the frame is long enough to contain them. Otherwise only the service
-                        // byte is dropped.
+                        // byte is dropped. The frame's padding is dropped in both cases.
                         if (with_id && result.Data.Length >= 4) {
-                            return result.Data.Skip(3).ToArray();
+                            return result.Data.Take(((CAN_Bus.ISOTP.Frame.SingleFrame)result).DataLength).Skip(3).ToArray();
                         }
                         else {
-                            return result.Data.Skip(1).ToArray();
+                            return result.Data.Take(((CAN_Bus.ISOTP.Frame.SingleFrame)result).DataLength).Skip(1).ToArray();
                         }
                     }
                     else if (result.Data.First() == 0x7F) {

@@ -27,6 +27,12 @@ namespace ScooterStandIn
         public Mode Mode { get; set; }
 
         /// <summary>
+        /// The battery parameter (Battery.Key) that reports the version of the application this
+        /// flash runs: 2080/01 battery, 2080/04 display.
+        /// </summary>
+        public uint Version_Parameter { get; set; }
+
+        /// <summary>
         /// Page size reported in the boot info (bytes 9-10, high byte first).
         /// </summary>
         public ushort Site_Size { get; set; } = 2048;
@@ -122,10 +128,17 @@ namespace ScooterStandIn
                     break;
 
                 case Cmd_Start:
-                    // Starts only an application whose start address was set.
+                    // Starts only an application whose start address was set. The version its image
+                    // names goes to the version parameter, one byte a part, last part first
+                    // ("2.0.0.1" gives 01 00 00 02).
                     bool start = crc_ok && target.Application_Start != null;
                     if (start)
+                    {
                         target.Mode = Mode.Application;
+                        string version = Scooter.Image_Version(target.Sites.OrderBy(s => s.Key).SelectMany(s => s.Value));
+                        if (version != null)
+                            _battery.Parameters[target.Version_Parameter] = version.Split('.').Select(p => (byte)int.Parse(p)).Reverse().ToArray();
+                    }
                     Answer(Sealed(request[0], start ? ACK : NACK));
                     break;
 

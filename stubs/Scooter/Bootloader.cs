@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace ScooterStandIn
 {
@@ -65,6 +66,12 @@ namespace ScooterStandIn
         public string Updater_Version { get; set; }
 
         /// <summary>
+        /// Called with the version an application names (Scooter.Image_Version) when GO starts it
+        /// after it was flashed.
+        /// </summary>
+        public Action<string> Application_Started { get; set; }
+
+        /// <summary>
         /// Records written since the last erase, in the order they came.
         /// </summary>
         public List<FlashRecord> Records { get; } = new List<FlashRecord>();
@@ -79,6 +86,7 @@ namespace ScooterStandIn
         #region Transfer state
 
         private bool _enter1_seen;
+        private bool _flashed;
         private int _sector_count = -1;
         private byte[] _header;
         private List<byte> _record_data;
@@ -124,7 +132,9 @@ namespace ScooterStandIn
             {
                 // The bootloader starts what was flashed: the updater if the image carries its
                 // tag. The updater took the application's place, so once done the new
-                // bootloader has no application to start and stays.
+                // bootloader has no application to start and stays. What was flashed since the
+                // last GO reports the version its image names, if any.
+                string version = _flashed ? Scooter.Image_Version(Records.SelectMany(r => r.Data)) : null;
                 if (Mode == Mode.Bootloader && !string.IsNullOrEmpty(_updater_tag) &&
                     Encoding.ASCII.GetString(Records.SelectMany(r => r.Data).ToArray()).Contains(_updater_tag))
                 {
@@ -133,11 +143,16 @@ namespace ScooterStandIn
                 else if (Mode == Mode.Updater)
                 {
                     Mode = Mode.Bootloader;
+                    if (version != null)
+                        Bootloader_Version = Regex.Replace(Bootloader_Version ?? string.Empty, @"\d+(\.\d+)*$", version);
                 }
                 else
                 {
                     Mode = Mode.Application;
+                    if (version != null)
+                        Application_Started?.Invoke(version);
                 }
+                _flashed = false;
                 ResetTransfer();
             }
             else if (id == Id_Version || id == Id_Erase || id == Id_Write)
@@ -232,6 +247,7 @@ namespace ScooterStandIn
                     Address = (uint)(_header[0] << 24 | _header[1] << 16 | _header[2] << 8 | _header[3]),
                     Data = record
                 });
+                _flashed = true;
             }
             _header = null;
             _send(Id_Write, new[] { sum == expected ? ACK : NACK });

@@ -365,6 +365,11 @@ namespace ScooterStandIn
                     Abort(index, sub, Abort_Value_Range);
                     return;
                 }
+                // The wake-up restarts the node: pages flashed since the erase without a failed
+                // block report the version their image names, "0.13" as "0V13".
+                string version = Flash.Count > 0 && Flash_Checksum == 0 ? Scooter.Image_Version(Flash.OrderBy(p => p.Key).SelectMany(p => p.Value)) : null;
+                if (version != null)
+                    Software_Version = version.Replace('.', 'V');
                 Awake = true;
                 Logged_In = false;
                 Confirm(index, sub);

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Devices.Definitions;
 using Newtonsoft.Json.Linq;
@@ -186,6 +187,12 @@ namespace ScooterStandIn
                             unit.Uds.Dids[Convert.ToUInt16(did.Name, 16)] = Bytes(did.Value);
                         if (data["ble"] != null)
                             unit.Uds.Ble = ((JObject)data["ble"]).Properties().ToDictionary(p => Convert.ToByte(p.Name, 16), p => Bytes(p.Value));
+                        // The application started after a flash reports the version its image names.
+                        if (unit.Bootloader != null && data["version_did"] != null)
+                        {
+                            ushort version_did = Convert.ToUInt16((string)data["version_did"], 16);
+                            unit.Bootloader.Application_Started = version => unit.Uds.Dids[version_did] = Encoding.ASCII.GetBytes(version);
+                        }
                     }
                     Units[name] = unit;
                 }
@@ -234,13 +241,14 @@ namespace ScooterStandIn
                     Battery.Parameters[Battery.Key(index, (byte)sub)] = Bytes(parameter.Value);
             }
 
-            FlashTarget Target(string name, byte offset, JObject flash)
+            FlashTarget Target(string name, byte offset, byte version_subindex, JObject flash)
             {
                 flash = flash ?? new JObject();
                 return new FlashTarget
                 {
                     Name = name,
                     Command_Offset = offset,
+                    Version_Parameter = Battery.Key(0x2080, version_subindex),
                     Mode = (Mode)Enum.Parse(typeof(Mode), (string)flash["mode"] ?? "Application", true),
                     Site_Size = (ushort?)flash["site_size"] ?? 2048,
                     Flash_Size_kB = (ushort?)flash["flash_kb"] ?? 256,
@@ -251,8 +259,8 @@ namespace ScooterStandIn
                     Application_Start = flash["application_start"] == null ? null : BitConverter.GetBytes(Convert.ToUInt32((string)flash["application_start"], 16)).Reverse().ToArray()
                 };
             }
-            Battery.Bms = Target("Battery", 0x00, (JObject)data["flash"]);
-            Battery.Display = Target("Display", 0x40, (JObject)data["display_flash"]);
+            Battery.Bms = Target("Battery", 0x00, 0x01, (JObject)data["flash"]);
+            Battery.Display = Target("Display", 0x40, 0x04, (JObject)data["display_flash"]);
             Battery_Bootloader = new BatteryBootloader(Battery, SendStandard);
         }
 
@@ -387,6 +395,16 @@ namespace ScooterStandIn
         }
 
         #endregion
+
+        /// <summary>
+        /// The version a flashed image names: in its ASCII text, the digits and dots after the
+        /// first "_V" that digits follow ("1.2.3.4" in "Speedometer_V1.2.3.4"); null if none.
+        /// </summary>
+        public static string Image_Version(IEnumerable<byte> image)
+        {
+            Match match = Regex.Match(Encoding.ASCII.GetString(image.ToArray()), @"_V(\d+(\.\d+)*)");
+            return match.Success ? match.Groups[1].Value : null;
+        }
 
         /// <summary>
         /// A data-file value: a string is ASCII text, an array lists the bytes.

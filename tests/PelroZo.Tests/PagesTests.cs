@@ -53,10 +53,16 @@ namespace PelroZo.Tests
             frmMain main = Ui.Opened();
             var page = Ui.Field<Page_ECU>(main, "page_ECU1");
             var wheel = Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
+            var keys = Ui.Field<DataGridView>(page, "BLEKeyView");
             try
             {
                 Ui.Press(page, "button_download_ecu_parameter");
-                Assert.Contains(Ui.Results(), r => r.Value && r.Key.Contains(Localization.Manager.GetText("Wheelsize")));
+                var rows = Ui.Results();
+                Assert.Equal(45, rows.Count);
+                Assert.All(rows, r => Assert.True(r.Value, r.Key));
+                // A row per BLE key: ID, firmware and, for the connected key (CCK), its charge.
+                Assert.Equal(6, Ui.Read(page, () => keys.Rows.Count));
+                Assert.Equal(new object[] { "ID0", "C4:7F:51:00:00:01", "01:04", "50" }, Ui.Read(page, () => keys.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
 
                 Ui.Do(page, () => wheel._Value = 14);
                 Ui.Press(page, "button_upload_ecu_parameter");
@@ -239,8 +245,11 @@ namespace PelroZo.Tests
             try
             {
                 Ui.Press(page, "button_download_speedometer_parameter");
-                Assert.Contains(Ui.Results(), r => r.Value);
+                var rows = Ui.Results();
+                Assert.Equal(30, rows.Count);
+                Assert.All(rows, r => Assert.True(r.Value, r.Key));
                 Assert.Equal(1, Ui.Read(page, () => page.Parameter_Blinker));
+                Assert.Equal(30000f, Ui.Read(page, () => page.Parameter_BLE_Response_Timeout));
                 Assert.Equal(speedometer.Ble[0x12], Ui.Read(page, () => Ui.Field<BLE_Key>(page, "ble_Key_last_learned")._Value));
                 Assert.Equal(speedometer.Ble[0x13], Ui.Read(page, () => Ui.Field<BLE_Key>(page, "ble_Key_last_deleted")._Value));
 

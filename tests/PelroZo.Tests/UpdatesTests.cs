@@ -52,10 +52,10 @@ namespace PelroZo.Tests
         {
             var page = Page("page_Updates1");
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"))).FullName;
-            byte[] data = Enumerable.Range(0, 40).Select(i => (byte)(i * 7)).ToArray();
+            byte[] data = Encoding.ASCII.GetBytes("Speedometer_V9.9.0.0 image");
             string content = IntelHexFormat.Parser.CreateHexFileContent(0x08010000, data);
             File.WriteAllText(Path.Combine(folder, "dashboard_V9.9.hex"), content);
-            File.WriteAllText(Path.Combine(folder, "Speedometer_V9.9.hex"), content);
+            File.WriteAllText(Path.Combine(folder, "Speedometer_V9.9.0.0.hex"), content);
 
             Ui.Press(page, "button_load_speedometer");
             Ui.Choose_File(Path.Combine(folder, "dashboard_V9.9.hex"));
@@ -63,17 +63,25 @@ namespace PelroZo.Tests
             Assert.Empty(IntelHexFormat.Records.Speedometer_SW);
 
             Ui.Press(page, "button_load_speedometer");
-            Ui.Choose_File(Path.Combine(folder, "Speedometer_V9.9.hex"));
+            Ui.Choose_File(Path.Combine(folder, "Speedometer_V9.9.0.0.hex"));
             Stands.Assert(() => Ui.Boxes.Count == 2);
             Assert.Equal(new[] { "Error: " + Ui.Text("Wrong_file"), "Info: " + Ui.Text("File_loaded") }, Ui.Boxes);
-            Assert.Equal(Path.Combine(folder, "Speedometer_V9.9.hex"), Ui.Read(page, () => ((Control)Ui.Field(page, "label_update_file_speedometer")).Text));
+            Assert.Equal(Path.Combine(folder, "Speedometer_V9.9.0.0.hex"), Ui.Read(page, () => ((Control)Ui.Field(page, "label_update_file_speedometer")).Text));
 
             Ui.Press(page, "button_update_speedometer");
             Stands.Assert(() => Logged().Count >= 2 && Stand.Units.Values.All(u => u.Running), Long);
             Assert.Equal(data, Flashed("Speedometer"));
             Assert.Equal(0x08010000u, Stand.Units["Speedometer"].Bootloader.Records[0].Address);
-            Assert.Equal(new[] { "Speedometer Update Started Speedometer_V9.9.hex", "Speedometer Update Successful Speedometer_V9.9.hex" }, Logged());
+            Assert.Equal(new[] { "Speedometer Update Started Speedometer_V9.9.0.0.hex", "Speedometer Update Successful Speedometer_V9.9.0.0.hex" }, Logged());
             Assert.Equal(2, Ui.Boxes.Count);
+
+            // The speedometer reports the version its image names, 9.9.0.0: the channel's 1.2.3.4
+            // is not newer, so an update from the channel flashes nothing.
+            Ui.Press(page, "button_clear_filename_speedometer");
+            Ui.Press(page, "button_update_speedometer");
+            Stands.Assert(() => Ui.Boxes.Count == 3, 30000);
+            Assert.Equal("Info: " + Ui.Text("Doesnt_update_the_software_of_speedometer_It_is_up_to_date"), Ui.Boxes.Last());
+            Assert.Equal(2, Logged().Count);
         }
 
         [Fact]
@@ -197,6 +205,11 @@ namespace PelroZo.Tests
             Check_Updated(("Speedometer", "Speedometer_V1.2.3.4.hex"), ("ECU_A", "ECU_A_V2.0.0.1.hex"), ("ECU_B", "ECU_B_V2.0.0.1.hex"), ("TM", "TM_V2.0.0.1.hex"));
             // The battery (scooter stand-in part 2) answers its heartbeat and is updated too.
             Assert.Equal(new[] { "Akku Update Started Akku_V2.0.0.1.hex", "Akku Update Successful Akku_V2.0.0.1.hex" }, Logged().Where(l => l.StartsWith("Akku ")));
+
+            // The units report the versions they were flashed with: a second run finds them current.
+            int logged = Logged().Count;
+            Single_Button_Update(Long);
+            Assert.Equal(new string[0], Logged().Skip(logged));
         }
 
         [Fact]
