@@ -110,12 +110,12 @@ namespace PelroZo.Tests
 
             // Write all: only the loaded (initialized) parameters, then the save.
             Ui.Press(_page, "button_write_parameter");
-            Stands.Assert(() => Ui.Boxes.Any(b => b.StartsWith("Info: Writing_scooter_engine_parameters")), 60000);
+            Stands.Assert(() => Ui.Boxes.Contains("Info: " + Ui.Text("Writing_scooter_engine_parameters_succesfully_finished")), 60000);
             Assert.Equal(new byte[] { 42 }, Engine.Objects[Speed_Key]);
             Assert.Equal(new byte[] { 0 }, Engine.Objects[Seat_Key]);
             Assert.Equal(new byte[] { 42 }, Engine.Saved[Speed_Key]);
             Assert.Equal(new byte[] { 50 }, Engine.Objects[EngineNode.Key(0x201F, 1)]);
-            Assert.Equal(new Dictionary<string, bool> { { Speed, true }, { Seat, true }, { "save_the_engine", true } }, AccessHistory.Catche.Parameter_Results);
+            Assert.Equal(new Dictionary<string, bool> { { Speed, true }, { Seat, true }, { Ui.Text("save_the_engine"), true } }, AccessHistory.Catche.Parameter_Results);
             Stands.Assert(() => Logged().Count(l => l.StartsWith("Engine Configure")) == 2);
             Assert.Equal(new[] { "Engine Configure Started", "Engine Configure Finished" }, Logged().Where(l => l.StartsWith("Engine Configure")));
             Assert.DoesNotContain(Ui.Boxes, b => b.StartsWith("Error"));
@@ -201,7 +201,7 @@ namespace PelroZo.Tests
             Assert.Null(Engine.Saved);
 
             Ui.Press(_page, "button_save_permanent");
-            Stands.Assert(() => Ui.Boxes.Contains("Info: Parameters_are_permanently_saved_in_the_scooter"));
+            Stands.Assert(() => Ui.Boxes.Contains("Info: " + Ui.Text("Parameters_are_permanently_saved_in_the_scooter")));
             Assert.Equal(new byte[] { 77 }, Engine.Saved[Speed_Key]);
             Stands.Assert(() => Logged().Contains("Engine SavePermanent Successful"));
             Assert.Equal(new[] { "Engine SavePermanent Started", "Engine SavePermanent Successful" }, Logged());

@@ -131,8 +131,10 @@ namespace PelroZo.Tests
                 int boxes = Ui.Boxes.Count;
                 Ui.Press(page, button);
                 Stands.Assert(() => Ui.Boxes.Count > boxes, 30000);
-                // The text the page shows, in the user's language.
-                Assert.Equal("Info: " + Ui.Text(text, value), Ui.Boxes.Last().Replace("\0", ""));
+                // The text the page shows, in the user's language, with the value read.
+                string shown = Ui.Boxes.Last().Replace("\0", "");
+                Assert.Equal("Info: " + Ui.Text(text, value), shown);
+                Assert.Contains(value, shown);
             }
             foreach (var (unit, bootloader, software) in new[] { ("Speedometer", "BL_V1.0.0.0", "1.2.3.3"), ("ECU_A", "BL_V1.0.0.1", "2.0.0.0"), ("CUOBD", "BL_V1.0.0.0", "1.0.0.0") })
             {
@@ -270,6 +272,11 @@ namespace PelroZo.Tests
             var list = Ui.Dialog<Form>(f => f.Name == "frmCAN_Trace");
             var lines = Ui.Read(list, () => ((ListBox)list.Controls["listBox_trace"]).Items.Cast<string>().ToList());
             Assert.Equal(UserAction.CAN_Trace.TraceList.Count, lines.Count);
+            // The status log and the list's title report the number of frames.
+            string traced = Ui.Text("Traced_0_messages", lines.Count);
+            Assert.Contains(lines.Count.ToString(), traced);
+            Assert.Equal(traced, Ui.Read(list, () => list.Text));
+            Assert.Contains(traced, Gui.Notify.State.Log.Select(i => i.Message));
             // ECU A's mileage (0x201) and the telemetry module's heartbeat (0x540).
             Assert.Contains(lines, l => l.Contains(" 201 "));
             Assert.Contains(lines, l => l.Contains(" 540 "));
