@@ -77,9 +77,12 @@ namespace PelroZo.Tests
 
             // The speedometer reports the version its image names, 9.9.0.0: the channel's 1.2.3.4
             // is not newer, so an update from the channel flashes nothing.
+            Ui.Press(page, "button_speedometer_sw_version");
+            Stands.Assert(() => Ui.Boxes.Count == 3, 30000);
+            Assert.Equal("Info: " + Ui.Text("The_software_version_of_Speedometer_is_0", "9.9.0.0"), Ui.Boxes.Last().Replace("\0", ""));
             Ui.Press(page, "button_clear_filename_speedometer");
             Ui.Press(page, "button_update_speedometer");
-            Stands.Assert(() => Ui.Boxes.Count == 3, 30000);
+            Stands.Assert(() => Ui.Boxes.Count == 4, 30000);
             Assert.Equal("Info: " + Ui.Text("Doesnt_update_the_software_of_speedometer_It_is_up_to_date"), Ui.Boxes.Last());
             Assert.Equal(2, Logged().Count);
         }
