@@ -102,6 +102,8 @@ namespace PelroZo.Tests
 
         static Control Start_UI_Thread()
         {
+            // Mono's file dialogs start in the user's Desktop folder, which Windows always has.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Control ui = null;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
