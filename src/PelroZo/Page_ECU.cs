@@ -2101,7 +2101,7 @@ namespace PelroZo
                         {
                             Thread.Sleep(10);
                             BLE_Key_ID4 = await Download_Text(0x41, 0x4, Localization.Manager.GetText("BLE_Key_ID_4"), Cancel(1000), with_id);
-                            BLE_Key_ID4_FW = await Download_Text(0x41, 0x14, Localization.Manager.GetText("BLE_Key_ID_4"), Cancel(1000), with_id);
+                            BLE_Key_ID4_FW = await Download_Text(0x41, 0x14, Localization.Manager.GetText("BLE_Key_ID_4_FW"), Cancel(1000), with_id);
                             string mac = HexConverter.BytesToText(BLE_Key_ID4, ":");
                             string ver = HexConverter.BytesToText(BLE_Key_ID4_FW, ":");
                             if (mac != "")
@@ -2177,12 +2177,12 @@ namespace PelroZo
                             rowIndex = -1;
                             string mac = string.Format("{0}", cck.Remove(cck.Length - 1));
 
-                            // The scan stops at the first matching row. A row that fails the inner
-                            // test tells the user the value is not among the listed keys and
-                            // aborts the download with null.
+                            // The scan stops at the first matching row. When no row matches, the
+                            // user is told the value is not among the listed keys and the download
+                            // aborts with null.
                             foreach (DataGridViewRow row in BLEKeyView.Rows)
                             {
-                                if (row.Cells[1].Value != null && row.Index < BLEKeyView.Rows.Count - 1)
+                                if (row.Cells[1].Value != null)
                                 {
                                     if (row.Cells[1].Value.ToString().Equals(mac))
                                     {
@@ -2190,12 +2190,12 @@ namespace PelroZo
                                         break;
                                     }
                                 }
-                                else
-                                {
-                                    Gui.Notify.MsgBox.Info(string.Format(Localization.Manager.GetText("The_value_0_of_connected_ble_key_is_not_within_the_already_displayed_keys"), mac) + " " +
-                                    Localization.Manager.GetText("Action_canceled"));
-                                    return null;
-                                }
+                            }
+                            if (rowIndex == -1)
+                            {
+                                Gui.Notify.MsgBox.Info(string.Format(Localization.Manager.GetText("The_value_0_of_connected_ble_key_is_not_within_the_already_displayed_keys"), mac) + " " +
+                                Localization.Manager.GetText("Action_canceled"));
+                                return null;
                             }
                         }
                         else

@@ -54,15 +54,20 @@ namespace PelroZo.Tests
             var page = Ui.Field<Page_ECU>(main, "page_ECU1");
             var wheel = Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_wheel_size");
             var keys = Ui.Field<DataGridView>(page, "BLEKeyView");
+            var dids = Stand.Units["ECU_A"].Uds.Dids;
             try
             {
+                // The connected key (CCK) is the one in the last slot.
+                dids[0x4120] = dids[0x4105];
                 Ui.Press(page, "button_download_ecu_parameter");
                 var rows = Ui.Results();
                 Assert.Equal(45, rows.Count);
                 Assert.All(rows, r => Assert.True(r.Value, r.Key));
-                // A row per BLE key: ID, firmware and, for the connected key (CCK), its charge.
+                Assert.Contains(Localization.Manager.GetText("BLE_Key_ID_4_FW") + ": 01 03", rows.Keys);
+                // A row per BLE key: ID, firmware and, for the connected key, its charge in italics.
                 Assert.Equal(6, Ui.Read(page, () => keys.Rows.Count));
-                Assert.Equal(new object[] { "ID0", "C4:7F:51:00:00:01", "01:04", "50" }, Ui.Read(page, () => keys.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
+                Assert.Equal(new object[] { "ID5", "C4:7F:51:00:00:06", "01:02", "50" }, Ui.Read(page, () => keys.Rows[5].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()));
+                Assert.True(Ui.Read(page, () => keys.Rows[5].DefaultCellStyle.Font.Italic));
 
                 Ui.Do(page, () => wheel._Value = 14);
                 Ui.Press(page, "button_upload_ecu_parameter");
@@ -74,6 +79,14 @@ namespace PelroZo.Tests
                 Ui.Results();
                 Assert.True(Ui.Read(page, () => page.Parameter_Wheel_Size_Valid));
                 Assert.Equal(14f, Ui.Read(page, () => wheel._Value));
+
+                // A connected key in no slot: the user is told, and the download ends without its list.
+                dids[0x4120] = new byte[] { 196, 127, 81, 0, 0, 9 };
+                Ui.Press(page, "button_download_ecu_parameter");
+                string missing = string.Format(Localization.Manager.GetText("The_value_0_of_connected_ble_key_is_not_within_the_already_displayed_keys"), "C4:7F:51:00:00:09");
+                Stands.Assert(() => Ui.Boxes.Any(b => b.Contains(missing)), 60000);
+                Stands.Assert(() => Ui.Read(page, () => Ui.Field<Button>(page, "button_download_ecu_parameter").Enabled));
+                Assert.Null(Ui.Find<UploadResults>());
             }
             finally { Done(main); }
         }
