@@ -319,6 +319,30 @@ namespace PelroZo.Tests
             finally { Done(main); }
         }
 
+        [Fact]
+        public void Speedometer_texts_of_an_xls_are_uploaded_to_the_speedometer_and_ECU_A()
+        {
+            frmMain main = Ui.Opened();
+            var page = Ui.Field<Page_Speedometer>(main, "page_Speedometer1");
+            int logged = Stands.Access_Log().Count;
+            try
+            {
+                Ui.Press(page, "button_texts_speedometer");
+                Ui.Choose_File(Path.Combine(Stands.Repo, "tests", "PelroZo.Tests", "Data", "texts.xls"));
+                var dialog = Ui.Dialog<TextsSpeedometer>();
+                // Rows 1, 2, 257, 300 and a note row; row 2 has no English text.
+                Assert.Equal(Ui.Text("Languages_0_Texts_1", 2, 7), Ui.Read(dialog, () => Ui.Field<Label>(dialog, "label_info").Text));
+                Assert.Equal(5, Ui.Read(dialog, () => Ui.Field<DataGridView>(dialog, "dataGridView_texts").RowCount));
+                Ui.Press(dialog, "button_upload");
+
+                Stands.Assert(() => Stands.Logged(logged).Count == 4, 60000);
+                Assert.Equal(new[] { "Speedometer Configure Started", "Speedometer Configure Finished", "ECU_A Configure Started", "ECU_A Configure Finished" }, Stands.Logged(logged));
+                Assert.Equal("Hello\0", System.Text.Encoding.ASCII.GetString(Stand.Units["Speedometer"].Uds.Dids[0x0201]));
+                Assert.Equal("Tyre pressure low\0", System.Text.Encoding.ASCII.GetString(Stand.Units["ECU_A"].Uds.Dids[0x022C]));
+            }
+            finally { Done(main); }
+        }
+
         #endregion
 
         #region KeyReader page
