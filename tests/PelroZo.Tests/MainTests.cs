@@ -56,6 +56,28 @@ namespace PelroZo.Tests
         public void Dispose() => Ui.Close();
 
         [Fact]
+        public void Help_opens_the_viewer_on_the_help_file_beside_the_program()
+        {
+            frmMain main = Started();
+            // A viewer that writes down the argument Mono starts it with.
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pelrozo-help-" + Guid.NewGuid().ToString("N"))).FullName;
+            string viewer = Path.Combine(folder, "viewer"), argument = Path.Combine(folder, "argument");
+            File.WriteAllText(viewer, $"#!/bin/sh\nprintf '%s' \"$1\" > '{argument}'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try
+            {
+                Ui.Click(main, "button_help");
+                Stands.Assert(() => File.Exists(argument));
+                string help = File.ReadAllText(argument);
+                Assert.True(File.Exists(help), help);
+                Assert.Equal("ITSF", new string(File.ReadAllBytes(help).Take(4).Select(b => (char)b).ToArray()));
+                Assert.Empty(Ui.Boxes);
+            }
+            finally { Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null); }
+        }
+
+        [Fact]
         public void Start_logs_in_with_the_tabs_the_users_rights_allow_and_logout_closes_and_clears_them()
         {
             frmMain main = Started();
