@@ -186,13 +186,16 @@ namespace AccessHistory
          string
                date_string = DateTime.Today.ToString("dd.MM.yyyy");
 
-         if (! Directory.Exists(".\\Log"))
+         string
+               log_dir = $"{Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)}\\Log";
+
+         if (! Directory.Exists(log_dir))
          {
-            Directory.CreateDirectory(".\\Log");
+            Directory.CreateDirectory(log_dir);
             Thread.Sleep(250);
          }
 
-         return $"{Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)}\\Log\\AccessLog_{date_string}.json";
+         return $"{log_dir}\\AccessLog_{date_string}.json";
       }
 
       private static string GetJson(List <LogEntry> entries)
