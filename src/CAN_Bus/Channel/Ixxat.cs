@@ -549,12 +549,13 @@ namespace CAN_Bus.Channel
         /// </summary>
         private bool Queued_Wait_For_ACK(uint id, CancellationToken cancellationToken, byte ack_sign, byte nack_sign)
         {
-            // A different id invalidates only the ack queue; the data queue keeps entries from the
-            // previous id until a data wait resets it.
+            // A different id invalidates both the ack queue and the data queue left from the
+            // previous id.
             if (_queued_id != id)
             {
                 _queued_id = id;
                 _rx_ack_queue = new Queue<bool>();
+                _rx_data_queue = new Queue<byte[]>();
             }
 
             // A result queued by an earlier read is returned without touching the bus.
@@ -637,6 +638,7 @@ namespace CAN_Bus.Channel
             {
                 _queued_id = id;
                 _rx_ack_queue = new Queue<bool>();
+                _rx_data_queue = new Queue<byte[]>();
             }
 
             if (_rx_ack_queue.Count() > 0)

@@ -514,14 +514,14 @@ namespace CAN_Bus.Channel
         /// <returns>True if an ack signal has been received. False if either a nack signal has been received or the task has been aborted.</returns>
         private bool Queued_Wait_For_ACK(uint id, CancellationToken cancellationToken, byte ack_sign, byte nack_sign)
         {
-            // Switching ids drops only the ACK queue. The data queue may still hold frames of the
-            // previous id, and they remain until a data wait resets it.
+            // Switching ids drops the ACK queue and the data queue left from the previous id.
             if (_queued_id != id)
             {
                 _queued_id = id;
                 // A new queue is created instead of clearing the old one. Nothing else holds the
                 // old instance.
                 _rx_ack_queue = new Queue<bool>();
+                _rx_data_queue = new Queue<byte[]>();
             }
 
             //Handle empty stacks first
@@ -611,6 +611,7 @@ namespace CAN_Bus.Channel
             {
                 _queued_id = id;
                 _rx_ack_queue = new Queue<bool>();
+                _rx_data_queue = new Queue<byte[]>();
             }
 
             //Handle empty stacks first
