@@ -115,6 +115,12 @@ namespace PelroZo.Tests
             byte[] vin = Encoding.ASCII.GetBytes("WPZ00000000000001");
             Assert.True(await speedometer.Write_VIN_Number(vin, Timeout()));
             Assert.Equal(vin.Concat(new byte[] { 0 }), await speedometer.Read_VIN_Number(Timeout()));
+
+            // 111 bytes with the service and id: after the first frame the rest fills one block
+            // of 15 consecutive frames exactly, and its answer ends the write.
+            byte[] text = Enumerable.Repeat((byte)'T', 107).ToArray();
+            Assert.True(await speedometer.Write_Language_Text(1, 3, text, Timeout()));
+            Assert.Equal(text.Concat(new byte[] { 0 }), await speedometer.Read_Language_Text(1, 3, Timeout()));
         }
 
         [Fact]

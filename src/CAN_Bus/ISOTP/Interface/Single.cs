@@ -95,7 +95,7 @@ namespace CAN_Bus.ISOTP.Interface
 					Byte[] block;
 					// The remainder that fits in one block is the last one. Its answer is the
 					// response to the whole message.
-					if (dat.Length < blocksize)
+					if (dat.Length <= blocksize)
 					{
 						block = dat;
 						if (SendBlock(send_id, block, flow_control.ST_Min, sequenz) && wait_for_response)
