@@ -56,7 +56,7 @@ namespace CAN_Bus.Channel
             this._can_interface = intf;
 
             // CAN-Kanal öffnen
-            _mCanChn = intf.Bal.OpenSocket(canNo, typeof(ICanChannel)) as ICanChannel;
+            _mCanChn = intf.Bal.OpenSocket(0, typeof(ICanChannel)) as ICanChannel;
             // Buffer sizes come from configuration; the last argument false opens the channel
             // without exclusive access.
             _mCanChn.Initialize(Utility.ProgrammConfig.CAN_Bus_Interface_Read_Buffer_Size, Utility.ProgrammConfig.CAN_Bus_Interface_Write_Buffer_Size, false);

@@ -25,7 +25,7 @@ namespace CAN_Bus.Interfaces
             //Virtuellen Port Schnittstelle öffnen
             SelectDevice(index);
 
-            if (InitSocket(index))
+            if (InitSocket(0))
                 return true;
 
             return false;
