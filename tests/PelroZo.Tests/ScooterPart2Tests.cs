@@ -107,6 +107,17 @@ namespace PelroZo.Tests
             Assert.True(await accu.Start_Application(T()));
             Assert.True(await Devices.Common.Accu_Display.Start_Application(T()));
             Stands.Assert(() => bms.Mode == Mode.Application && Bus.Battery.Display.Mode == Mode.Application);
+
+            // Two records 4 KB apart, the first 16 bytes into its site: the gap is filled with
+            // 0xFF over the site between, and each record keeps its offset in its site.
+            byte[] gapped = Image(0x1020, 3);
+            var two = Stands.Hex_Records(0x08004000, gapped).Where(r => r.Record_Type != IntelHexFormat.RecordType.Data
+                || r.Address[1] == 0x10 && (r.Address[0] == 0x40 || r.Address[0] == 0x50)).ToList();
+            Assert.True(await UserAction.Update.Software.Update_Accu_Flash_Sites(Devices.Common.Accu, new CancellationTokenSource(120000), two));
+            byte[] Site(int offset, byte[] data) => Enumerable.Repeat((byte)0xFF, offset).Concat(data).Concat(Enumerable.Repeat((byte)0xFF, 2048 - offset - data.Length)).ToArray();
+            Assert.Equal(Site(16, gapped.Skip(16).Take(16).ToArray()), bms.Sites[0x08004000]);
+            Assert.Equal(Site(0, new byte[0]), bms.Sites[0x08004800]);
+            Assert.Equal(Site(16, gapped.Skip(0x1010).Take(16).ToArray()), bms.Sites[0x08005000]);
         }
 
         #endregion

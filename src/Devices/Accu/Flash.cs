@@ -47,20 +47,24 @@ namespace Devices.Accu
 
                 // Data is appended in record order, so page offsets are correct only if records
                 // are contiguous after padding.
+                if (site.Data.Count() == 0) site.Data = Enumerable.Repeat((byte)0xFF, (int)(address - site.Address)).ToArray();
                 if (site.Data.Count() + rec.Data.Count() <= Site_Size) site.Data = site.Data.Concat(rec.Data).ToArray();
                 else
                 {
                     int count = (int)(Site_Size - site.Data.Count());
                     site.Data = site.Data.Concat(rec.Data.Take(count)).ToArray();
 
-                    var new_one = Devices.Accu.Flash.GetSite(site.Address + Site_Size, sites);
-                    if (new_one == null)
+                    for (var new_one = site; count < rec.Data.Count(); count += (int)Site_Size)
                     {
-                        Gui.Notify.MsgBox.Error(string.Format(Localization.Manager.GetText("Following_site_not_found_0"), address));
-                        return null;
-                    }
+                        new_one = Devices.Accu.Flash.GetSite(new_one.Address + Site_Size, sites);
+                        if (new_one == null)
+                        {
+                            Gui.Notify.MsgBox.Error(string.Format(Localization.Manager.GetText("Following_site_not_found_0"), address));
+                            return null;
+                        }
 
-                    new_one.Data = new_one.Data.Concat(rec.Data.Skip(count)).ToArray();
+                        new_one.Data = new_one.Data.Concat(rec.Data.Skip(count).Take((int)Site_Size)).ToArray();
+                    }
                 }
             }
 
@@ -155,18 +159,17 @@ namespace Devices.Accu
 
         private static void Fill_Block_Up(ref List<IntelHexFormat.Record> records)
         {
-            // Blocks of two or fewer records are left unpadded.
-            if (records.Count() <= 2) return;
+            // Blocks of fewer than two records are left unpadded.
+            if (records.Count() < 2) return;
 
             for (int i = 1; i < records.Count; i++)
             {
                 var prev_rec = records.ElementAt(i - 1);
 
-                // Record addresses are big-endian, hence the reverse. A signed short gives
-                // negative values above 0x7FFF, but the difference between neighbours is
-                // unaffected unless they straddle that point.
-                short actual_rec_address = BitConverter.ToInt16(records.ElementAt(i).Address.Reverse().ToArray(), 0);
-                short prev_rec_address = BitConverter.ToInt16(prev_rec.Address.Reverse().ToArray(), 0);
+                // Record addresses are big-endian, hence the reverse. They are read as
+                // unsigned 16-bit offsets within the segment.
+                ushort actual_rec_address = BitConverter.ToUInt16(records.ElementAt(i).Address.Reverse().ToArray(), 0);
+                ushort prev_rec_address = BitConverter.ToUInt16(prev_rec.Address.Reverse().ToArray(), 0);
 
                 // Negative or zero difference (overlap or adjacency) adds no padding.
                 int diff = actual_rec_address - (prev_rec_address + prev_rec.Data.Count());
