@@ -432,9 +432,9 @@ namespace Devices {
                                     byte[] receive2 = CAN_Channel.Wait_For_Data((uint)this.Id_Version, cancellationToken);
                                     if (receive2 != null) {
                                         byte[] result = new byte[16];
-                                        // The first frame is copied as exactly 8 bytes.
-                                        Array.Copy(receive1, result, 8);
-                                        Array.Copy(receive2, 0, result, 8, 8);
+                                        // Each frame is copied with at most 8 bytes. Shorter frames leave zero padding.
+                                        Array.Copy(receive1, result, Math.Min(receive1.Length, 8));
+                                        Array.Copy(receive2, 0, result, 8, Math.Min(receive2.Length, 8));
                                         return result;
                                     }
                                 }
