@@ -185,11 +185,10 @@ namespace Devices.Engine
 
 						if (block.Select(b => (int)b).Sum() > 0)
 						{
-							// The read-back and compare run only when this condition holds. A
-							// false result from Set_Read_Flash_Pointer or a nonzero
-							// UploadBlockSize both lead into the block.
-							if (!await Set_Read_Flash_Pointer(cancellationToken, act_address, config)
-								|| await UploadBlockSize(cancellationToken, block_rx_messages_number, config) != 0)
+							// The read-back and compare run only when Set_Read_Flash_Pointer
+							// succeeds and UploadBlockSize is nonzero; otherwise validation fails.
+							if (await Set_Read_Flash_Pointer(cancellationToken, act_address, config)
+								&& await UploadBlockSize(cancellationToken, block_rx_messages_number, config) != 0)
 							{
 								// The reply arrives as block_rx_messages_number frames of up to 7
 								// data bytes each, so it can be longer than a page. Only the first
@@ -200,8 +199,7 @@ namespace Devices.Engine
 								ConfirmEndReception(config);
 									
 
-								// A null block is not counted as a mismatch, and the method still
-								// returns true when wake-up or login fails.
+								// A null block is not counted as a mismatch.
 								if (res_block != null)
 								{
 									if (!ByteArray.Compare(block.ToArray(), res_block.Take((int)page_size).ToArray()))
@@ -214,16 +212,23 @@ namespace Devices.Engine
 									}
 								}
 							}
+							else
+							{
+								Gui.Notify.State.SetProgress(0, 100);
+								return false;
+							}
 						}
 
 						act_address += page_size;
 
 						Gui.Notify.State.SetProgress(++prog_index, blocks.Length);
 					}
+					Gui.Notify.State.SetProgress(0, 100);
+					return true;
 				}
 			}
 			Gui.Notify.State.SetProgress(0, 100);
-			return true;
+			return false;
 		}
 
 		public static async Task<bool> Write_Block_To_Flash(CancellationToken cancellationToken, uint flash_address, Cfi_Config config)
