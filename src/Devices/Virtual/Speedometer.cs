@@ -184,9 +184,9 @@ namespace Devices.Virtual
                         {
                             uds_frame.SID += 0x40;
 
-                            // Values over six bytes don't fit a single frame after the service and
+                            // Values over four bytes don't fit a single frame after the service and
                             // id bytes, so they go out as a multi-frame transfer.
-                            if (read_data.Length > 6)
+                            if (read_data.Length > 4)
                             {
                                 // The id bytes come from BitConverter, so they follow the
                                 // machine's byte order, little-endian on Windows.
