@@ -106,7 +106,6 @@ namespace Localization.TextRessources
                                 }
                                 if (prop.DeclaringType == typeof(ComboBox))
                                 {
-                                    MsgBox.Info(control.GetType().ToString());
                                     Action<Control, string, string> com = (con, item_name, item_value) =>
                                     {
                                         var c = (ComboBox)con;
