@@ -123,6 +123,7 @@ namespace PelroZo
                 this.label_id_value.Text = "";
                 this.label_soc_value.Text = "";
                 this.label_rx_level_value.Text = "";
+                this.label_firmw_version_value.Text = "";
             }
             else if (_value.Count() >= 6)
             {
