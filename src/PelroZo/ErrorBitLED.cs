@@ -45,12 +45,12 @@ namespace PelroZo
         }
 
         /// <summary>
-        /// Starts with the Off lamp and does not read _value.
+        /// Starts with the lamp that matches _value.
         /// </summary>
         private void ErrorBitLED_Load(object sender, EventArgs e)
         {
-            this.pictureBox_On.Visible = false;
-            this.pictureBox_Off.Visible = true;
+            this.pictureBox_On.Visible = this._value;
+            this.pictureBox_Off.Visible = !this._value;
         }
     }
 }
