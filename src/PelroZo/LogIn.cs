@@ -102,7 +102,7 @@ namespace PelroZo
         /// </summary>
         private void textBox_password_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if ((e.KeyCode == Keys.Return) && button_ok.Enabled)
             {
                 HandleLogIn();
             }
@@ -187,6 +187,14 @@ namespace PelroZo
                                 Layout_Mgr.Current.Release(LayoutState.UserLogIn);
 
                                 this.LogUserIn(this, user);
+                            }
+                            else
+                            {
+                                // InitUserRights has shown why the rights string is refused.
+                                this.Focus();
+                                Security.LogIn.Current = null;
+                                Security.LogIn.Valid = false;
+                                Layout_Mgr.Current.Release(LayoutState.UserLogIn);
                             }
                         }
                     }
