@@ -456,7 +456,10 @@ namespace PelroZo
             _parameter_change_enabled = false;
 
             if (!await AccessHistory.Log.RefreshVIN())
+            {
+                _parameter_change_enabled = true;
                 return;
+            }
 
             _parameter_change_enabled = true;
 
@@ -614,10 +617,10 @@ namespace PelroZo
                                     if (value_unknown)
                                     {
                                         Gui.Notify.MsgBox.Error(Localization.Manager.GetText("The_value_of_the_parameter_can_not_be_read_and_displayed"));
-                                        ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = "???";
+                                        Invoke(new Action(() => ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = "???"));
                                     }
                                     else
-                                        ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = param.ToString();
+                                        Invoke(new Action(() => ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = param.ToString()));
 
                                     // The pause between steps shrinks from about 182 ms to 20 ms.
                                     // i_delay grows by 0.1 per step until it reaches 10, and the
@@ -736,10 +739,10 @@ namespace PelroZo
                                     if (value_unknown)
                                     {
                                         Gui.Notify.MsgBox.Error(Localization.Manager.GetText("The_value_of_the_parameter_can_not_be_read_and_displayed"));
-                                        ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = "???";
+                                        Invoke(new Action(() => ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = "???"));
                                     }
                                     else
-                                        ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = param.ToString();
+                                        Invoke(new Action(() => ((DataGridView)sender).Rows[e.RowIndex].Cells[2].Value = param.ToString()));
 
                                     if (i_delay < 10)
                                         i_delay += 0.1;
@@ -1052,10 +1055,10 @@ namespace PelroZo
                     if (value_unknown)
                     {
                         Gui.Notify.MsgBox.Error(Localization.Manager.GetText("The_value_of_the_parameter_can_not_be_read_and_displayed"));
-                        selected_row.Cells[2].Value = "???";
+                        Invoke(new Action(() => selected_row.Cells[2].Value = "???"));
                     }
                     else
-                        selected_row.Cells[2].Value = parameter.ToString();
+                        Invoke(new Action(() => selected_row.Cells[2].Value = parameter.ToString()));
                 }
             });
         }
