@@ -432,7 +432,7 @@ namespace PelroZo
 					button_speedometer_sw_version.Enabled = Security.GuiPolicy.Manager.Enable(this, button_speedometer_sw_version);
 					button_tel_mod_sw_version.Enabled = Security.GuiPolicy.Manager.Enable(this, button_tel_mod_sw_version);
 					button_load_cuobd.Enabled = Security.GuiPolicy.Manager.Enable(this, button_load_cuobd);
-					button_update_cuobd.Enabled = Security.GuiPolicy.Manager.Enable(this, button_load_cuobd);
+					button_update_cuobd.Enabled = Security.GuiPolicy.Manager.Enable(this, button_update_cuobd);
 					button_cuobd_version.Enabled = Security.GuiPolicy.Manager.Enable(this, button_cuobd_version);
 					button_cuobd_sw_version.Enabled = Security.GuiPolicy.Manager.Enable(this, button_cuobd_sw_version);
 					button_load_engine.Enabled = Security.GuiPolicy.Manager.Enable(this, button_load_engine);
@@ -2065,14 +2065,11 @@ namespace PelroZo
 					{
 						Gui.Notify.State.AddMessage(Localization.Manager.GetText("Akku_Display_file_download_started"));
 						Stream stream = await Remote.Files.GetFileStream(Devices.Definitions.DeviceType.Akku_Display);
-						if (stream != null)
+						if (stream != null && Load_Accu_Display_Update_Stream(stream))
 						{
-							if (Load_Accu_Display_Update_Stream(stream))
-							{
-								label_update_file_accu_display.Text = Remote.Files.Last_Downloaded;
-								AccessHistory.Catche.FileForUpdateAkku_Display = Remote.Files.Last_Downloaded;
-								Gui.Notify.State.AddMessage(Localization.Manager.GetText("Akku_Display_file_loaded"));
-							}
+							label_update_file_accu_display.Text = Remote.Files.Last_Downloaded;
+							AccessHistory.Catche.FileForUpdateAkku_Display = Remote.Files.Last_Downloaded;
+							Gui.Notify.State.AddMessage(Localization.Manager.GetText("Akku_Display_file_loaded"));
 						}
 						else
 						{
