@@ -1934,6 +1934,7 @@ namespace PelroZo
                     // Combo entries are in the server's language-name form and are converted to a
                     // UI culture name here.
                     string ui_culture_name = Localization.Tools.Truncate(Localization.Tools.Iso3CultureToIso1Name(language));
+                    string previous_language = Localization.Manager.Last_Used_Language;
                     Localization.Manager.Last_Used_Language = ui_culture_name;
 
                     State.AddMessage(string.Format("The user default language will be changed to {0}.", language));
@@ -1965,6 +1966,7 @@ namespace PelroZo
                     // Reached when storing on the server, loading the language or switching
                     // culture fails; the success path returns earlier.
                     MsgBox.Error(string.Format("Change user default language to {0} failed! Try to revert the changes...", language));
+                    Localization.Manager.Last_Used_Language = previous_language;
                     if ((await Remote.Service.Request.SetDefaultUserLanguage(Security.LogIn.Current?.Name, Security.LogIn.Current?.Pw, Localization.Manager.Last_Used_Language))?.ErrorId == 0)
                     {
                         if (await SetUpLanguage(Localization.Manager.Last_Used_Language))
