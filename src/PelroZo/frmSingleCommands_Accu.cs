@@ -112,7 +112,18 @@ namespace PelroZo
             // The two reversals cancel each other, so on any host byte order the uint equals the
             // address computed in Site_Address. GetSite looks that address up in the whole flash
             // window divided into sites.
-            var flashSite = Flash.GetSite(BitConverter.ToUInt32(Site_Address((byte)numericUpDown_delete_site.Value).Reverse().ToArray(), 0), Flash.Divide_Into_Sites(FlashStart, FlashEnd));
+            byte[] site_address;
+            try
+            {
+                site_address = Site_Address((byte)numericUpDown_delete_site.Value);
+            }
+            catch (ArgumentException ex)
+            {
+                _layout_mgr.Release(LayoutState.Device_Busy);
+                MsgBox.Error(ex.Message);
+                return;
+            }
+            var flashSite = Flash.GetSite(BitConverter.ToUInt32(site_address.Reverse().ToArray(), 0), Flash.Divide_Into_Sites(FlashStart, FlashEnd));
 
             if (await Device.Delete_FlashSite(flashSite, _cancel.Token))
                 MsgBox.Info(Manager.GetText("Command_successful"));
@@ -219,7 +230,17 @@ namespace PelroZo
             _layout_mgr.Set(LayoutState.Device_Busy);
             _cancel = new CancellationTokenSource();
 
-            var address = Site_Address((byte)numericUpDown_read_site.Value);
+            byte[] address;
+            try
+            {
+                address = Site_Address((byte)numericUpDown_read_site.Value);
+            }
+            catch (ArgumentException ex)
+            {
+                _layout_mgr.Release(LayoutState.Device_Busy);
+                MsgBox.Error(ex.Message);
+                return;
+            }
             var flashSite = Flash.GetSite(BitConverter.ToUInt32(address.Reverse().ToArray(), 0), Flash.Divide_Into_Sites(FlashStart, FlashEnd));
             // Initialised once before the retry loop, not for each attempt.
             Devices.Accu.ReadSiteBuffer.Init();
