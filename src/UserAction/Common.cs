@@ -539,7 +539,12 @@ namespace UserAction
                 State.AddMessage(string.Format(Localization.Manager.GetText("Read_0_software_version"), device.DeviceType.ToString()));
                 read_version_bytes = await device.Read_Software_Version(new CancellationTokenSource(3000).Token);
                 read_sw_bytes = read_version_bytes;
-                if (read_sw_bytes == null) { State.AddErrMessage(string.Format(Localization.Manager.GetText("Can_not_read_0_software_version"), device.DeviceType.ToString())); }
+                if (read_sw_bytes == null)
+                {
+                    State.AddErrMessage(string.Format(Localization.Manager.GetText("Can_not_read_0_software_version"), device.DeviceType.ToString()));
+                    set_bootloader_off();
+                    if (speedometer_on == true) { Devices.Common.Speedometer.Go(); Devices.Common.Speedometer.Wake_Up(); }
+                }
                 else
                 {
                     //Check cancellation and reset bootloader

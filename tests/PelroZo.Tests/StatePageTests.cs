@@ -205,6 +205,8 @@ namespace PelroZo.Tests
                 Assert.Equal(3, log.Count(m => m == Text("Can_not_read_0_software_version")));
                 Assert.Contains(Text("Writing_0_software_version_in_speedometer_failed"), log);
                 Assert.False(speedometer.Uds.Dids.ContainsKey(0x4002));
+                // Each failed try lets the units it put into their bootloaders run again.
+                Stands.Assert(() => speedometer.Bootloader.Mode == Mode.Application && Stand.Units["ECU_B"].Bootloader.Mode == Mode.Application);
             }
             finally { Close_Dialogs(main); }
         }
