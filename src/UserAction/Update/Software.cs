@@ -880,6 +880,8 @@ namespace UserAction.Update
                 {
                     Gui.Notify.MsgBox.Error(ex.Message);
                 }
+
+                Records.Speedometer_SW = null;
             }
 
             Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Speedometer_Loads_File);
@@ -913,6 +915,8 @@ namespace UserAction.Update
                 {
                     State.AddErrMessage(ex.Message);
                 }
+
+                Records.Speedometer_SW = null;
             }
 
             return false;
@@ -1277,9 +1281,9 @@ namespace UserAction.Update
         public static async Task<bool> Update_Accu_Flash_Sites(Devices.Accu.Bootloader device, CancellationTokenSource cancel, List<Record> records)
         {
 
-            // records must not be null; an empty list is rejected before the accu is put into
+            // A null or empty list is rejected before the accu is put into
             // bootloader mode.
-            if (records.Count == 0)
+            if (records == null || records.Count == 0)
             {
                 State.AddErrMessage(Manager.GetText("No_files_for_upload"));
                 AccessHistory.Log.Error("No data to upload!");
