@@ -23,6 +23,7 @@ namespace Utility {
         }
 
         public void Start() {
+            this._periodical_timer?.Dispose();
             this._periodical_timer = new Timer((double)this._period);
             this._periodical_timer.Elapsed += this.OnTimedEvent;
             this._periodical_timer.AutoReset = true;
@@ -31,7 +32,7 @@ namespace Utility {
             this._stopped = false;
         }
         /// <summary>
-        /// Start may be called again afterwards; it creates a new timer without disposing the old
+        /// Start may be called again afterwards; it disposes the old timer and creates a new
         /// one.
         /// </summary>
         public void Stop_Action() {
