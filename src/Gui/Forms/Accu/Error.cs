@@ -21,15 +21,15 @@ namespace Gui.Forms.Accu
 
                 // Fields are packed in order: 6, 5, 5, 4 and 7 bits, then a 13-bit error code at
                 // bits 27 to 39.
-                byte SS = ToByte(bits.Take(6).ToArray());
-                byte DD = ToByte(bits.Skip(6).Take(5).ToArray());
-                byte MM = ToByte(bits.Skip(11).Take(5).ToArray());
-                byte hh = ToByte(bits.Skip(16).Take(4).ToArray());
-                byte mm = ToByte(bits.Skip(20).Take(7).ToArray());
-                short sral = ToInt16(bits.Skip(27).Take(13).ToArray());
+                byte minute = ToByte(bits.Take(6).ToArray());
+                byte hour = ToByte(bits.Skip(6).Take(5).ToArray());
+                byte day = ToByte(bits.Skip(11).Take(5).ToArray());
+                byte month = ToByte(bits.Skip(16).Take(4).ToArray());
+                byte year = ToByte(bits.Skip(20).Take(7).ToArray());
+                short error_code = ToInt16(bits.Skip(27).Take(13).ToArray());
                 // The fields are passed to ErrorDateTime by position, so this argument order
                 // decides which field becomes year, month, day, hour and minute.
-                return string.Format("{0}: {1}", NamesLookup.GetErrorName(sral), ErrorDateTime(mm, hh, MM, DD, SS));
+                return string.Format("{0}: {1}", NamesLookup.GetErrorName(error_code), ErrorDateTime(year, month, day, hour, minute));
             }
             else
             {
@@ -47,16 +47,16 @@ namespace Gui.Forms.Accu
                     bool[] bits = new bool[Bytes.Length * 8];
                     new BitArray(Bytes).CopyTo(bits, 0);
 
-                    byte SS = ToByte(bits.Take(6).ToArray());
-                    byte DD = ToByte(bits.Skip(6).Take(5).ToArray());
-                    byte MM = ToByte(bits.Skip(11).Take(5).ToArray());
-                    byte hh = ToByte(bits.Skip(16).Take(4).ToArray());
-                    byte mm = ToByte(bits.Skip(20).Take(7).ToArray());
-                    short sral = ToInt16(bits.Skip(27).Take(13).ToArray());
+                    byte minute = ToByte(bits.Take(6).ToArray());
+                    byte hour = ToByte(bits.Skip(6).Take(5).ToArray());
+                    byte day = ToByte(bits.Skip(11).Take(5).ToArray());
+                    byte month = ToByte(bits.Skip(16).Take(4).ToArray());
+                    byte year = ToByte(bits.Skip(20).Take(7).ToArray());
+                    short error_code = ToInt16(bits.Skip(27).Take(13).ToArray());
                     // With no seconds source the time stays at whole minutes.
                     int sec = error_seconds == null ? 0 : error_seconds.GetSeconds();
 
-                    return string.Format("{0}: {1}", NamesLookup.GetErrorName(sral), ErrorDateTime(mm, hh, MM, DD, SS, sec));
+                    return string.Format("{0}: {1}", NamesLookup.GetErrorName(error_code), ErrorDateTime(year, month, day, hour, minute, sec));
                 }
                 else
                 {

@@ -17,13 +17,13 @@ namespace Gui.Forms.Accu
                 bool[] bits = new bool[Bytes.Length * 8];
                 new BitArray(Bytes).CopyTo(bits, 0);
 
-                byte SS = ToByte(bits.Take(6).ToArray());
-                byte DD = ToByte(bits.Skip(6).Take(5).ToArray());
-                byte MM = ToByte(bits.Skip(11).Take(5).ToArray());
-                byte hh = ToByte(bits.Skip(16).Take(4).ToArray());
-                byte mm = ToByte(bits.Skip(20).Take(7).ToArray());
-                short sral = ToInt16(bits.Skip(27).Take(13).ToArray());
-                return string.Format("Warning Code '{0}': {1}", sral, ErrorDateTime(mm, hh, MM, DD, SS));
+                byte minute = ToByte(bits.Take(6).ToArray());
+                byte hour = ToByte(bits.Skip(6).Take(5).ToArray());
+                byte day = ToByte(bits.Skip(11).Take(5).ToArray());
+                byte month = ToByte(bits.Skip(16).Take(4).ToArray());
+                byte year = ToByte(bits.Skip(20).Take(7).ToArray());
+                short warning_code = ToInt16(bits.Skip(27).Take(13).ToArray());
+                return string.Format("Warning Code '{0}': {1}", warning_code, ErrorDateTime(year, month, day, hour, minute));
             }
             else
             {
