@@ -48,7 +48,7 @@ namespace AccessHistory
       /// </summary>
       public static async Task <bool> RefreshVIN()
       {
-         if (await un())
+         if (await TryRefreshVIN())
          {
             if (Scooter.VIN.Check(Scooter.VIN.Last, true))
             {
@@ -67,7 +67,7 @@ namespace AccessHistory
          await Task.Delay(1000);
          Common.Wake_ECU_A_Up();
          
-         if (await un() && Scooter.VIN.Check(Scooter.VIN.Last, true))
+         if (await TryRefreshVIN() && Scooter.VIN.Check(Scooter.VIN.Last, true))
          {
             Device_Id = Scooter.VIN.Last;
             Gui.Notify.State.AddMessage(Manager.GetText("Init_logging_successful"));
@@ -148,7 +148,7 @@ namespace AccessHistory
       /// <summary>
       /// Turns an exception from the VIN read into false and an error message.
       /// </summary>
-      internal static async Task<bool> un()
+      internal static async Task<bool> TryRefreshVIN()
       {
          try
          {
