@@ -91,18 +91,18 @@ namespace UserAction.Update
 					await Task.Delay(500);
 					// This re-checks the same version already tested false above, so on this path
 					// it is always false and the updater is always uploaded.
-					bool surp_BL = Bootloader_Updater.IsActive(Version.version);
+					bool updater_ready = Bootloader_Updater.IsActive(Version.version);
 
-					if (!surp_BL)
+					if (!updater_ready)
 					{
 						// // Start the Bootloader Updater
 						string update_file_update_BL = Localization.Manager.GetText("ECU_A_Bootloader_Updater_file");
 						// // Get the FileStream
 						var stream_update_BL = await Remote.Files.GetFileStream_BL_Updater(Devices.Definitions.DeviceType.ECU_A);
-						surp_BL = await Upload_File_ECU_A(update_file_update_BL, stream_update_BL);
+						updater_ready = await Upload_File_ECU_A(update_file_update_BL, stream_update_BL);
 					}
 
-					if (surp_BL)
+					if (updater_ready)
 					{
 						Gui.Notify.State.AddMessage(Localization.Manager.GetText("Start_the_Bootloader_Updater"));
 						await Task.Delay(500);
@@ -294,17 +294,17 @@ namespace UserAction.Update
 				{
 					Gui.Notify.State.AddMessage(Localization.Manager.GetText("Bootloader_will_be_updated"));
 					await Task.Delay(500);
-					bool surp_BL = Bootloader_Updater.IsActive(Version.version);
+					bool updater_ready = Bootloader_Updater.IsActive(Version.version);
 
-					if (!surp_BL)
+					if (!updater_ready)
 					{
 						// // Start the Bootloader Updater
 						string update_file_update_BL = Localization.Manager.GetText("ECU_B_Bootloader_Updater_file");
 						// // Get the FileStream
 						var stream_update_BL = await Remote.Files.GetFileStream_BL_Updater(Devices.Definitions.DeviceType.ECU_B);
-						surp_BL = await Upload_File_ECU_B(update_file_update_BL, stream_update_BL);
+						updater_ready = await Upload_File_ECU_B(update_file_update_BL, stream_update_BL);
 					}
-					if (surp_BL)
+					if (updater_ready)
 					{
 						Gui.Notify.State.AddMessage(Localization.Manager.GetText("Start_the_Bootloader_Updater"));
 						await Task.Delay(500);
