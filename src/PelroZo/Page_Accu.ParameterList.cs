@@ -5,7 +5,6 @@ using Gui.Controls;
 using Gui.Forms.Accu;
 using Gui.Notify;
 using Localization;
-using It = PelroZo.Properties.Resources;
 
 namespace PelroZo
 {
