@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using ScooterStandIn;
-using Bus = ScooterStandIn.Scooter;
+using Stand = ScooterStandIn.Scooter;
 using Xunit;
 
 namespace PelroZo.Tests
@@ -91,7 +91,7 @@ namespace PelroZo.Tests
         [Fact]
         public void Settings_four_characters_and_lightstrip_written_on_the_page_reach_the_battery()
         {
-            Battery battery = Bus.Battery;
+            Battery battery = Stand.Battery;
             // J4: lists write their item number, numbers their bytes; a list without a value is
             // not written.
             battery.Parameters[Battery.Key(0x0C, 0x04)] = new byte[] { 9 };
@@ -231,7 +231,7 @@ namespace PelroZo.Tests
             byte[] image = Enumerable.Range(0, 2500).Select(i => (byte)(i * 7 + 1)).ToArray();
             var saved = IntelHexFormat.Records.Accu_SW;
             IntelHexFormat.Records.Accu_SW = Stands.Hex_Records(0x08004000, image);
-            FlashTarget bms = Bus.Battery.Bms;
+            FlashTarget bms = Stand.Battery.Bms;
             try
             {
                 Ui.Press(_main, "button_single_commands_accu");

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ScooterStandIn;
 using UserAction.Config.EngineParam;
-using Bus = ScooterStandIn.Scooter;
+using Stand = ScooterStandIn.Scooter;
 using Xunit;
 
 namespace PelroZo.Tests
@@ -39,7 +39,7 @@ namespace PelroZo.Tests
 
         public void Dispose() => Ui.Close();
 
-        static EngineNode Engine => Bus.Engine;
+        static EngineNode Engine => Stand.Engine;
 
         DataGridView Grid(string name) => (DataGridView)Ui.Field(_page, name);
 

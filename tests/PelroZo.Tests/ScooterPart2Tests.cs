@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ScooterStandIn;
 using UserAction.Config.EngineParam;
-using Bus = ScooterStandIn.Scooter;
+using Stand = ScooterStandIn.Scooter;
 using Xunit;
 
 namespace PelroZo.Tests
@@ -34,7 +34,7 @@ namespace PelroZo.Tests
 
         static byte[] Image(int length, int seed) => Enumerable.Range(0, length).Select(i => (byte)(i * seed + 1)).ToArray();
 
-        static EngineNode Engine => Bus.Engine;
+        static EngineNode Engine => Stand.Engine;
 
         /// <summary>
         /// The engine bootloader waits for its answers until cancelled: a job that takes longer
@@ -73,7 +73,7 @@ namespace PelroZo.Tests
 
             // Transport mode: the battery sleeps.
             Assert.True(Devices.Common.Accu.Transport_Mode(T()).Result);
-            Stands.Assert(() => Bus.Battery.Transport_Mode);
+            Stands.Assert(() => Stand.Battery.Transport_Mode);
             Assert.Null(Devices.Common.Accu.Read_Parameter(0x11, 0x02, 300));
         }
 
@@ -85,13 +85,13 @@ namespace PelroZo.Tests
 
             Assert.True(await UserAction.Update.Software.Update_Accu_Flash_Sites(Devices.Common.Accu, new CancellationTokenSource(120000), records));
 
-            FlashTarget bms = Bus.Battery.Bms;
+            FlashTarget bms = Stand.Battery.Bms;
             Assert.Equal(Mode.Application, bms.Mode);
             Assert.Equal(new byte[] { 0x08, 0x00, 0x40, 0x00 }, bms.Application_Start);
             Assert.Equal(new uint[] { 0x08004000, 0x08004800 }, bms.Sites.Keys.OrderBy(a => a));
             Assert.Equal(image.Take(2048), bms.Sites[0x08004000]);
             Assert.Equal(image.Skip(2048).Concat(Enumerable.Repeat((byte)0xFF, 2048 - 452)), bms.Sites[0x08004800]);
-            Assert.Empty(Bus.Battery.Display.Sites);
+            Assert.Empty(Stand.Battery.Display.Sites);
 
             // Read back the second site in the bootloader; the display's boot info on its own
             // command bytes.
@@ -106,7 +106,7 @@ namespace PelroZo.Tests
             Assert.False(await accu.Delete_FlashSite(new Devices.Accu.FlashSite { Address = 0x09000000, Data = new byte[0] }, T()));
             Assert.True(await accu.Start_Application(T()));
             Assert.True(await Devices.Common.Accu_Display.Start_Application(T()));
-            Stands.Assert(() => bms.Mode == Mode.Application && Bus.Battery.Display.Mode == Mode.Application);
+            Stands.Assert(() => bms.Mode == Mode.Application && Stand.Battery.Display.Mode == Mode.Application);
 
             // Two records 4 KB apart, the first 16 bytes into its site: the gap is filled with
             // 0xFF over the site between, and each record keeps its offset in its site.
@@ -204,11 +204,11 @@ namespace PelroZo.Tests
             IntelHexFormat.Records.Engine_SW = Stands.Hex_Records(0x4000, image);
             Assert.True(await Within(UserAction.Update.Software.Update_And_Validate_Engine_Node(config, IntelHexFormat.Records.Engine_SW)));
 
-            EngineNode master = Bus.Engines["Master"];
+            EngineNode master = Stand.Engines["Master"];
             Assert.Equal(new uint[] { 0x4000, 0x4100, 0x4200 }, master.Flash.Keys.OrderBy(a => a));
             Assert.Equal(image, master.Flash.OrderBy(p => p.Key).SelectMany(p => p.Value).Take(600));
             Assert.Equal(0, master.Flash_Checksum);
-            Assert.Empty(Bus.Engines["Slave"].Flash);
+            Assert.Empty(Stand.Engines["Slave"].Flash);
         }
 
         #endregion
@@ -219,7 +219,7 @@ namespace PelroZo.Tests
         public async Task State_broadcasts_are_collected_from_the_bus()
         {
             uint[] ids = { 0x61, 0x402, 0x403, 0x405, 0x288, 0x415, 0x500, 0x501, 0x502 };
-            Bus.State[0x403] = new byte[] { 0x82, 0, 0, 0, 0, 0, 0, 0 };
+            Stand.State[0x403] = new byte[] { 0x82, 0, 0, 0, 0, 0, 0, 0 };
             Devices.Common.CAN_Channel.Clear_FIFO();
             var messages = await Devices.Common.CAN_Channel.Collect_Data_Async(ids, 1200);
 

@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using ScooterStandIn;
-using Bus = ScooterStandIn.Scooter;
+using Stand = ScooterStandIn.Scooter;
 using Xunit;
 
 namespace PelroZo.Tests
@@ -35,7 +35,7 @@ namespace PelroZo.Tests
             byte[] vin = Encoding.ASCII.GetBytes("WPZNEWVIN00000002");
             Assert.True(await Devices.Common.CUOBD.Write_VIN_Number(vin, T()));
             Assert.Equal(vin, await Devices.Common.CUOBD.Read_VIN_Number(T()));
-            Assert.Equal(vin, Bus.Units["CUOBD"].Uds.Dids[0x4001]);
+            Assert.Equal(vin, Stand.Units["CUOBD"].Uds.Dids[0x4001]);
         }
 
         [Fact]
@@ -45,10 +45,10 @@ namespace PelroZo.Tests
             Assert.Contains("Request_Out_Of_Range", ex.Message);
 
             Assert.True(Devices.Common.ECU_A.Switch_Off());
-            Stands.Assert(() => Bus.ECU_A_Power == Power.Off);
+            Stands.Assert(() => Stand.ECU_A_Power == Power.Off);
             Assert.Null(await Devices.Common.ECU_A.Read_VIN_Number(T(500)));
             Assert.True(Devices.Common.ECU_A.Wake_Up());
-            Stands.Assert(() => Bus.ECU_A_Power == Power.On);
+            Stands.Assert(() => Stand.ECU_A_Power == Power.On);
             Assert.Equal(StartVin, Text(await Devices.Common.ECU_A.Read_VIN_Number(T())));
         }
 
@@ -75,14 +75,14 @@ namespace PelroZo.Tests
                 // a running application does not answer VERSION
                 Assert.False(await unit.device.Is_In_Bootloader_Mode(T(300)), unit.name);
                 Assert.True(unit.device is Devices.Telemetrie_Module tm ? await tm.Entry(T()) : await unit.device.Entry(), unit.name);
-                Stands.Assert(() => Bus.Units[unit.name].Bootloader.Mode == Mode.Bootloader);
+                Stands.Assert(() => Stand.Units[unit.name].Bootloader.Mode == Mode.Bootloader);
                 Assert.Equal(unit.version, (await unit.device.Bootloader_Version(T())).TrimEnd('\0'));
                 Assert.True(unit.device.Go(), unit.name);
-                Stands.Assert(() => Bus.Units[unit.name].Bootloader.Mode == Mode.Application);
+                Stands.Assert(() => Stand.Units[unit.name].Bootloader.Mode == Mode.Application);
             }
 
             // the bootloader updater's form, as the update job recognises it
-            Bus.Units["ECU_A"].Bootloader.Mode = Mode.Updater;
+            Stand.Units["ECU_A"].Bootloader.Mode = Mode.Updater;
             string updater = await Devices.Common.ECU_A.Bootloader_Version(T());
             Assert.Equal("BL_U1.0.0.0", updater.TrimEnd('\0'));
             Assert.True(UserAction.Update.Bootloader_Updater.IsActive(updater));
@@ -97,14 +97,14 @@ namespace PelroZo.Tests
 
             Assert.True(await ecu_b.Entry());
             Assert.True(await ecu_b.Erase(new byte[] { 1 }, T()));
-            Assert.Equal(new byte[] { 1 }, Bus.Units["ECU_B"].Bootloader.Erased_Sectors);
+            Assert.Equal(new byte[] { 1 }, Stand.Units["ECU_B"].Bootloader.Erased_Sectors);
             Assert.True(await ecu_b.Upload(IntelHexFormat.Records.Reorder(records), T(20000)));
             Assert.True(ecu_b.Go());
 
-            var stored = Bus.Units["ECU_B"].Bootloader.Records;
+            var stored = Stand.Units["ECU_B"].Bootloader.Records;
             Assert.Equal(new uint[] { 0x0000FFF0, 0x00010000, 0x00010010 }, stored.Select(r => r.Address));
             Assert.Equal(image, stored.SelectMany(r => r.Data));
-            Stands.Assert(() => Bus.Units["ECU_B"].Bootloader.Mode == Mode.Application);
+            Stands.Assert(() => Stand.Units["ECU_B"].Bootloader.Mode == Mode.Application);
         }
 
         [Fact]
@@ -121,7 +121,7 @@ namespace PelroZo.Tests
 
                 var reader = Devices.Common.Key_Reader;
                 Assert.True(await reader.SetAppAccessInfo_Flags(secret, T()));
-                Assert.Equal(secret, Bus.Units["KeyReader"].Uds.Dids[0x6001]);
+                Assert.Equal(secret, Stand.Units["KeyReader"].Uds.Dids[0x6001]);
                 Assert.Equal(flags, Security.TripleDes.Transform.Decrypt(await reader.ReadAppAccessInfo_Flags(T()), 0));
             }
             finally
