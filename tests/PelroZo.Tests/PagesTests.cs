@@ -13,8 +13,7 @@ namespace PelroZo.Tests
     /// The ECU, Speedometer and KeyReader pages of the main window and the single-command dialogs,
     /// driven through their buttons on the Peak channel with the scooter stand-in on its bus and
     /// the service stand-in behind the access log. Each test leaves the interface closed and the
-    /// user "service" logged in. Not here yet: the Engine page (parameters, learning) and the
-    /// ScooterState page, which need the scooter stand-in's engine nodes and broadcasts (part 2).
+    /// user "service" logged in. The Engine and ScooterState pages have their own test classes.
     /// </summary>
     public class PagesTests
     {

@@ -208,7 +208,7 @@ namespace PelroZo.Tests
             Single_Button_Update(Long);
 
             Check_Updated(("Speedometer", "Speedometer_V1.2.3.4.hex"), ("ECU_A", "ECU_A_V2.0.0.1.hex"), ("ECU_B", "ECU_B_V2.0.0.1.hex"), ("TM", "TM_V2.0.0.1.hex"));
-            // The battery (scooter stand-in part 2) answers its heartbeat and is updated too.
+            // The battery answers its heartbeat and is updated too.
             Assert.Equal(new[] { "Akku Update Started Akku_V2.0.0.1.hex", "Akku Update Successful Akku_V2.0.0.1.hex" }, Logged().Where(l => l.StartsWith("Akku ")));
 
             // The units report the versions they were flashed with: a second run finds them current.

@@ -18,11 +18,11 @@ namespace PelroZo.Tests
     /// classes and pages, on the Peak channel that the main window opens (the scooter stand-in on
     /// its bus, from scooter.json).
     /// </summary>
-    public class ScooterPart2Tests : IDisposable
+    public class BatteryEngineAndBroadcastTests : IDisposable
     {
         readonly frmMain _main;
 
-        public ScooterPart2Tests()
+        public BatteryEngineAndBroadcastTests()
         {
             _main = Ui.Open();
             Ui.Clear_Boxes();
