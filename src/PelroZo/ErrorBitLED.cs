@@ -49,8 +49,7 @@ namespace PelroZo
         /// </summary>
         private void ErrorBitLED_Load(object sender, EventArgs e)
         {
-            this.pictureBox_On.Visible = this._value;
-            this.pictureBox_Off.Visible = !this._value;
+            this._Value = this._value;
         }
     }
 }
