@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Remote.Service;
 using Xunit;
 
@@ -29,6 +30,11 @@ namespace PelroZo.Tests
             Try("service", "wrong", "Error: Login fails!");
             Stands.Assert(() => !Security.LogIn.Valid);
             Try("trainee", "Trainee1", "Info: User trainee must be activated!", "Error: Login fails!");
+            // Characters that a URL reserves reach the service as they were typed.
+            global::Service.Program.Users["users"]["d&b+1"] = new JObject { ["password"] = "P&ss=1 +%", ["activated"] = true, ["language"] = "eng", ["rights"] = JObject.Parse("{ 'frmMain': { '*': 'V' } }") };
+            Try("d&b+1", "P&ss=1 +%");
+            Ui.Click(main, "button_logout");
+            login = Ui.Dialog<LogIn>();
             Try("dealer", "Dealer1");
             Assert.Equal("dealer", Security.LogIn.Current.Name);
             Assert.True(Security.LogIn.Valid);

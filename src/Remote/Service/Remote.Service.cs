@@ -34,7 +34,7 @@ namespace Remote.Service
                     $"&WDP_ClientName={_wdp_client_name}" +
                     $"&WDP_ClientVersion=1.0.0.0" +
                     $"&WDP_ClientPassword={_wdp_pw}" +
-                    $"&Username={user_name}&Password={pw}");
+                    $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}");
             }
             catch (Exception exc)
             {
@@ -56,7 +56,7 @@ namespace Remote.Service
                     $"&WDP_ClientName={_wdp_client_name}" +
                     $"&WDP_ClientVersion=1.0.0.0" +
                     $"&WDP_ClientPassword={_wdp_pw}" +
-                    $"&Username={user_name}&Password={pw}");
+                    $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}");
             }
             catch (Exception exc)
             {
@@ -78,7 +78,7 @@ namespace Remote.Service
                     $"&WDP_ClientName={_wdp_client_name}" +
                     $"&WDP_ClientVersion=1.0.0.0" +
                     $"&WDP_ClientPassword={_wdp_pw}" +
-                    $"&Username={user_name}&Password={pw}");
+                    $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}");
                 
                 if (res != null)
                 {
@@ -103,7 +103,7 @@ namespace Remote.Service
                 $"&WDP_ClientName={_wdp_client_name}" +
                 $"&WDP_ClientVersion=1.0.0.0" +
                 $"&WDP_ClientPassword={_wdp_pw}" +
-                $"&Username={user_name}&Password={pw}");
+                $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}");
             if(res != null)
             {
                 return JsonParser.GetAvaliableLanguageNames(res.Content);
@@ -124,7 +124,7 @@ namespace Remote.Service
                     $"&WDP_ClientName={_wdp_client_name}" +
                     $"&WDP_ClientVersion=1.0.0.0" +
                     $"&WDP_ClientPassword={_wdp_pw}" +
-                    $"&Username={user_name}&Password={pw}" +
+                    $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}" +
                     $"&language={language}", "Put");
             }
             catch(Exception exc)
@@ -147,7 +147,7 @@ namespace Remote.Service
                     $"&WDP_ClientName={_wdp_client_name}" +
                     $"&WDP_ClientVersion=1.0.0.0" +
                     $"&WDP_ClientPassword={_wdp_pw}" +
-                    $"&Username={user_name}&Password={pw}",
+                    $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}",
                     System.Text.Encoding.ASCII.GetBytes(log_info), "POST");
 
             }
@@ -166,7 +166,7 @@ namespace Remote.Service
                 $"&WDP_ClientName={_wdp_client_name}" +
                 $"&WDP_ClientVersion=1.0.0.0" +
                 $"&WDP_ClientPassword={_wdp_pw}" +
-                $"&Username={user_name}&Password={pw}" +
+                $"&Username={WebUtility.UrlEncode(user_name)}&Password={WebUtility.UrlEncode(pw)}" +
                 $"&vin={vin}");
             if (res != null && res.Attributes.Count >= 1)
             {
