@@ -67,6 +67,7 @@ namespace PelroZo
         public void Start(Func<byte> read_method = null)
         {
             CAN_Channel.Clear_FIFO();
+            _active = true;
             Task.Run((Action) (() => { Process(read_method); }));
         }
 
@@ -83,7 +84,6 @@ namespace PelroZo
         {
             try
             {
-                _active = true;
                 while (_active == true)
                 {
                     // A supplied reader replaces the bus query and must return the same state

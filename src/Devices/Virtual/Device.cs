@@ -64,16 +64,17 @@ namespace Devices.Virtual
         /// </summary>
         public async void Start()
         {
+            _active = true;
+            _finished = false;
             await Task.Run(async () =>
             {
-                _active = true;
-                _finished = false;
-
                 while (_active)
                 {
-                    if (this.CAN_Channel != null)
+                    // Read once: Stop_Devices may set the channel to null while the loop runs.
+                    var channel = this.CAN_Channel;
+                    if (channel != null)
                     {
-                        var messages = this.CAN_Channel.Wait_For_Messages(0);
+                        var messages = channel.Wait_For_Messages(0);
                         if ((messages != null) && (messages.Count() > 0))
                         {
                             foreach (var msg in messages)
