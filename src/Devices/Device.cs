@@ -215,7 +215,7 @@ namespace Devices {
                     // between them.
                     if (this.UDS_Interface.SendControl((uint)this.Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 0, 10)) {
                         //Block size = 0; Seperation Time = 10ms
-                        byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
+                        byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
 
                         if (segment_read_result != null) {
                             return first_bytes.Concat(segment_read_result).ToArray();
@@ -263,7 +263,7 @@ namespace Devices {
                         // every 15 consecutive frames, with no separation time between frames.
                         if (this.UDS_Interface.SendControl((uint)this.Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15, 0)) {
                             //Block size = 15; Seperation Time = 0
-                            byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
+                            byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
 
                             if (segment_read_result != null) {
                                 return first_bytes.Concat(segment_read_result).ToArray();
@@ -319,7 +319,7 @@ namespace Devices {
 
                         if (this.UDS_Interface.SendControl((uint)this.Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15, 0)) {
                             //Block size = 15; Seperation Time = 0
-                            byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
+                            byte[] segment_read_result = await this.UDS_Interface.Read((uint)this.Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)result).MessageLength - result.Data.Length), cancellationToken);
 
                             if (segment_read_result != null) {
                                 // The reassembled buffer can hold more bytes than the message

@@ -135,7 +135,7 @@ namespace Devices
                             // The remaining length is cast to byte, so a message longer than 255
                             // bytes past the first frame wraps; for a 20-byte VIN message with 6
                             // data bytes in the first frame, 14 bytes are requested.
-                            byte[] rest = await UDS_Interface.Read((uint)Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
+                            byte[] rest = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
                             if (rest != null)
                             {
                                 byte[] vin_number = first_bytes.Concat(rest).ToArray();
@@ -303,7 +303,7 @@ namespace Devices
                     // discarded.
                     if (UDS_Interface.SendControl((uint)Id_UDS_Write, FlowState.ClearToSend, 0x00, 0x0a)) // Send - Flow Control
                     {
-                        byte[] _ = await UDS_Interface.Read((uint)Id_UDS_Read, (byte)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
+                        byte[] _ = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((FirstFrame)frame).MessageLength - frame.Data.Length), cancellationToken);
                     }
                 }
                 // This pause gives the device time before the next text is written.

@@ -161,7 +161,7 @@ namespace Devices
                         {
                             // The remaining length is MessageLength minus the bytes already in the
                             // first frame. The cast to byte truncates any remainder above 255.
-                            var second_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (byte)(((FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                            var second_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
 
                             if (second_bytes != null)
                             {

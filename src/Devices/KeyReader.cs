@@ -272,9 +272,9 @@ namespace Devices
                         if (UDS_Interface.SendControl(0x1BC00036, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 0xF, 0))
                         {
                             // The remaining length is MessageLength minus the first-frame data
-                            // length, truncated to a byte. For example, a 20-byte message with 6
+                            // length. For example, a 20-byte message with 6
                             // bytes in the first frame needs 14 more.
-                            var second_bytes = await UDS_Interface.Read(0x1BC1B000, (byte)(((FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                            var second_bytes = await UDS_Interface.Read(0x1BC1B000, (int)(((FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
 
                             if (second_bytes != null)
                             {

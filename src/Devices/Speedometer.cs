@@ -152,7 +152,7 @@ namespace Devices
                         // Remaining length = announced message length minus bytes already in the
                         // first frame. Example: a 20-byte message with 6 bytes in the first frame
                         // reads 14 more. The Byte cast wraps totals above 255.
-                        var other_bytes = await UDS_Interface.Read(0x1BC01801, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                        var other_bytes = await UDS_Interface.Read(0x1BC01801, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                         if (other_bytes != null)
                         {
                             return first_bytes.Concat(other_bytes).ToArray();
@@ -201,7 +201,7 @@ namespace Devices
                         var first_bytes = response.Data.Skip(2).ToArray();
                         if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                         {
-                            var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                            var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                             if (other_bytes != null)
                             {
                                 var result = first_bytes.Concat(other_bytes).ToArray();                           
@@ -352,7 +352,7 @@ namespace Devices
                     var first_bytes = response.Data.Skip(3).ToArray();
                     if (UDS_Interface.SendControl(0x1BC00803, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                     {
-                        var other_bytes = await UDS_Interface.Read(0x1BC01801, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                        var other_bytes = await UDS_Interface.Read(0x1BC01801, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                         if (other_bytes != null)
                         {
                             return first_bytes.Concat(other_bytes).ToArray();
@@ -502,7 +502,7 @@ namespace Devices
                             }
                             if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                             {
-                                var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                                var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                                 if (other_bytes != null)
                                 {
                                     return first_bytes.Concat(other_bytes).ToArray();
@@ -612,7 +612,7 @@ namespace Devices
                     var first_bytes = response.Data.Skip(3).ToArray();
                     if (UDS_Interface.SendControl((uint)Id_UDS_Write, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 15))
                     {
-                        var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (Byte)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
+                        var other_bytes = await UDS_Interface.Read((uint)Id_UDS_Read, (int)(((CAN_Bus.ISOTP.Frame.FirstFrame)response).MessageLength - response.Data.Length), cancellationToken);
                         if (other_bytes != null)
                         {
                             return first_bytes.Concat(other_bytes).ToArray();

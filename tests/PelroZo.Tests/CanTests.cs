@@ -121,6 +121,26 @@ namespace PelroZo.Tests
             byte[] text = Enumerable.Repeat((byte)'T', 107).ToArray();
             Assert.True(await speedometer.Write_Language_Text(1, 3, text, Timeout()));
             Assert.Equal(text.Concat(new byte[] { 0 }), await speedometer.Read_Language_Text(1, 3, Timeout()));
+
+            // More than 255 bytes after the first frame, both ways.
+            byte[] long_text = Enumerable.Range(0, 300).Select(i => (byte)('A' + i % 26)).ToArray();
+            Assert.True(await speedometer.Write_Language_Text(1, 4, long_text, Timeout()));
+            Assert.Equal(long_text.Concat(new byte[] { 0 }), await speedometer.Read_Language_Text(1, 4, Timeout()));
+
+            // A receiver that answers the first frame with an overflow gets no consecutive frame.
+            var bus = (CAN_Bus.Interfaces.Virtual)Interface.Current;
+            using (var receiver = new CAN_Bus.Channel.Virtual(bus))
+            using (var sender = new CAN_Bus.Channel.Virtual(bus))
+            {
+                var answer = Task.Run(() =>
+                {
+                    Assert.Equal(0x10, receiver.Wait_For_Data(0x1BC0AA01, 2000)[0] & 0xF0);
+                    receiver.TransmitDataExtended(0x1BC0AA02, new ControlFrame(CAN_Bus.ISOTP.Definitions.FlowState.Overflow, 0, 0).GetBytes());
+                });
+                Assert.Null(new Interfaces(sender).Extended.Send(0x1BC0AA01, 0x1BC0AA02, new byte[20], Timeout()));
+                await answer;
+                Assert.Null(receiver.Wait_For_Data(0x1BC0AA01, 300));
+            }
         }
 
         [Fact]
@@ -156,6 +176,8 @@ namespace PelroZo.Tests
             {
                 Ui.Open("PCAN_USB 1 (51h)");
                 Assert.IsType<CAN_Bus.Interfaces.Peak.Current>(Interface.Current);
+                // The driver fills the channel list with entries of its own 52-byte layout.
+                Assert.Equal(52, System.Runtime.InteropServices.Marshal.SizeOf(typeof(Peak.Can.Basic.TPCANChannelInformation)));
                 Assert.True(Peak.Can.Basic.PeakBus.IsOpen);
                 Assert.True(Devices.Common.Speedometer.Go());
                 WaitFor(() => written.Contains(0x618u));

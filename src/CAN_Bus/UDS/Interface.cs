@@ -59,7 +59,7 @@ namespace CAN_Bus.UDS
 		/// Reads the consecutive frames after a first frame, up to length bytes (the message
 		/// length less the first frame's bytes). Null on a missing frame or a cancelled token.
 		/// </summary>
-		public Task<Byte[]> Read(UInt32 read_id, Byte length, CancellationToken cancellationToken)
+		public Task<Byte[]> Read(UInt32 read_id, int length, CancellationToken cancellationToken)
 		{
 			return Task.Run(() => _transport.ReadLarge(read_id, length, cancellationToken));
 		}

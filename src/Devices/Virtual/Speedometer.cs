@@ -134,14 +134,13 @@ namespace Devices.Virtual
                                  var first_bytes = isotp_frame.Data.Skip(3).ToArray();
 
                                  // Sends clear-to-send, then reads the remaining bytes within one
-                                 // second. The rest length is cast to a byte, so payloads over 255
-                                 // remaining bytes are truncated.
+                                 // second.
                                  if (this.UDS_Interface.SendControl((uint)Id_UDS_Read, CAN_Bus.ISOTP.Definitions.FlowState.ClearToSend, 0,
                                      10))
                                  {
                                      int rest = (isotp_frame as FirstFrame).MessageLength - isotp_frame.Data.Length;
 
-                                     var response = await this.UDS_Interface.Read((uint)this.Id_UDS_Write, (byte)rest, new System.Threading.CancellationTokenSource(1000).Token);
+                                     var response = await this.UDS_Interface.Read((uint)this.Id_UDS_Write, rest, new System.Threading.CancellationTokenSource(1000).Token);
                                      if (response != null)
                                      {
                                          return first_bytes.Concat(response).ToArray();

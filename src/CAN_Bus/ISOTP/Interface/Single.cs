@@ -60,9 +60,9 @@ namespace CAN_Bus.ISOTP.Interface
 			// The first frame carries the total length and the first 6 payload bytes. Consecutive
 			// frames then carry 7 bytes each, which is why the count starts at 6.
 			ISOTP.Frame.Base flow_control_active = SendFirst(send_id, read_id, (UInt16)data.Length, Enumerable.ToArray(Enumerable.Take(data, 6)), 1000);
-			// Anything other than a flow-control reply within 1 s ends the transfer with null
-			// before any consecutive frame is sent.
-			if (flow_control_active != null && flow_control_active is ControlFrame)
+			// Anything other than a clear-to-send flow control within 1 s (a wait or overflow
+			// too) ends the transfer with null before any consecutive frame is sent.
+			if (flow_control_active is ControlFrame && ((ControlFrame)flow_control_active).FlowState == Definitions.FlowState.ClearToSend)
 			{
 				ControlFrame flow_control = (ControlFrame)flow_control_active;
 				int cnt = 6;

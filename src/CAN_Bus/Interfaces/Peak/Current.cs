@@ -40,6 +40,11 @@ namespace CAN_Bus.Interfaces.Peak
         /// only at the end of a fully successful Open.
         /// </summary>
         public TPCANChannelInformation Connected_Channel;
+        /// <summary>
+        /// Whether Connected_Channel is open; kept here, as the channel information must match the
+        /// native structure.
+        /// </summary>
+        public bool Connected;
 
         /// <summary>
         /// Null until ConnectedDevicesInfo runs. That method replaces the list on every call and
@@ -81,7 +86,7 @@ namespace CAN_Bus.Interfaces.Peak
                     Connected_Channel = _avaliable_channels_list.ElementAt<TPCANChannelInformation>((int)index);
                     // Cleared first so that every early return below leaves the channel marked as
                     // not connected.
-                    Connected_Channel.Connected = false;
+                    Connected = false;
 
                     // The IO port text is read as hex and the interrupt as decimal: "0100" becomes
                     // 0x100 (256) and "3" becomes 3. A malformed text throws FormatException,
@@ -221,7 +226,7 @@ namespace CAN_Bus.Interfaces.Peak
 
                             // Reached only after initialization and every enabled filter step have
                             // succeeded.
-                            Connected_Channel.Connected = true;
+                            Connected = true;
                             return true;
 
                         // A caution result is shown as an error and the method falls through to

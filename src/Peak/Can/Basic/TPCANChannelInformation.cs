@@ -20,6 +20,5 @@ namespace Peak.Can.Basic
         public String device_name;
         public UInt32 device_id;
         public UInt32 channel_condition;
-        public bool Connected;
     }
 }
