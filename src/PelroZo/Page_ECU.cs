@@ -608,15 +608,15 @@ namespace PelroZo
                 && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_cuobd_abs_built_in))) act_konfig.Add ("CUOBD_ABS_Built_In", (int)parameterList_cuobd_abs_built_in._Item_Number); 
 
             if (Parameter_Max_Speed_Valid == true
-                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_ecu_a_Key))) act_konfig.Add("Max_Speed", intParameterInput_ecu_a_max_speed._Value);
+                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(intParameterInput_ecu_a_max_speed))) act_konfig.Add("Max_Speed", intParameterInput_ecu_a_max_speed._Value);
             if (Parameter_Wheel_Size_Valid == true
-                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_ecu_a_Key))) act_konfig.Add("Wheel_Size", (int)intParameterInput_ecu_a_wheel_size._Value);
+                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(intParameterInput_ecu_a_wheel_size))) act_konfig.Add("Wheel_Size", (int)intParameterInput_ecu_a_wheel_size._Value);
             if (Parameter_Max_Power_Valid == true
-                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_ecu_a_Key))) act_konfig.Add("Max_Power", (int)intParameterInput_ecu_a_max_power._Value);
+                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(intParameterInput_ecu_a_max_power))) act_konfig.Add("Max_Power", (int)intParameterInput_ecu_a_max_power._Value);
             if (Parameter_Mileage_Valid == true
-                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_ecu_a_Key))) act_konfig.Add("Mileage", (int)intParameterInput_ecu_a_mileage._Value);
+                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(intParameterInput_ecu_a_mileage))) act_konfig.Add("Mileage", (int)intParameterInput_ecu_a_mileage._Value);
             if (Parameter_On_Off_Feedback_Valid == true
-                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(parameterList_ecu_a_Key))) act_konfig.Add("On_Off_Feedback", digital4Input_on_off_feedback._Value);
+                && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(digital4Input_on_off_feedback))) act_konfig.Add("On_Off_Feedback", digital4Input_on_off_feedback._Value);
 
             if (Parameter_Max_Torque_ECO_Mode_Valid == true
                 && Manager.Have_Execute_Right(nameof(Page_ECU), nameof(intParameterInput_Max_Torque_ECO_Mode))) act_konfig.Add("Max_Torque_ECO_Mode", intParameterInput_Max_Torque_ECO_Mode._Value);
@@ -669,34 +669,34 @@ namespace PelroZo
                 if (BLE_Key_ID0 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID0, ":");
-                    // Drops the last character of the BytesToText output, the separator after the
-                    // final byte. Six bytes give 18 characters, and 17 are kept.
-                    act_konfig.Add("BLE_Key_ID0", string.Format("{0}", v.Remove(v.Length - 1)));
+                    // Drops the separator after the final byte of the BytesToText output. Six bytes
+                    // give 18 characters, and 17 are kept; a slot read as empty gives empty text.
+                    act_konfig.Add("BLE_Key_ID0", string.Format("{0}", v.TrimEnd(':')));
                 }
                 if (BLE_Key_ID1 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID1, ":");
-                    act_konfig.Add("BLE_Key_ID1", string.Format("{0}", v.Remove(v.Length - 1)));
+                    act_konfig.Add("BLE_Key_ID1", string.Format("{0}", v.TrimEnd(':')));
                 }
                 if (BLE_Key_ID2 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID2, ":");
-                    act_konfig.Add("BLE_Key_ID2", string.Format("{0}", v.Remove(v.Length - 1)));
+                    act_konfig.Add("BLE_Key_ID2", string.Format("{0}", v.TrimEnd(':')));
                 }
                 if (BLE_Key_ID3 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID3, ":");
-                    act_konfig.Add("BLE_Key_ID3", string.Format("{0}", v.Remove(v.Length - 1)));
+                    act_konfig.Add("BLE_Key_ID3", string.Format("{0}", v.TrimEnd(':')));
                 }
                 if (BLE_Key_ID4 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID4, ":");
-                    act_konfig.Add("BLE_Key_ID4", string.Format("{0}", v.Remove(v.Length - 1)));
+                    act_konfig.Add("BLE_Key_ID4", string.Format("{0}", v.TrimEnd(':')));
                 }
                 if (BLE_Key_ID5 != null)
                 {
                     string v = HexConverter.BytesToText(BLE_Key_ID5, ":");
-                    act_konfig.Add("BLE_Key_ID5", string.Format("{0}", v.Remove(v.Length - 1)));
+                    act_konfig.Add("BLE_Key_ID5", string.Format("{0}", v.TrimEnd(':')));
                 }
             }
             return act_konfig;
@@ -1135,35 +1135,35 @@ namespace PelroZo
                         // Key IDs, their firmware, CCK and SOC are all written as colon-separated
                         // text with the trailing separator dropped.
                         string v = HexConverter.BytesToText(BLE_Key_ID0, ":");
-                        konfig.Add("BLE_Key_ID0", string.Format("{0}", v.Remove(v.Length - 1)));
+                        konfig.Add("BLE_Key_ID0", string.Format("{0}", v.TrimEnd(':')));
                         string v1 = HexConverter.BytesToText(BLE_Key_ID1, ":");
-                        konfig.Add("BLE_Key_ID1", string.Format("{0}", v1.Remove(v1.Length - 1)));
+                        konfig.Add("BLE_Key_ID1", string.Format("{0}", v1.TrimEnd(':')));
                         string v2 = HexConverter.BytesToText(BLE_Key_ID2, ":");
-                        konfig.Add("BLE_Key_ID2", string.Format("{0}", v2.Remove(v2.Length - 1)));
+                        konfig.Add("BLE_Key_ID2", string.Format("{0}", v2.TrimEnd(':')));
                         string v3 = HexConverter.BytesToText(BLE_Key_ID3, ":");
-                        konfig.Add("BLE_Key_ID3", string.Format("{0}", v3.Remove(v3.Length - 1)));
+                        konfig.Add("BLE_Key_ID3", string.Format("{0}", v3.TrimEnd(':')));
                         string v4 = HexConverter.BytesToText(BLE_Key_ID4, ":");
-                        konfig.Add("BLE_Key_ID4", string.Format("{0}", v4.Remove(v4.Length - 1)));
+                        konfig.Add("BLE_Key_ID4", string.Format("{0}", v4.TrimEnd(':')));
                         string v5 = HexConverter.BytesToText(BLE_Key_ID5, ":");
-                        konfig.Add("BLE_Key_ID5", string.Format("{0}", v5.Remove(v5.Length - 1)));
+                        konfig.Add("BLE_Key_ID5", string.Format("{0}", v5.TrimEnd(':')));
 
                         string v6 = HexConverter.BytesToText(BLE_Key_ID0_FW, ":");
-                        konfig.Add("BLE_Key_ID0_FW", string.Format("{0}", v6.Remove(v6.Length - 1)));
+                        konfig.Add("BLE_Key_ID0_FW", string.Format("{0}", v6.TrimEnd(':')));
                         string v7 = HexConverter.BytesToText(BLE_Key_ID1_FW, ":");
-                        konfig.Add("BLE_Key_ID1_FW", string.Format("{0}", v7.Remove(v7.Length - 1)));
+                        konfig.Add("BLE_Key_ID1_FW", string.Format("{0}", v7.TrimEnd(':')));
                         string v8 = HexConverter.BytesToText(BLE_Key_ID2_FW, ":");
-                        konfig.Add("BLE_Key_ID2_FW", string.Format("{0}", v8.Remove(v8.Length - 1)));
+                        konfig.Add("BLE_Key_ID2_FW", string.Format("{0}", v8.TrimEnd(':')));
                         string v9 = HexConverter.BytesToText(BLE_Key_ID3_FW, ":");
-                        konfig.Add("BLE_Key_ID3_FW", string.Format("{0}", v9.Remove(v9.Length - 1)));
+                        konfig.Add("BLE_Key_ID3_FW", string.Format("{0}", v9.TrimEnd(':')));
                         string v10 = HexConverter.BytesToText(BLE_Key_ID4_FW, ":");
-                        konfig.Add("BLE_Key_ID4_FW", string.Format("{0}", v10.Remove(v10.Length - 1)));
+                        konfig.Add("BLE_Key_ID4_FW", string.Format("{0}", v10.TrimEnd(':')));
                         string v11 = HexConverter.BytesToText(BLE_Key_ID5_FW, ":");
-                        konfig.Add("BLE_Key_ID5_FW", string.Format("{0}", v11.Remove(v11.Length - 1)));
+                        konfig.Add("BLE_Key_ID5_FW", string.Format("{0}", v11.TrimEnd(':')));
 
                         string v12 = HexConverter.BytesToText(BLE_Key_CCK, ":");
-                        konfig.Add("BLE_Key_CCK", string.Format("{0}", v12.Remove(v12.Length - 1)));
+                        konfig.Add("BLE_Key_CCK", string.Format("{0}", v12.TrimEnd(':')));
                         string v13 = HexConverter.BytesToText(BLE_Key_SOC, ":");
-                        konfig.Add("BLE_Key_SOC", string.Format("{0}", v13.Remove(v13.Length - 1)));
+                        konfig.Add("BLE_Key_SOC", string.Format("{0}", v13.TrimEnd(':')));
                     }
 
                     // VIN and mileage come from the reads above, not from the parameter controls.

@@ -131,6 +131,8 @@ namespace PelroZo.Tests
                 Ui.Do(page, () => Ui.Field<IntParameterInput>(page, "intParameterInput_ecu_a_max_speed")._Value = 20);
                 dids.Remove(0x4201);
                 dids.Remove(0x4303);
+                // An empty key slot (ID3) is read as empty, and does not stop the upload.
+                dids[0x4103] = dids[0x4113] = new byte[0];
                 Ui.Press(page, "button_download_ecu_parameter");
                 Assert.Contains(Ui.Results(), r => !r.Value && r.Key.Contains(Localization.Manager.GetText("Maximum_Speed")));
                 Assert.False(Ui.Read(page, () => page.Parameter_Max_Speed_Valid || page.Parameter_Max_Speed_ECO_Mode_Valid));
@@ -178,6 +180,7 @@ namespace PelroZo.Tests
             string file = Path.Combine(Folder, "state.json");
             try
             {
+                Stand.Units["ECU_A"].Uds.Dids[0x4103] = Stand.Units["ECU_A"].Uds.Dids[0x4113] = new byte[0];
                 Ui.Press(page, "button_ecu_state_download_ecu_a");
                 var results = Ui.Results();
                 Assert.True(results[string.Format(Localization.Manager.GetText("VIN_Number_0"), "WPZSTANDIN0000001")]);
@@ -189,6 +192,33 @@ namespace PelroZo.Tests
                 Assert.Equal("WPZSTANDIN0000001", ((string)saved["VIN"]).TrimEnd('\0'));
                 Assert.Equal(Stand.Mileage, (uint)saved["Mileage"]);
                 Assert.NotNull(saved["Wheel_Size"]);
+                Assert.Equal("", (string)saved["BLE_Key_ID3"]);
+            }
+            finally { Done(main); }
+        }
+
+        /// <summary>
+        /// The access-log entry of an ECU upload holds only the settings that the user may execute:
+        /// the dealer may see the max speed and power but not set them.
+        /// </summary>
+        [Fact]
+        public void Ecu_upload_logs_only_the_settings_the_user_may_execute()
+        {
+            frmMain main = Ui.Open(user: "dealer", password: "Dealer1");
+            var page = Ui.Field<Page_ECU>(main, "page_ECU1");
+            int logged = Stands.Access_Log().Count;
+            try
+            {
+                Ui.Press(page, "button_download_ecu_parameter");
+                Ui.Results();
+                Ui.Press(page, "button_upload_ecu_parameter");
+                Ui.Results();
+                JObject started = null;
+                Stands.Assert(() => (started = Stands.Access_Log().Skip(logged).FirstOrDefault(e => $"{e["Device"]} {e["Task_Type"]}" == "ECU_A Configure")) != null, 60000);
+                var items = (JObject)started["Task_Info"]["Items"];
+                Assert.NotNull(items["Wheel_Size"]);
+                Assert.Null(items["Max_Speed"]);
+                Assert.Null(items["Max_Power"]);
             }
             finally { Done(main); }
         }

@@ -240,12 +240,12 @@ namespace PelroZo.Tests
         private static frmMain _main;
 
         /// <summary>
-        /// Picks the interface entry in the main window and opens it with its Open button, as a
-        /// user does; the scooter stand-in starts from its data file.
+        /// Picks the interface entry in the main window (logged in as the given user) and opens it
+        /// with its Open button, as a user does; the scooter stand-in starts from its data file.
         /// </summary>
-        public static frmMain Open(string entry = "PCAN_USB 1 (51h)")
+        public static frmMain Open(string entry = "PCAN_USB 1 (51h)", string user = "service", string password = "Service1")
         {
-            frmMain main = Main();
+            frmMain main = Main(user, password);
             Close();
             ScooterStandIn.Scooter.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scooter.json"));
             Do(main, () =>
