@@ -51,6 +51,8 @@ namespace PelroZo {
 			this.textBox_Parameter.Name = "textBox_Parameter";
 			this.textBox_Parameter.Size = new System.Drawing.Size(352, 22);
 			this.textBox_Parameter.TabIndex = 0;
+			this.textBox_Parameter.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textBox_Parameter_KeyUp);
+			this.textBox_Parameter.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textBox_Parameter_MouseUp);
 			// 
 			// button_write_accu_lightstrip
 			// 
