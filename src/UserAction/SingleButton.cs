@@ -335,13 +335,13 @@ namespace UserAction
                                     Localization.Manager.GetText("Error_uploading_the_file"));
                                 res = false;
                             }
-                            // A cancel noticed after a flash makes the overall result false, but
-                            // the remaining devices below are still checked and flashed. The only
-                            // token cancelled is the one for the device that was active.
+                            // A cancel noticed after a flash ends the run with false: the remaining
+                            // devices are not flashed and no GO is sent. The only token cancelled
+                            // is the one for the device that was active.
                             if (_cancelled == true)
                             {
                                 Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Device_Busy);
-                                res = false;
+                                return false;
                             }
                         }
                         else
@@ -376,7 +376,7 @@ namespace UserAction
                             if (_cancelled == true)
                             {
                                 Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Device_Busy);
-                                res = false;
+                                return false;
                             }
                         }
                         else
@@ -408,7 +408,7 @@ namespace UserAction
                             if (_cancelled == true)
                             {
                                 Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Device_Busy);
-                                res = false;
+                                return false;
                             }
                         }
                         else
@@ -442,7 +442,7 @@ namespace UserAction
                                 if (_cancelled == true)
                                 {
                                     Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Device_Busy);
-                                    res = false;
+                                    return false;
                                 }
                             }
                             else
@@ -480,7 +480,7 @@ namespace UserAction
                                 if (_cancelled == true)
                                 {
                                     Gui.Layout_Mgr.Current.Release(Gui.LayoutState.Device_Busy);
-                                    res = false;
+                                    return false;
                                 }
                             }
                             else
@@ -490,9 +490,9 @@ namespace UserAction
                                     Localization.Manager.GetText("Doesnt_update_the_software_of_accu_It_is_up_to_date"));
                             }
                         }
-                        // Device_Go runs once after all flashing, even if single updates failed or
-                        // a cancel was noticed. It runs only on the path where the entry sequence
-                        // succeeded.
+                        // Device_Go runs once after all flashing, even if single updates failed.
+                        // It runs only on the path where the entry sequence succeeded and no
+                        // cancel was noticed.
                         await Common.Device_Go(true);
                     }
                     else

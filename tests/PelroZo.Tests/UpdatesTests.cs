@@ -218,6 +218,19 @@ namespace PelroZo.Tests
         }
 
         [Fact]
+        public void Single_button_update_cancelled_while_a_unit_is_flashed_flashes_no_further_unit()
+        {
+            foreach (string unit in new[] { "ECU_A", "ECU_B", "TM" }) Stand.Units[unit].Bootloader.Bootloader_Version = "BL_V1.0.0.2";
+            Ui.Press(Page("page_Updates1"), "button_auto_update");
+            var form = Ui.Dialog<frmSingleButtonUpdate>();
+            Stands.Assert(() => Logged().Any(l => l.Contains(" Update Started ")) && Ui.Read(form, () => ((Control)Ui.Field(form, "button_cancel")).Enabled), Long);
+            Ui.Click(form, "button_cancel");
+            Stands.Assert(() => Ui.Read(form, () => ((Control)Ui.Field(form, "button_ok")).Visible), Long);
+            Ui.Click(form, "button_ok");
+            Assert.Single(Logged(), l => l.Contains(" Update Started "));
+        }
+
+        [Fact]
         public void Single_button_update_renews_outdated_bootloaders_then_the_applications()
         {
             Single_Button_Update(Long);
